@@ -1,0 +1,8 @@
+using Solletia.Basic;
+
+namespace Solletia.OBERON.Basic.Common.Info
+{
+    public class Coordinates
+    {
+    }
+}

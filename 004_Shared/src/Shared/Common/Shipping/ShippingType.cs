@@ -1,0 +1,10 @@
+namespace Solletia.OBERON.Shared.Common.Shipping
+{
+    public class ShippingType
+    {
+        public ShippingType()
+        { }
+
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Solletia.OBERON.Stock.CashRegisterOBERON.PaymentTypes
+{
+    class PaymentType
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace GARVETRA.Controls.Zalvono_Entry
+{
+    public class Zalvono_Entry : Entry
+    {
+        public Zalvono_Entry()
+        {
+        }
+    }
+}

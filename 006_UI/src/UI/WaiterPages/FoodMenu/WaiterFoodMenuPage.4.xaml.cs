@@ -1,0 +1,9 @@
+using System;
+using Xamarin.Forms;
+
+namespace GARVETRA.UI.WaiterPages.FoodMenu
+{
+    public partial class WaiterFoodMenuPage : ContentPage, IDisposable
+    {
+    }
+}
