@@ -2,10 +2,6 @@ namespace OBERONCashRegisterService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.0.2")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     public class OBERONCashRegisterServiceClient : System.ServiceModel.ClientBase<IOBERONCashRegisterService>, IOBERONCashRegisterService {
-        protected override IOBERONCashRegisterService CreateChannel() {
-            return new OBERONServiceClientChannel(this);
-        }
-        
         public OBERONCashRegisterServiceClient() : 
                 base(OBERONCashRegisterServiceClient.GetDefaultBinding(), OBERONCashRegisterServiceClient.GetDefaultEndpointAddress()) {
             this.Endpoint.Name = EndpointConfiguration.BasicHttpBinding_IOBERONCashRegisterService.ToString();

@@ -1,10 +1,10 @@
-namespace NorraLia {
+namespace OBERONCashRegisterService {
     
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.Tools.ServiceModel.Svcutil", "2.2.0-preview1.23462.5")]
     [System.Runtime.Serialization.DataContractAttribute(Name="BillOpenItem", Namespace="http://schemas.datacontract.org/2004/07/Zalvono.OBERON.Services.OBERONCashRegister")]
-    public class BillOpenItem {
+    public partial class BillOpenItem {
         
         private decimal amountField;
         

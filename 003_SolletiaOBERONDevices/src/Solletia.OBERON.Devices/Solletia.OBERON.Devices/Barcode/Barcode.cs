@@ -1,6 +1,5 @@
 using Solletia.Basic;
 using Solletia.Basic.Exceptions;
-using Solletia.Basic.GS1;
 using Solletia.OBERON.Devices.Barcode.Gs1;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Solletia.Basic;
 using Solletia.Basic.Exceptions;
-using Solletia.Basic.GS1;
 using Solletia.OBERON.Devices.Barcode.Gs1;
 using System;
 using System.Collections.Generic;
@@ -235,7 +234,7 @@ namespace Solletia.OBERON.Devices.Barcode
                 if (dstDateTime != DateTime.MinValue)
                 {
                     u_ValueItem.ValueObj = dstDateTime;
-                    u_ValueItem.ValueText = Basic.DateAndTime.Convert_Date_To_String(dstDateTime, "dd.MM.yyyy");
+                    u_ValueItem.ValueText = Solletia.Basic.DateAndTime.Convert_Date_To_String(dstDateTime, "dd.MM.yyyy");
                 }
             }
             else
@@ -254,7 +253,7 @@ namespace Solletia.OBERON.Devices.Barcode
                 if (dstDateTime != DateTime.MinValue)
                 {
                     u_ValueItem.ValueObj = dstDateTime;
-                    u_ValueItem.ValueText = Basic.DateAndTime.Convert_DateTime_ToString(dstDateTime);
+                    u_ValueItem.ValueText = Solletia.Basic.DateAndTime.Convert_DateTime_ToString(dstDateTime);
                 }
             }
 
