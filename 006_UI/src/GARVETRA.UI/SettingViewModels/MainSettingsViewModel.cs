@@ -403,7 +403,7 @@ namespace GARVETRA.UI.SettingViewModels
 					_AppEngine.GARVETRANavigation.TabbedPage = null;
 				}
 
-				if (_AppEngine.AppConfigurationGARVETRA.UserSettings.DemoMode != cls_UserSettings.enm_DemoMode.None)
+				if (_AppEngine.AppConfigurationGARVETRA.UserSettings.DemoMode != GARVETRA.AppEngine.AppConfiguration.UserSettings.enm_DemoMode.DemoDisabled)
 				{
 					_AppEngine.RunTimeData.Clear();
 

@@ -147,7 +147,7 @@ namespace GARVETRA.UI.NavigationViewModel
         {
             get
             {
-                if (this._AppEngine.AppConfigurationGARVETRA.UserSettings.DemoMode == AppConfigurationGARVETRA.enm_DemoMode.Demo)
+                if (this._AppEngine.AppConfigurationGARVETRA.UserSettings.DemoMode != UserSettings.enm_DemoMode.DemoDisabled)
                     return "PIN (DEMO):";
                 else
                     return "PIN:";

@@ -122,7 +122,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} WaiterBillItemsSplitViewModel - Constructor: {1}.", CONST_ClassName, ex.Message), showMessageBox: true);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} WaiterBillItemsSplitViewModel - Constructor: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
             }
         }
 
@@ -165,7 +165,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                 catch (Exception ex)
                 {
                     //Track Error
-                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - BillItemLongPressedCommand: {1}.", CONST_ClassName, ex.Message), showMessageBox: true);
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - BillItemLongPressedCommand: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
                 }
             });
 
@@ -180,7 +180,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                 catch (Exception ex)
                 {
                     //Track Error
-                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - BillItemLongPressedCommand: {1}.", CONST_ClassName, ex.Message), showMessageBox: true);
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - BillItemLongPressedCommand: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
                 }
             });
             PopupAmountSplitSetAllCommand = new Command(async () =>
@@ -193,7 +193,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                 catch (Exception ex)
                 {
                     //Track Error
-                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - BillItemLongPressedCommand: {1}.", CONST_ClassName, ex.Message), showMessageBox: true);
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - BillItemLongPressedCommand: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
                 }
             });
             PopupEditSplitAmountCommand = new Command(async () =>
@@ -226,7 +226,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                 catch (Exception ex)
                 {
                     //Track Error
-                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - PopupEditSplitAmountCommand: {1}.", CONST_ClassName, ex.Message), showMessageBox: true);
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - PopupEditSplitAmountCommand: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
                 }
             });
         }
@@ -247,7 +247,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
             catch (Exception ex)
             {
                 //Track Error
-                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - z_PopupMenuClose: {1}.", CONST_ClassName, ex.Message), showMessageBox: true);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - z_PopupMenuClose: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
             }
         }
 
@@ -340,7 +340,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
 
                     //Track Error
-                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - BillSpitCommand: {1}.", CONST_ClassName, ex.Message), showMessageBox: true);
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - BillSpitCommand: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
                     this.IsRunning = false;
                 }
             });
@@ -371,7 +371,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
 
                     //Track Error
-                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - z_BillItemAmountIncrease: {1}.", CONST_ClassName, ex.Message), showMessageBox: true);
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - z_BillItemAmountIncrease: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
                 }
 
                 return;
@@ -401,7 +401,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                 catch (Exception ex)
                 {
                     //Track Error
-                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - z_BillItemAmountSetAmoutForSplit: {1}.", CONST_ClassName, ex.Message), showMessageBox: true);
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - z_BillItemAmountSetAmoutForSplit: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
                 }
 
                 return;
@@ -423,7 +423,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
 
                 //Track Error
-                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - GoBack: {1}.", CONST_ClassName, ex.Message), showMessageBox: true);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - GoBack: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
             }
         }
 
@@ -451,7 +451,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
 
                     //Track Error
-                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - Dispose: {1}.", CONST_ClassName, ex.Message), showMessageBox: true);
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - Dispose: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
                 }
 
                 disposedValue = true;

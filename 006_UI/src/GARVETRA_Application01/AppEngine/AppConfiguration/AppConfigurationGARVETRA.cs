@@ -7,6 +7,7 @@ using Solletia.OBERON.ApplicationEnvironment;
 using GARVETRA.Helpers.Language;
 using Xamarin.Essentials;
 using OBERONCashRegisterService;
+using Language = GARVETRA.Helpers.Language.Language;
 
 namespace GARVETRA.AppEngine.AppConfiguration
 {
@@ -158,7 +159,7 @@ namespace GARVETRA.AppEngine.AppConfiguration
                 // CashRegisterWebServiceMode
                 try
                 {
-                    CashRegisterWebServiceMode = u_Ws_CompanySettings.CashRegisterWebServiceMode;
+                    CashRegisterWebServiceMode = (enm_CashRegisterWebServiceMode)u_Ws_CompanySettings.CashRegisterWebServiceMode;
                 }
                 catch (Exception ex)
                 {
@@ -184,7 +185,7 @@ namespace GARVETRA.AppEngine.AppConfiguration
                 // CashRegisterCustomerTips
                 try
                 {
-                    CashRegisterCustomerTips = u_Ws_CompanySettings.CashRegisterCustomerTips;
+                    CashRegisterCustomerTips = (enm_CashRegisterCustomerTips)u_Ws_CompanySettings.CashRegisterCustomerTips;
                 }
                 catch(Exception ex)
                 {
