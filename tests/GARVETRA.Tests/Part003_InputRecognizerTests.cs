@@ -4,6 +4,9 @@ using Xunit;
 
 namespace GARVETRA.Tests
 {
+    // Timing test: it runs alone, so other tests do not delay the recognizer's timer.
+    [CollectionDefinition(nameof(Part003_InputRecognizerTests), DisableParallelization = true)]
+    [Collection(nameof(Part003_InputRecognizerTests))]
     public class Part003_InputRecognizerTests
     {
         [Fact]

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Solletia.Basic.Exceptions;
 using Solletia.OBERON.ApplicationEnvironment;
-using Solletia.OBERON.Basic.Common.AppConfiguration;
 using Solletia.OBERON.Shared.Common.Document;
 using Solletia.OBERON.Shared.Stock;
 using Microsoft.Win32.SafeHandles;
-using Solletia.OBERON.Devices.Printing;
 
 namespace Solletia.OBERON.Stock.StockCards_Inventory
 {

@@ -2,14 +2,10 @@ using System;
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using Solletia.Basic.Exceptions;
-using Solletia.OBERON.Basic.Common.AppConfiguration;
 using Solletia.OBERON.Shared.Common.Document;
 using Solletia.OBERON.ApplicationEnvironment;
-using Solletia.OBERON.Basic.Common.Validations;
 using Solletia.OBERON.Stock.StockCards;
 using Solletia.OBERON.Shared.Stock;
-using Solletia.OBERON.Shared.Common.Person;
-using Solletia.OBERON.Devices.Printing;
 
 namespace Solletia.OBERON.Stock.StockDocumentItems
 {

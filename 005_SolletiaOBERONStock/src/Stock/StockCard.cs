@@ -237,7 +237,7 @@ namespace Solletia.OBERON.Stock.StockCards
             DocumentBasePrice ReturnValue = null;
             try
             {
-                ReturnValue = new DocumentBasePrice(this, u_VAT_Rate, Shared.Common.Document.DocumentItem.enm_PriceLevelType.NotDefined, decimal.Zero);
+                ReturnValue = new DocumentBasePrice(this, u_VAT_Rate, Shared.Common.Document.DocumentItem.enm_PriceLevelType.None, decimal.Zero);
             }
             catch (System.Exception Ex)
             {
@@ -248,7 +248,7 @@ namespace Solletia.OBERON.Stock.StockCards
 
         #region -- Price stuff --
 
-        public decimal Price_Get(byte u_PriceLevel, bool u_FlagPriceWithVAT, decimal u_UnitCalculationCoefficient)
+        public decimal Price_Get(byte u_PriceLevel, bool u_FlagPriceWithVAT, decimal u_UnitCalculationCoefficient = 0)
         {
             decimal u_ReturnValue = default(decimal);
             try

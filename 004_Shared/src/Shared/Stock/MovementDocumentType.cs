@@ -46,6 +46,8 @@ namespace Solletia.OBERON.Shared.Stock
             [System.ComponentModel.Description("Výdaj")] Outcoming = 1,
             [System.ComponentModel.Description("Príjem")] Incoming = 2,
             [System.ComponentModel.Description("Príjem (obstarávacie náklady)")] Incoming_PurchaseCosts = 3,
+            [System.ComponentModel.Description("Spätný príjem")] SupplyingBack = 4,
+            [System.ComponentModel.Description("Prijatá objednávka")] ReceivedOrder = 5,
         }
         #endregion
 

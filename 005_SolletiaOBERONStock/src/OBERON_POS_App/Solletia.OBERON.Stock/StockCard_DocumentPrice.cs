@@ -159,7 +159,7 @@ namespace Solletia.OBERON.Stock.StockCards
 
                     //AUTOMATICKE NAVYSENIE
                     DocumentItem x_DocumentItem;
-                    if (u_PriceMaking_PriceLevel_Type == DocumentItem.enm_PriceLevelType.Auto_Markup)
+                    if (u_PriceMaking_PriceLevel_Type == DocumentItem.enm_PriceLevelType.Markup_Percentage)
                     {
                         decimal x_Price_Purchase;
                         //zistenie ktora cena bude pouzita na markup, preferuje sa posledna nakupna cena pred obstarávacou
@@ -169,7 +169,7 @@ namespace Solletia.OBERON.Stock.StockCards
                             x_Price_Purchase = u_StockCard.StockCardPriceInfo.PriceSupply;
 
                         x_Price = new stc_PriceDocument();
-                        x_Price.PriceType = DocumentItem.enm_PriceType.Auto_Markup;
+                        x_Price.PriceType = DocumentItem.enm_PriceType.SellMarkup;
                         x_Price.VatRate = u_VAT_Rate;
                         x_Price.UnitName = u_StockCard.Unit;
                         if (u_PriceMaking_Markup == decimal.Zero) //ak je prirazka 0 nebude automaticky vypocitany aby bol rychlejsi system
@@ -230,7 +230,7 @@ namespace Solletia.OBERON.Stock.StockCards
                     {
                         x_Price = new stc_PriceDocument();
                         x_Price.Name = u_StockCard.StockCardPriceInfo.PriceInActionName;
-                        x_Price.PriceType = DocumentItem.enm_PriceType.Price_In_Action;
+                        x_Price.PriceType = DocumentItem.enm_PriceType.SellExtendedAction;
                         x_Price.VatRate = u_StockCard.StockCardPriceInfo.VATRate;
                         x_Price.UnitName = u_StockCard.Unit;
                         x_Price.Price_WithoutVAT_Unit = u_StockCard.StockCardPriceInfo.PriceInActionWithoutVAT;
@@ -292,7 +292,7 @@ namespace Solletia.OBERON.Stock.StockCards
                 u_PriceEngine.Prices.Clear();
                 foreach (stc_PriceDocument x_Price in Prices)
                 {
-                    if(u_MovementType == MovementDocument_Type.enm_MovementTypes.Sale)
+                    if(u_MovementType == MovementDocument_Type.enm_MovementTypes.Outcoming)
                     {
                         if (x_Price.PriceType == DocumentItem.enm_PriceType.Purchase || x_Price.PriceType == DocumentItem.enm_PriceType.Last_Purchase)
                         {
@@ -369,13 +369,13 @@ namespace Solletia.OBERON.Stock.StockCards
                 x_Price.PriceLevel = u_PriceLevel;
                 x_Price.VatRate = u_VAT_Rate;
                 x_Price.UnitName = u_StockCard.Unit;
-                x_Price.PriceType = DocumentItem.enm_PriceType.Selling;
+                x_Price.PriceType = DocumentItem.enm_PriceType.SellStandard;
                 x_Price.DiscountMax = u_StockCard.StockCardPriceInfo.PriceDiscountMaxPercento;
 
                 //set discount mode to the price
                 if (u_StockCard.StockCardPriceInfo.DiscountApplyMode == StockCardPriceInfo.enm_DiscountApplyMode.Disallow)
                 {
-                    x_Price.DiscountMode = stc_BasePriceItem.enm_DiscountMode.Forbidden;
+                    x_Price.DiscountMode = stc_BasePriceItem.enm_DiscountMode.Disabled;
                 }
 
                 //cena bez DPH priamo z stock karty

@@ -185,7 +185,7 @@ namespace Solletia.OBERON.Stock.ReleaseNotes
                 documentBasePriceOut = u_StockCard.Prices_DocumentOutcomingGet(u_StockCard.StockCardPriceInfo.VATRate, this.PriceSettings.PriceLevel_Type, this.PriceSettings.Markup);
                 urf_PriceEngine.PricesClear();
                 urf_PriceEngine.SetDocumentSettings(Convert.ToByte(this.PriceSettings.PriceLevel_Type), this.PriceSettings.Discount, this.PriceSettings.Markup, this.PriceSettings.ItemWithoutVAT);
-                documentBasePriceOut.ToPriceEngine(ref urf_PriceEngine, true);
+                documentBasePriceOut.ToPriceEngine(ref urf_PriceEngine, true, MovementDocument_Type.enm_MovementTypes.Outcoming);
                 ex.Result = true;
                 return ex;
             }
@@ -258,7 +258,7 @@ namespace Solletia.OBERON.Stock.ReleaseNotes
                         m_FC.Rounding_DecimalPlace = u_DocumentItem._DecimalPlace_Price_VAT_FC;
                     m_FC.Code = u_DocumentItem.FC_CurrencyCode;
                 }
-                result = urf_PriceEngine.SetOutputMode(u_DBPrice_VATMode: u_DocumentItem._Price_UserInput_VATMode, u_VAT_Rate: u_DocumentItem.VAT_Rate, u_Unit: m_Unit, u_ForeignCurrency: m_FC, u_FC_ExchangeRate: u_DocumentItem.FC_ExchangeRate, u_Amount: u_DocumentItem.Amount_Unit);
+                result = urf_PriceEngine.SetOutputMode(u_UserInputVATMode: u_DocumentItem._Price_UserInput_VATMode, u_VATRate: u_DocumentItem.VAT_Rate, u_UnitInfo: m_Unit, u_ForeignCurrencyInfo: m_FC, u_ExchangeRate: u_DocumentItem.FC_ExchangeRate, u_Amount: u_DocumentItem.Amount_Unit);
                 if (result.Result == false)
                 {
                     return result;
@@ -504,7 +504,7 @@ namespace Solletia.OBERON.Stock.ReleaseNotes
                         continue;
 
                     StockDocumentItem stockDocumentItem = new StockDocumentItem();
-                    ex = Features.FindStockDocumentItem(u_Value, u_FindMethod, r_Item.StockCard, r_Item.ItemValues);
+                    ex = StockDocumentItems.Features.FindStockDocumentItem(u_Value, u_FindMethod, r_Item.StockCard, r_Item.ItemValues);
                     if (ex.Result == false) continue;
                     stockDocumentItem.StockCard = r_Item.StockCard;
                     stockDocumentItem.ItemValues = r_Item.ItemValues;

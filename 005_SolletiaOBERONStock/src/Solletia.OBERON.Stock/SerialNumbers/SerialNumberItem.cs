@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Solletia.Basic.Exceptions;
 using Solletia.OBERON.Devices.Barcode;
-using Solletia.OBERON.Devices.Barcode.BarcodeDecode;
+using static Solletia.OBERON.Devices.Barcode.BarcodeDecode;
 
 namespace Solletia.OBERON.Stock.SerialNumbers
 {
@@ -39,10 +39,10 @@ namespace Solletia.OBERON.Stock.SerialNumbers
                 {
                     switch (v.ItemType)
                     {
-                        case BarcodeCommon.enm_BarCodeScanner_ValueItemType.BFTC_GS1_128_11_Packaging_Date: DateProduction = (DateTime)v.ValueObj; break;
-                        case BarcodeCommon.enm_BarCodeScanner_ValueItemType.BFTC_GS1_128_17_Expiration_Date: DateWarrantedIn = (DateTime)v.ValueObj; break;
-                        case BarcodeCommon.enm_BarCodeScanner_ValueItemType.BFTC_GS1_128_7003_Expiration_Date_And_Time: DateWarrantedOut = (DateTime)v.ValueObj; break;
-                        case BarcodeCommon.enm_BarCodeScanner_ValueItemType.BFTC_GS1_128_21_Serial_Number: SerialNumber = v.ValueText; break;
+                        case BarcodeCommon.enm_BarCodeScanner_ValueItemType.DateProduction: DateProduction = (DateTime)v.ValueObj; break;
+                        case BarcodeCommon.enm_BarCodeScanner_ValueItemType.DateExpire: DateWarrantedIn = (DateTime)v.ValueObj; break;
+                        case BarcodeCommon.enm_BarCodeScanner_ValueItemType.DateTimeExpire: DateWarrantedOut = (DateTime)v.ValueObj; break;
+                        case BarcodeCommon.enm_BarCodeScanner_ValueItemType.SerialNumber: SerialNumber = v.ValueText; break;
                     }
                 }
 

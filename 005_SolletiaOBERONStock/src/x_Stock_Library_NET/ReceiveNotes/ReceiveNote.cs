@@ -241,7 +241,7 @@ namespace Solletia.OBERON.Stock.ReceiveNotes
                 urf_PriceEngine.SetDocumentSettings(Convert.ToByte(PriceSettings.PriceLevel_Type), PriceSettings.Discount, PriceSettings.Markup, PriceSettings.ItemWithoutVAT);
 
                 //pri nastavení cien zisnemé či pribieajú aj okrajové náklady (ceny záloh pomocou eviden. článkov už budú obsahovať okraj. nakl.)
-                myStockCardPrice.ToPriceEngine(ref urf_PriceEngine, true);
+                myStockCardPrice.ToPriceEngine(ref urf_PriceEngine, true, MovementDocument_Type.enm_MovementTypes.Incoming);
 
                 myEx.Result = true;
                 return myEx;
@@ -626,7 +626,7 @@ namespace Solletia.OBERON.Stock.ReceiveNotes
                     //Prie každý Item sa vytvori pomocna StockDocumentItem polozka ktorá sa naplni ak Item je ina ako nenajdeny
                     StockDocumentItem myStockDocumentItem = new StockDocumentItem();
 
-                    myEx = Features.FindStockDocumentItem(u_Value, u_FindMethod, tmp_Item.StockCard, tmp_Item.ItemValues);
+                    myEx = StockDocumentItems.Features.FindStockDocumentItem(u_Value, u_FindMethod, tmp_Item.StockCard, tmp_Item.ItemValues);
 
                     //Item nejde do pola nenajdenych, lebo sa hladalo pomocou už existujúcich StockCard položiek v príjemke (scan shape //scan shape multiply)
                     if (!myEx.Result)

@@ -14,6 +14,10 @@ namespace Solletia.OBERON.Shared.Common.Document
         /// </summary>
         public ItemProfitCalculating() : base()
         {
+            prp_Prices_Calculating_Flag = true;
+            prp_DecimalPlace_VAT = -1;
+            prp_DecimalPlace_Price_WithVAT = -1;
+            prp_DecimalPlace_Price_WithoutVAT = 4;
         }
 
         #endregion

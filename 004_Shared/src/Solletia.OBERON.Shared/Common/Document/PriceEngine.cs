@@ -1,5 +1,4 @@
 using Solletia.Basic;
-using Solletia.Basic.Extensions;
 using Solletia.OBERON.Shared.Common.Currency;
 using System;
 using System.Collections;

@@ -24,6 +24,7 @@ namespace Solletia.OBERON.Stock.CashRegisterOBERON.BillsOpen
             ///     Bočná objednávka typu ROZNÁŠKA
             /// </summary>
             Delivery,
+            Standard = BillOpen,
         }
 
         public enum enm_PaymentInfo_TransactionState : byte
@@ -33,13 +34,22 @@ namespace Solletia.OBERON.Stock.CashRegisterOBERON.BillsOpen
             Successful = 3,
             Rejected = 11,
             Storno = 12,
+            Approved = Successful,
+            Complete = Successful,
+            Success = Successful,
+            TransactionInProgress = InProgress,
+            Process = InProgress,
+            Error = Rejected,
         }
 
         public enum enm_DeviceTrustFlag : byte
         {
             Default = 0,
             Trusted = 1,
-            Blocked = 2
+            Blocked = 2,
+            Waiting = Default,
+            TrustWithError = Trusted,
+            Error = Blocked
         }
 
         public enum enm_IsUserRequiredPayment : int
@@ -51,6 +61,12 @@ namespace Solletia.OBERON.Stock.CashRegisterOBERON.BillsOpen
             Other = 32,
             HotelAccount = 64,
             NoFiscalBill = 128,
+            No = None,
+            PaymentCard = CreditCard,
+            PaidWithPaymentCard = CreditCard,
+            PaidAtMakingOrder = Cash,
+            Stationery = StationeryAndCash,
+            AccountRoom = HotelAccount,
         }
 
         public void OnPropertyChanged(string name)

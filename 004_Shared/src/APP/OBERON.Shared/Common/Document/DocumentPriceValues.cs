@@ -6,9 +6,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Solletia.Basic.Exceptions;
 using Solletia.Basic;
-using Solletia.OBERON.ApplicationEnvironment.Document;
 using Solletia.OBERON.Basic.Common.VAT;
-using Solletia.OBERON.Shared.Common.Application;
 
 namespace Solletia.OBERON.Shared.Common.Document
 {
@@ -1019,7 +1017,7 @@ namespace Solletia.OBERON.Shared.Common.Document
             try
             {
                 // neplatci dph
-                if (_AppConfiguration.Common.VAT_Type == AppConfiguration_Common.enm_VAT_Type.NonPayer)
+                if (_AppConfiguration.Common.VAT_Type == AppConfiguration_Common.enm_VAT_Type.VAT_None)
                 {
                     lc_VATRate_List.Add(Convert.ToByte(0));
                 }
@@ -1613,7 +1611,7 @@ namespace Solletia.OBERON.Shared.Common.Document
                                     + prp_Price_VAT_Base_Upper
                                     + prp_Price_VAT_Upper;
 
-                    if (_AppConfiguration.Common.VAT_Type == AppConfiguration_Common.enm_VAT_Type.NonPayer)
+                    if (_AppConfiguration.Common.VAT_Type == AppConfiguration_Common.enm_VAT_Type.VAT_None)
                     {/// neplatce DPH
                         prp_Price_VAT_Lower = 0;
                         prp_Price_VAT_Upper = 0;
@@ -1767,7 +1765,7 @@ namespace Solletia.OBERON.Shared.Common.Document
                                     + prp_FC_Price_VAT_Upper
                                     + prp_FC_Price_Rounding;
 
-                    if (_AppConfiguration.Common.VAT_Type == AppConfiguration_Common.enm_VAT_Type.NonPayer)
+                    if (_AppConfiguration.Common.VAT_Type == AppConfiguration_Common.enm_VAT_Type.VAT_None)
                     {/// neplatce DPH
                         prp_FC_Price_VAT_Lower = 0;
                         prp_FC_Price_VAT_Upper = 0;

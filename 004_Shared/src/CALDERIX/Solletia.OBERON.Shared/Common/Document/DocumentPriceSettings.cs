@@ -95,7 +95,7 @@ namespace Solletia.OBERON.Shared.Common.Document
         {
             try
             {
-                if (u_AppConfiguration.Common.VAT_Type == AppConfiguration_Common.enm_VAT_Type.Aucun | u_AppConfiguration.Common.VAT_Type == AppConfiguration_Common.enm_VAT_Type.AucunPourTousLesItems) return true;
+                if (u_AppConfiguration.Common.VAT_Type == AppConfiguration_Common.enm_VAT_Type.VAT_None | u_AppConfiguration.Common.VAT_Type == AppConfiguration_Common.enm_VAT_Type.VAT_None_OnlyRegistration) return true;
                 if (u_MovementDocument_Type == null) return false;
             }
             catch (Exception exception)

@@ -1955,7 +1955,7 @@ namespace Solletia.OBERON.Shared.Common.Document
             return lc_ZalvonoException;
         }
         //Clone - vytvorí nový objekt iba z tých properties ktorÜ majú pristup GET;
-        public DocumentItem Clone(DocumentItem.enm_FieldMappingMode u_FieldMappingMode)
+        public DocumentItem Clone(DocumentItem.enm_FieldMappingMode u_FieldMappingMode = enm_FieldMappingMode.Default)
         {
             try
             {
@@ -2284,6 +2284,9 @@ namespace Solletia.OBERON.Shared.Common.Document
         {
             None = 0,
             Default = 1,
+            All = 2,
+            ApplicationToWorker = 3,
+            ClonSearchKey = 4,
             CashRegister_BillOpen = 21, //Požadované ŝetrenie miesta
             CashRegister_BillJournal = 22,
             CashRegister_Orders = 23, //Nenajdeneŝ pouŝitie
@@ -2355,6 +2358,13 @@ namespace Solletia.OBERON.Shared.Common.Document
             SellPrice_3 = 3,
             [Description("Predajná cena 4")]
             SellPrice_4 = 4,
+            [Description("Obstarávacia cena")]
+            Purchase_Price = 5,
+            Auto = SellPrice_Max,
+            Selling_Price_1 = SellPrice_1,
+            Selling_Price_2 = SellPrice_2,
+            Selling_Price_3 = SellPrice_3,
+            Selling_Price_4 = SellPrice_4,
             [Description("Zľava [%]")]
             Discount_Percentage = 8,
             [Description("Navýšenie %")]
@@ -2365,6 +2375,8 @@ namespace Solletia.OBERON.Shared.Common.Document
             Default = 0,
             Supply = 1,
             LastPurchase = 2,
+            Purchase = Supply,
+            Last_Purchase = LastPurchase,
             SellStandard = 8,
             SellDiscount = 16,
             SellExtended = 32,  //Predajná cena - zàakovanséýro
@@ -2383,6 +2395,8 @@ namespace Solletia.OBERON.Shared.Common.Document
             None = 0,
             set_price_WithVAT = 1,
             set_price_WithoutVAT = 2,
+            WithVAT = set_price_WithVAT,
+            With = set_price_WithVAT,
         }
         public enum enm_Revaluation_Mode:byte
         {
