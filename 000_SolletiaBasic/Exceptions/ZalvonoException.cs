@@ -51,6 +51,11 @@ namespace Solletia.Basic.Exceptions
 
         private enm_ExceptionTypes prp_ExceptionType;
 
+        /// <summary>
+        /// Druh záznamu pre log: chyba, varovanie alebo informácia (Info / úspech).
+        /// </summary>
+        public System.Diagnostics.TraceEventType TraceEventType => prp_IsWarning ? System.Diagnostics.TraceEventType.Warning : (prp_Result || prp_ExceptionType == enm_ExceptionTypes.Info) ? System.Diagnostics.TraceEventType.Information : System.Diagnostics.TraceEventType.Error;
+
         #endregion
 
         private ZalvonoException(bool u_Result, string u_Message, int u_ErrNumber, enm_ExceptionTypes u_ExceptionType, object u_ExceptionData, Exception u_InnerException)

@@ -29,6 +29,13 @@ namespace Android.App
             StartRequested?.Invoke();
         }
 
+        /// <summary>Forgets every activity (a fresh phone, between tests).</summary>
+        public static void Reset()
+        {
+            while (lc_Pending.TryDequeue(out _)) { }
+            lc_Stack.Clear();
+        }
+
         /// <summary>The launcher's tap on the app icon: starts the activity of the assembly marked MainLauncher = true.</summary>
         public static Activity Launch(Assembly u_App)
         {

@@ -163,6 +163,9 @@ namespace Android.Content.Res
     {
         public Java.Util.Locale Locale { get; private set; }
 
+        /// <summary>The user's font size setting (1.0 = normal); a host may change it.</summary>
+        public float FontScale { get; set; } = 1.0f;
+
         public void SetLocale(Java.Util.Locale locale)
         {
             this.Locale = locale;

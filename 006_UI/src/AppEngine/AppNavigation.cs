@@ -341,14 +341,14 @@ namespace GARVETRA.AppEngine
                                 }
                                 else if (this.TabbedPage is CustomerTabbedPage)
                                 {
-                                    _ = this.AppEngine.RunTimeData
+                                    this.AppEngine.RunTimeData
                                     .OnDataChanges(new RunTimeData.cls_DataChangesEventArgs(RunTimeData.cls_DataChangesEventArgs.enm_DataChangeEvidence.Dispose_CustomerTabbedPage));
 
                                     this.TabbedPage = new UI.NavigationPages.WaiterTabbedPage(this.AppEngine);  // po spusteni a prihlaseni
                                 }
                                 else
                                 {
-                                    _ = this.AppEngine.RunTimeData
+                                    this.AppEngine.RunTimeData
                                        .OnDataChanges(new RunTimeData.cls_DataChangesEventArgs(RunTimeData.cls_DataChangesEventArgs.enm_DataChangeEvidence.Refresh_WaiterTabbedPage));
 
                                 }
@@ -367,14 +367,14 @@ namespace GARVETRA.AppEngine
                                 }
                                 else if (this.TabbedPage is WaiterTabbedPage)
                                 {
-                                    _ = this.AppEngine.RunTimeData
+                                    this.AppEngine.RunTimeData
                                        .OnDataChanges(new RunTimeData.cls_DataChangesEventArgs(RunTimeData.cls_DataChangesEventArgs.enm_DataChangeEvidence.Dispose_WaiterTabbedPage));
 
                                     this.TabbedPage = new UI.NavigationPages.CustomerTabbedPage(this.AppEngine);  // po spusteni a prihlaseni
                                 }
                                 else
                                 {
-                                    _ = this.AppEngine.RunTimeData
+                                    this.AppEngine.RunTimeData
                                        .OnDataChanges(new RunTimeData.cls_DataChangesEventArgs(RunTimeData.cls_DataChangesEventArgs.enm_DataChangeEvidence.Refresh_CustomerTabbedPage));
                                 }
 

@@ -178,7 +178,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 {
 					try
 					{
-						this.DeliveryShippingRateType = u_ws_DeliveryShippingRate.DeliveryRateType;
+						this.DeliveryShippingRateType = (enm_DeliveryShippingRateType)u_ws_DeliveryShippingRate.DeliveryRateType;
 					}
 					catch (Exception)
 					{

@@ -3,7 +3,7 @@ using GARVETRA.Droid.Custom_Renderers.Zalvono_Entry;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-[assembly: ExportRenderer(typeof(Zalvono_Entry), typeof(Zalvono_EntryRenderer))]
+[assembly: ExportRenderer(typeof(GARVETRA.Controls.Zalvono_Entry.Zalvono_Entry), typeof(Zalvono_EntryRenderer))]
 
 namespace GARVETRA.Droid.Custom_Renderers.Zalvono_Entry
 {

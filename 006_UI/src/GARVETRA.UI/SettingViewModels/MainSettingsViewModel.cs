@@ -1,6 +1,6 @@
 using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
-using GARVETRA.AppEngine.RunTimeData;
+using static GARVETRA.AppEngine.RunTimeData;
 using GARVETRA.Helpers.Language;
 using GARVETRA.UI.NavigationPages;
 using System;
@@ -34,7 +34,7 @@ namespace GARVETRA.UI.SettingViewModels
 		#endregion
 
 		#region " Constructors "
-		public MainSettingsViewModel(ContentPage u_Page, AppEngine u_AppEngine)
+		public MainSettingsViewModel(ContentPage u_Page, AppEngine.AppEngine u_AppEngine)
 			: base(u_AppEngine, CONST_ClassName)
 		{
 			try
@@ -45,7 +45,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - MainSettingsViewModel: Constructor {Exc.Message}."));
 			}
 		}
@@ -154,7 +154,7 @@ namespace GARVETRA.UI.SettingViewModels
 				}
 				catch (Exception Exc)
 				{
-					_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+					_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 						($"{CONST_ClassName} - DarkMode: Property {Exc.Message}."));
 				}
 			}
@@ -187,7 +187,7 @@ namespace GARVETRA.UI.SettingViewModels
 				}
 				catch (Exception Exc)
 				{
-					_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+					_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 						($"{CONST_ClassName} - SelectedLanguage: Property {Exc.Message}."));
 				}
 			}
@@ -207,7 +207,7 @@ namespace GARVETRA.UI.SettingViewModels
 				}
 				catch (Exception Exc)
 				{
-					_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, (Int32)Solletia.OBERON.TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+					_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, 3,
 						String.Format("{0} - InitializeCommands - GoBack: {1}.", CONST_ClassName, Exc.Message));
 					IsRunning = false;
 				}
@@ -221,7 +221,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, (Int32)Solletia.OBERON.TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, 3,
 					String.Format("{0} - InitializeCommands: {1}.", CONST_ClassName, Exc.Message));
 			}
 			try
@@ -235,7 +235,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, (Int32)Solletia.OBERON.TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, 3,
 					String.Format("{0} - InitializeCommands: {1}.", CONST_ClassName, Exc.Message));
 			}
 			try
@@ -247,7 +247,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, (Int32)Solletia.OBERON.TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, 3,
 					String.Format("{0} - InitializeCommands: {1}.", CONST_ClassName, Exc.Message));
 			}
 			try
@@ -259,7 +259,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, (Int32)Solletia.OBERON.TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, 3,
 					String.Format("{0} - InitializeCommands: {1}.", CONST_ClassName, Exc.Message));
 			}
 			try
@@ -271,7 +271,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, (Int32)Solletia.OBERON.TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, 3,
 					String.Format("{0} - InitializeCommands: {1}.", CONST_ClassName, Exc.Message));
 			}
 			try
@@ -283,7 +283,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, (Int32)Solletia.OBERON.TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, System.Diagnostics.TraceEventType.Error, 3,
 					String.Format("{0} - InitializeCommands: {1}.", CONST_ClassName, Exc.Message));
 			}
 		}
@@ -299,7 +299,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - Load_Controls: Lanuage {Exc.Message}."));
 			}
 			try
@@ -308,7 +308,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - Load_Controls: DarkMode {Exc.Message}."));
 			}
 		}
@@ -322,7 +322,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - OpenWebServiceSettings: {Exc.Message}."));
 			}
 		}
@@ -336,7 +336,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - OpenLoggingSettings: {Exc.Message}."));
 			}
 		}
@@ -350,7 +350,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - OpenAbout: {Exc.Message}."));
 			}
 		}
@@ -364,7 +364,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - OpenUserSettings: {Exc.Message}."));
 			}
 		}
@@ -377,7 +377,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - OpenNFCSettings: {Exc.Message}."));
 			}
 			finally
@@ -430,7 +430,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - GoBack: {Exc.Message}."));
 			}
 		}

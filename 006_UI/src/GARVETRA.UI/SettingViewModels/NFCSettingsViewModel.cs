@@ -21,7 +21,7 @@ namespace GARVETRA.UI.SettingViewModels
 		#endregion
 
 		#region " Constructors "
-		public NFCSettingsViewModel(ContentPage u_Page, AppEngine u_AppEngine)
+		public NFCSettingsViewModel(ContentPage u_Page, AppEngine.AppEngine u_AppEngine)
 			: base(u_AppEngine, CONST_ClassName)
 		{
 			try
@@ -32,7 +32,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - NFCSettingsViewModel: Constructor {Exc.Message}."));
 			}
 		}
@@ -78,7 +78,7 @@ namespace GARVETRA.UI.SettingViewModels
 				}
 				catch (Exception Exc)
 				{
-					_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+					_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 						($"{CONST_ClassName} - NFC_IsEnabled: Property {Exc.Message}."));
 				}
 			}
@@ -122,7 +122,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - InitializeCommands: {Exc.Message}."));
 			}
 		}
@@ -136,7 +136,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - GoBack: {Exc.Message}."));
 			}
 		}
@@ -158,7 +158,7 @@ namespace GARVETRA.UI.SettingViewModels
 			}
 			catch (Exception Exc)
 			{
-				_AppEngine.TrackError(Exc, TraceEventType.Error, (Int32)TelemetryClient.Common.CrashAnalytics.CrashEvidence.ClassExceptionFinishFail,
+				_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
 					($"{CONST_ClassName} - TestNFC: {Exc.Message}."));
 			}
 		}

@@ -1,8 +1,7 @@
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppConfiguration;
-using GARVETRA.AppEngine.AppEngineClasses.CommonFeatures;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
-using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses.LanguagesFeatures;
+using static GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses.LanguagesFeatures;
 using System;
 using System.Collections.ObjectModel;
 using System.Diagnostics;

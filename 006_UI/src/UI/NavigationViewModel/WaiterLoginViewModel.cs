@@ -1,7 +1,6 @@
 using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppConfiguration;
-using GARVETRA.AppEngine.AppEngineClasses.CommonFeatures;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
 using GARVETRA.Resources.Language;
 using System;

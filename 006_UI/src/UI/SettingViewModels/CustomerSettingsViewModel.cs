@@ -1,5 +1,4 @@
 using GARVETRA.AppEngine;
-using GARVETRA.Database;
 using GARVETRA.Resources.Language;
 using System;
 using System.Diagnostics;

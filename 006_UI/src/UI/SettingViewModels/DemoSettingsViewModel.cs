@@ -1,5 +1,5 @@
 using GARVETRA.AppEngine;
-using GARVETRA.Database;
+using AppConfiguration = GARVETRA.AppEngine.AppConfiguration;
 using GARVETRA.Resources.Language;
 using System;
 using System.Diagnostics;

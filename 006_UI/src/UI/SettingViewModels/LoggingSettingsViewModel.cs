@@ -1,6 +1,5 @@
 using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
-using GARVETRA.Database;
 using GARVETRA.Resources.Language;
 using System;
 using System.Diagnostics;

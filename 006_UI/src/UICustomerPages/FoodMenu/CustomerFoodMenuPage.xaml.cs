@@ -1,7 +1,7 @@
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
-using GARVETRA.AppEngine.AppNavigation;
-using GARVETRA.AppEngine.RunTimeData;
+using static GARVETRA.AppEngine.AppNavigation;
+using static GARVETRA.AppEngine.RunTimeData;
 using System;
 using System.Diagnostics;
 using System.Threading.Tasks;
@@ -51,7 +51,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
             }
             catch (Exception Excep)
             {
-                _AppEngine.TrackError(Excep, TraceEventType.Error, (int)enm_ErrorSources.XamarinUserInterface, $"{CONST_ClassName} - Constructor: {Excep.Message}.", true);
+                _AppEngine.TrackError(Excep, TraceEventType.Error, 3, $"{CONST_ClassName} - Constructor: {Excep.Message}.", true);
             }
         }
 
@@ -90,7 +90,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
             }
             catch (Exception Excep)
             {
-                _AppEngine.TrackError(Excep, TraceEventType.Error, (int)enm_ErrorSources.XamarinUserInterface, $"{CONST_ClassName} - eh_DataChanges: {Excep.Message}.", true);
+                _AppEngine.TrackError(Excep, TraceEventType.Error, 3, $"{CONST_ClassName} - eh_DataChanges: {Excep.Message}.", true);
             }
         }
 
@@ -123,7 +123,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
             }
             catch (Exception Excep)
             {
-                _AppEngine.TrackError(Excep, TraceEventType.Error, (int)enm_ErrorSources.XamarinUserInterface, $"{CONST_ClassName} - eh_UserActions: {Excep.Message}.", true);
+                _AppEngine.TrackError(Excep, TraceEventType.Error, 3, $"{CONST_ClassName} - eh_UserActions: {Excep.Message}.", true);
             }
         }
 
@@ -149,7 +149,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
             }
             catch (Exception Excep)
             {
-                _AppEngine.TrackError(Excep, TraceEventType.Error, (int)enm_ErrorSources.XamarinUserInterface, $"{CONST_ClassName} - Refresh_AllCategories: {Excep.Message}.", true);
+                _AppEngine.TrackError(Excep, TraceEventType.Error, 3, $"{CONST_ClassName} - Refresh_AllCategories: {Excep.Message}.", true);
             }
         }
 
@@ -181,7 +181,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
                         }
                         catch (Exception Excep)
                         {
-                            _AppEngine.TrackError(Excep, TraceEventType.Error, (int)enm_ErrorSources.XamarinUserInterface, $"{CONST_ClassName} - OnAppearing: {Excep.Message}.", true);
+                            _AppEngine.TrackError(Excep, TraceEventType.Error, 3, $"{CONST_ClassName} - OnAppearing: {Excep.Message}.", true);
                         }
                     }
                     );
@@ -234,7 +234,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
             }
             catch (Exception Excep)
             {
-                _AppEngine.TrackError(Excep, TraceEventType.Error, (int)enm_ErrorSources.XamarinUserInterface, $"{CONST_ClassName} - OnAppearing: {Excep.Message}.", true);
+                _AppEngine.TrackError(Excep, TraceEventType.Error, 3, $"{CONST_ClassName} - OnAppearing: {Excep.Message}.", true);
             }
             finally
             {
@@ -277,7 +277,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
             }
             catch (Exception Excep)
             {
-                _AppEngine.TrackError(Excep, TraceEventType.Error, (int)enm_ErrorSources.XamarinUserInterface, $"{CONST_ClassName} - fro_CarouselView_Categories_CurrentItemChanged: {Excep.Message}.", true);
+                _AppEngine.TrackError(Excep, TraceEventType.Error, 3, $"{CONST_ClassName} - fro_CarouselView_Categories_CurrentItemChanged: {Excep.Message}.", true);
             }
         }
 
@@ -329,7 +329,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
                 }
                 catch (Exception Excep)
                 {
-                    _AppEngine.TrackError(Excep, TraceEventType.Error, (int)enm_ErrorSources.XamarinUserInterface, $"{CONST_ClassName} - Dispose: {Excep.Message}.", true);
+                    _AppEngine.TrackError(Excep, TraceEventType.Error, 3, $"{CONST_ClassName} - Dispose: {Excep.Message}.", true);
                 }
 
                 disposedValue = true;

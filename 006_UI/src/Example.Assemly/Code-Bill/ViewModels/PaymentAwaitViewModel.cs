@@ -1,7 +1,6 @@
 using Solletia.Basic.Exceptions;
 using Solletia.OBERON.Stock;
 using Solletia.OBERON.Stock.CashRegisterOBERON.BillsOpen;
-using Solletia.OBERON.Stock.CashRegisterOBERON.Shifts;
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
 using System;

@@ -1,8 +1,5 @@
 using CommunityToolkit.Mvvm.Input;
-using Solletia.Basic.ZalvonoCommands;
 using Solletia.Basic.Exceptions;
-using Solletia.OBERON.Core.Globalization;
-using Solletia.OBERON.PaymentTerminal.Entities;
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppConfiguration;
 using GARVETRA.Helpers.WaiterSettings;

@@ -2,7 +2,7 @@ using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
-using GARVETRA.AppEngine.RunTimeData;
+using static GARVETRA.AppEngine.RunTimeData;
 using System;
 using System.Diagnostics;
 using System.Threading.Tasks;

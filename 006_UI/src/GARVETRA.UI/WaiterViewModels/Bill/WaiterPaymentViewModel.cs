@@ -179,7 +179,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
         private PaymentTenders lc_PaymentTenders;
 
-        private AppEngineClasses.RunTimeDataClasses.cls_BillOpen prp_BillOpen;
+        private AppEngine.AppEngineClasses.RunTimeDataClasses.cls_BillOpen prp_BillOpen;
 
         private string prp_Show_CashValueString;
         private decimal prp_Show_CashValueDecimal;
@@ -222,7 +222,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
         #region Properties
 
-        public AppEngineClasses.RunTimeDataClasses.cls_BillOpen BillOpen
+        public AppEngine.AppEngineClasses.RunTimeDataClasses.cls_BillOpen BillOpen
         {
             get
             {
@@ -475,8 +475,8 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
             this.BillRegisterCommand = new Command(async () => await z_BillRegister());
 
-            this.PaymentTypeItemTouchUpCommand = new Command<AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType>(async (u_PaymentType) => await z_BillRegister_InternelEvidence(u_PaymentType));
-            this.HotelAccountTouchUpCommand = new Command<AppEngineClasses.RunTimeDataClasses.HotelAccountsFeatures.cls_HotelAccounts>(async (u_HotelAccount) => await z_BillRegister_HotelAccount(u_HotelAccount));
+            this.PaymentTypeItemTouchUpCommand = new Command<AppEngine.AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType>(async (u_PaymentType) => await z_BillRegister_InternelEvidence(u_PaymentType));
+            this.HotelAccountTouchUpCommand = new Command<AppEngine.AppEngineClasses.RunTimeDataClasses.HotelAccountsFeatures.cls_HotelAccounts>(async (u_HotelAccount) => await z_BillRegister_HotelAccount(u_HotelAccount));
 
             this.PaymentTypeCashCommand = new Command(async () => await z_PaymentType_TouchCash());
             this.PaymentTypeStationeryCommand = new Command(async () => await z_PaymentType_TouchStationery());
@@ -567,17 +567,17 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                         return;
                     }
 
-                    var tmp_BillRegisterArg = new Communication.WebServiceClientBase.cls_BillRegisterArg();
+                    var tmp_BillRegisterArg = new AppEngine.Communication.WebServiceClientBase.cls_BillRegisterArg();
                     tmp_BillRegisterArg.IDNumBillOpen = BillOpen.IDNum;
-                    tmp_BillRegisterArg.PaymentTypes = new System.Collections.Generic.List<Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem>();
+                    tmp_BillRegisterArg.PaymentTypes = new System.Collections.Generic.List<AppEngine.Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem>();
 
-                    Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem tmp_PaymentTypeItem = null;
-                    Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem tmp_PaymentTypeItemPaymentCard = null;
+                    AppEngine.Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem tmp_PaymentTypeItem = null;
+                    AppEngine.Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem tmp_PaymentTypeItemPaymentCard = null;
 
                     if (prp_Show_CashValueDecimal != decimal.Zero)
                     {
-                        tmp_PaymentTypeItem = new Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem();
-                        var tmp_FoundPaymentType_Cash = _AppEngine.RunTimeData.PaymentTypesFeatures.GetPaymentType(AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType.enm_BillRegisterType.FiscalBill_Cash);
+                        tmp_PaymentTypeItem = new AppEngine.Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem();
+                        var tmp_FoundPaymentType_Cash = _AppEngine.RunTimeData.PaymentTypesFeatures.GetPaymentType(AppEngine.AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType.enm_BillRegisterType.FiscalBill_Cash);
                         if (tmp_FoundPaymentType_Cash == null)
                             tmp_PaymentTypeItem.PaymentType = "Hotovosť";
                         else
@@ -589,8 +589,8 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
                     if (prp_Show_StationeryValueDecimal != decimal.Zero)
                     {
-                        tmp_PaymentTypeItem = new Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem();
-                        var tmp_FoundPaymentType_Stationery = _AppEngine.RunTimeData.PaymentTypesFeatures.GetPaymentType(AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType.enm_BillRegisterType.FiscalBill_Stationery);
+                        tmp_PaymentTypeItem = new AppEngine.Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem();
+                        var tmp_FoundPaymentType_Stationery = _AppEngine.RunTimeData.PaymentTypesFeatures.GetPaymentType(AppEngine.AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType.enm_BillRegisterType.FiscalBill_Stationery);
                         if (tmp_FoundPaymentType_Stationery == null)
                             tmp_PaymentTypeItem.PaymentType = "Ceniny";
                         else
@@ -602,8 +602,8 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
                     if (prp_Show_PaymentCardValueDecimal != decimal.Zero)
                     {
-                        tmp_PaymentTypeItemPaymentCard = new Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem();
-                        var tmp_FoundPaymentType_CreditCard = _AppEngine.RunTimeData.PaymentTypesFeatures.GetPaymentType(AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType.enm_BillRegisterType.FiscalBill_CreditCard);
+                        tmp_PaymentTypeItemPaymentCard = new AppEngine.Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem();
+                        var tmp_FoundPaymentType_CreditCard = _AppEngine.RunTimeData.PaymentTypesFeatures.GetPaymentType(AppEngine.AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType.enm_BillRegisterType.FiscalBill_CreditCard);
                         if (tmp_FoundPaymentType_CreditCard == null)
                             tmp_PaymentTypeItemPaymentCard.PaymentType = "Platobná karta";
                         else
@@ -742,7 +742,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
             });
         }
 
-        private Task z_BillRegister_InternelEvidence(AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType u_PaymentType)
+        private Task z_BillRegister_InternelEvidence(AppEngine.AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType u_PaymentType)
         {
             return Task.Run(() =>
             {
@@ -760,7 +760,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                         return;
                     }
 
-                    if (u_PaymentType.BillRegisterType != AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType.enm_BillRegisterType.NoFiscalBill)
+                    if (u_PaymentType.BillRegisterType != AppEngine.AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType.enm_BillRegisterType.NoFiscalBill)
                     {
                         Device.BeginInvokeOnMainThread(async () =>
                         {
@@ -785,11 +785,11 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                             return;
 
                         IsRunning = true;
-                        var tmp_BillRegisterArg = new Communication.WebServiceClientBase.cls_BillRegisterArg();
+                        var tmp_BillRegisterArg = new AppEngine.Communication.WebServiceClientBase.cls_BillRegisterArg();
 
                         tmp_BillRegisterArg.IDNumBillOpen = BillOpen.IDNum;
-                        tmp_BillRegisterArg.PaymentTypes = new System.Collections.Generic.List<Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem>();
-                        var tmp_PaymentTypeItem = new Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem();
+                        tmp_BillRegisterArg.PaymentTypes = new System.Collections.Generic.List<AppEngine.Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem>();
+                        var tmp_PaymentTypeItem = new AppEngine.Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem();
                         tmp_PaymentTypeItem.PaymentType = u_PaymentType.Name;
                         tmp_PaymentTypeItem.Price_Payment = _AppEngine.RunTimeData.BillFeatures.BillOpen.TotalPrice;
                         tmp_PaymentTypeItem.Price_PaymentType_Penny = _AppEngine.RunTimeData.BillFeatures.BillOpen.TotalPrice;
@@ -830,7 +830,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
             });
         }
 
-        private Task z_BillRegister_HotelAccount(AppEngineClasses.RunTimeDataClasses.HotelAccountsFeatures.cls_HotelAccounts u_HotelAccount)
+        private Task z_BillRegister_HotelAccount(AppEngine.AppEngineClasses.RunTimeDataClasses.HotelAccountsFeatures.cls_HotelAccounts u_HotelAccount)
         {
             return Task.Run(() =>
             {
@@ -859,7 +859,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                         return;
                     }
 
-                    var tmp_FoundPaymentTypeHotel = _AppEngine.RunTimeData.PaymentTypesFeatures.GetPaymentType(AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType.enm_BillRegisterType.HotelAccount);
+                    var tmp_FoundPaymentTypeHotel = _AppEngine.RunTimeData.PaymentTypesFeatures.GetPaymentType(AppEngine.AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType.enm_BillRegisterType.HotelAccount);
                     if (tmp_FoundPaymentTypeHotel == null)
                     {
                         Device.BeginInvokeOnMainThread(async () =>
@@ -874,13 +874,13 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                         if (await _Page.DisplayAlert("GARVETRA", string.Format(Resources.Language.AppResources.msg_BilRegister_Hotel_Question, u_HotelAccount.Name), Resources.Language.AppResources.msgBox_Yes, Resources.Language.AppResources.msgBox_No) == false)
                             return;
 
-                        var tmp_BillRegisterArg = new Communication.WebServiceClientBase.cls_BillRegisterArg();
+                        var tmp_BillRegisterArg = new AppEngine.Communication.WebServiceClientBase.cls_BillRegisterArg();
 
                         tmp_BillRegisterArg.IDNumBillOpen = BillOpen.IDNum;
                         tmp_BillRegisterArg.IDNumHotelAccount = u_HotelAccount.IDNum;
 
-                        tmp_BillRegisterArg.PaymentTypes = new System.Collections.Generic.List<Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem>();
-                        var tmp_PaymentTypeItem = new Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem();
+                        tmp_BillRegisterArg.PaymentTypes = new System.Collections.Generic.List<AppEngine.Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem>();
+                        var tmp_PaymentTypeItem = new AppEngine.Communication.WebServiceClientBase.cls_BillRegisterPaymentTypeItem();
                         tmp_PaymentTypeItem.PaymentType = tmp_FoundPaymentTypeHotel.Name;
                         tmp_PaymentTypeItem.Price_Payment = _AppEngine.RunTimeData.BillFeatures.BillOpen.TotalPrice;
                         tmp_PaymentTypeItem.Price_PaymentType_Penny = _AppEngine.RunTimeData.BillFeatures.BillOpen.TotalPrice;

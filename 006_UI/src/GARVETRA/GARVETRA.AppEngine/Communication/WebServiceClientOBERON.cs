@@ -8,7 +8,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.Principal;
 using System.ServiceModel.Channels;
 using System.Net.Security;
-using GARVETRA.WebServiceConnector;
 using static Solletia.Basic.Exceptions.ZalvonoException;
 using Solletia.Basic.Exceptions;
 using System.ComponentModel;

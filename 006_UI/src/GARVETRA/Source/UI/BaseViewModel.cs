@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using Solletia.OBERON.CashRegister.Source.Bills;
 
 namespace GARVETRA.UI
     {
@@ -58,7 +57,7 @@ namespace GARVETRA.UI
 
 
         public event PropertyChangedEventHandler PropertyChanged;
-        public void OnPropertyChanged(string name)
+        public void OnPropertyChanged([CallerMemberName] string name = null)
             {
             try
                 {

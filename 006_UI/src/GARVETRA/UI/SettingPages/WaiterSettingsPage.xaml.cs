@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using GARVETRA.AppEngine;
 using GARVETRA.UI.SettingViewModels;
-using GARVETRA.UI.Styles;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.Input;
 using Solletia.Basic.Exceptions;
-using Solletia.OBERON.Core.Globalization;
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppConfiguration;
 using GARVETRA.Resources.Language;

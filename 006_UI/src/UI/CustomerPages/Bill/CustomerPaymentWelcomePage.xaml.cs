@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using GARVETRA.AppEngine;
-using GARVETRA.DTO;
 using GARVETRA.Helpers;
 using GARVETRA.UI.CustomerViewModels.Bill;
 

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using GARVETRA.AppEngine;
-using GARVETRA.TelemetryClient;
 using GARVETRA.UI.CustomerViewModels.FoodMenu;
 
 namespace GARVETRA.UI.CustomerPages.FoodMenu
@@ -13,12 +12,12 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
     {
         private const string CONST_ClassName = "CustomerFoodMenuItemDetailPage";
         CustomerFoodMenuItemDetailViewModel _CustomerFoodMenuItemDetailViewModel;
-        AppEngine _AppEngine;
+        AppEngine.AppEngine _AppEngine;
 
         // Other
         private bool disposedValue;
 
-        public CustomerFoodMenuItemDetailPage(AppEngine u_AppEngine)
+        public CustomerFoodMenuItemDetailPage(AppEngine.AppEngine u_AppEngine)
         {
             try
             {
@@ -29,7 +28,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
             }
             catch (Exception e)
             {
-                _AppEngine.TrackError(e, TraceEventType.Error, (int)TelemetrySeverityEnum.Major, string.Format("{0} - Constructor: {1}.", CONST_ClassName, e.Message));
+                _AppEngine.TrackError(e, TraceEventType.Error, 3, string.Format("{0} - Constructor: {1}.", CONST_ClassName, e.Message));
             }
         }
 
@@ -43,7 +42,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
             }
             catch (Exception e)
             {
-                _AppEngine.TrackError(e, TraceEventType.Error, (int)TelemetrySeverityEnum.Major, "OnAppearing - " + e.Message + ".");
+                _AppEngine.TrackError(e, TraceEventType.Error, 3, "OnAppearing - " + e.Message + ".");
             }
         }
 
@@ -57,7 +56,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
             }
             catch (Exception e)
             {
-                _AppEngine.TrackError(e, TraceEventType.Error, (int)TelemetrySeverityEnum.Major, string.Format("{0} - OnDisappearing: {1}.", CONST_ClassName, e.Message));
+                _AppEngine.TrackError(e, TraceEventType.Error, 3, string.Format("{0} - OnDisappearing: {1}.", CONST_ClassName, e.Message));
             }
         }
 
@@ -74,7 +73,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
                 }
                 catch (Exception e)
                 {
-                    _AppEngine.TrackError(e, TraceEventType.Error, (int)TelemetrySeverityEnum.Major, string.Format("{0} - Dispose: {1}.", CONST_ClassName, e.Message));
+                    _AppEngine.TrackError(e, TraceEventType.Error, 3, string.Format("{0} - Dispose: {1}.", CONST_ClassName, e.Message));
                 }
 
                 disposedValue = true;

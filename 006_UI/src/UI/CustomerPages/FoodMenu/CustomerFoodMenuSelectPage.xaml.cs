@@ -1,10 +1,7 @@
 using System;
 using GARVETRA.AppEngine;
-using GARVETRA.Core;
 using System.Diagnostics;
 using GARVETRA.UI.CustomerViewModels.FoodMenu;
-using GARVETRA.UI.Controls;
-using GARVETRA.Utilities;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -30,7 +27,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
             }
             catch (Exception e)
             {
-                _AppEngine.TrackError(e, TraceEventType.Error, (int)CrashCodes.CrashCode.UIERROR, $"{CONST_ClassName} - Constructor: {e.Message}.");
+                _AppEngine.TrackError(e, TraceEventType.Error, 3, $"{CONST_ClassName} - Constructor: {e.Message}.");
             }
         }
 
@@ -43,7 +40,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
             }
             catch (Exception e)
             {
-                _AppEngine.TrackError(e, TraceEventType.Error, (int)CrashCodes.CrashCode.UIERROR, $"{CONST_ClassName} - OnAppearing: {e.Message}.");
+                _AppEngine.TrackError(e, TraceEventType.Error, 3, $"{CONST_ClassName} - OnAppearing: {e.Message}.");
             }
         }
 
@@ -56,7 +53,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
             }
             catch (Exception e)
             {
-                _AppEngine.TrackError(e, TraceEventType.Error, (int)CrashCodes.CrashCode.UIERROR, $"{CONST_ClassName} - OnDisappearing: {e.Message}.");
+                _AppEngine.TrackError(e, TraceEventType.Error, 3, $"{CONST_ClassName} - OnDisappearing: {e.Message}.");
             }
         }
 
@@ -79,7 +76,7 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
                 }
                 catch (Exception e)
                 {
-                    _AppEngine.TrackError(e, TraceEventType.Error, (int)CrashCodes.CrashCode.UIERROR, $"{CONST_ClassName} - Dispose: {e.Message}.");
+                    _AppEngine.TrackError(e, TraceEventType.Error, 3, $"{CONST_ClassName} - Dispose: {e.Message}.");
                 }
                 disposedValue = true;
             }

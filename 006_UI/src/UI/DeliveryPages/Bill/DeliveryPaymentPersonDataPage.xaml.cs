@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using GARVETRA.POSFeatures.Bill;
 using GARVETRA.UI.DeliveryViewModels.Bill;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,9 +1,6 @@
 using System;
 using System.Diagnostics;
 using Solletia.Basic;
-using Solletia.OBERON.CashRegister.Objects;
-using Solletia.OBERON.Shared.Objects.CashRegister;
-using Solletia.OBERON.Shared.Objects.TrinBui;
 using GARVETRA.AppEngine;
 using GARVETRA.UI.DeliveryViewModels.Bill;
 using Xamarin.Forms;

@@ -1,14 +1,10 @@
 using GARVETRA.AppEngine;
-using GARVETRA.CrossCutting.Enums;
-using GARVETRA.UI.Templates;
 using GARVETRA.UI.DeliveryViewModels.Bill;
 using System;
 using System.Diagnostics;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static GARVETRA.AppEngine.AppNavigation;
-using static GARVETRA.CrossCutting.Enums.OperatingEnums;
-using static GARVETRA.CrossCutting.Enums.AnalyticsEnums;
 
 namespace GARVETRA.UI.DeliveryPages.Bill
 {

@@ -1,6 +1,5 @@
 namespace GARVETRA.UI.WaiterPages.Bill
 {
-    using GARVETRA.Helpers.Interface;
     using GARVETRA.UI.WaiterViewModels.Bill;
     using System;
     using System.Diagnostics;

@@ -3,15 +3,11 @@ using System.Linq;
 using System.Diagnostics;
 using Xamarin.Forms;
 using GARVETRA.Controls;
-using GARVETRA.Controls.PopupDisplay;
 using Syncfusion.ListView.XForms;
 using Plugin.NFC;
 using Solletia.Basic;
-using Solletia.Basic.Structures;
 using Solletia.Basic.Exceptions;
 using Solletia.OBERON.Shared;
-using Solletia.OBERON.CashRegister;
-using GARVETRA.WebServiceConnector;
 
 namespace GARVETRA.UI.WaiterPages.Bill;
 
@@ -69,7 +65,7 @@ public partial class WaiterPaymentPage : ContentPage
         }
         catch (Exception myEx)
         {
-            this._AppEngine.TrackError(myEx, System.Diagnostics.TraceEventType.Error, Solletia.OBERON.TelemetryClient.TelemetrySource.FrontEnd, $"fro_TabView_Main_SelectionChanged - {myEx.Message}.", true);
+            this._AppEngine.TrackError(myEx, System.Diagnostics.TraceEventType.Error, 3, $"fro_TabView_Main_SelectionChanged - {myEx.Message}.", true);
         }
     }
 }

@@ -47,7 +47,7 @@ namespace GARVETRA.UI.WaiterPages.FoodMenu
             catch (Exception ex)
             {
 
-                _AppEngine.TrackError(ex, TraceEventType.Error, Elements.ZALVONO0018_005_FunctionPageException, String.Format("{0} - Constructor: {1}.", CONST_ClassName, ex.Message), true, null);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, String.Format("{0} - Constructor: {1}.", CONST_ClassName, ex.Message), true, null);
             }
 
         }
@@ -95,7 +95,7 @@ namespace GARVETRA.UI.WaiterPages.FoodMenu
 
             }catch(Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, Elements.ZALVONO0018_005_FunctionPageException, "fro_Popup_OrderPage_NewText_Opened - " + ex.Message + ".", true, null);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, "fro_Popup_OrderPage_NewText_Opened - " + ex.Message + ".", true, null);
                 Console.WriteLine(ex.Message);
 
 

@@ -54,7 +54,7 @@ public partial class WaiterFoodMenuSearchPage : ContentPage, IDisposable
 		}
 		catch (Exception ex)
 		{
-			_AppEngine.TrackError(ex, TraceEventType.Error, EventIdentifier.STK002, $"{CONST_ClassName} - Constructor: {ex.Message}.");
+			_AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - Constructor: {ex.Message}.");
 		}
 	}
 	#endregion "XAMLFORMS Initialize"
@@ -86,7 +86,7 @@ public partial class WaiterFoodMenuSearchPage : ContentPage, IDisposable
 		}
 		catch (Exception ex)
 		{
-			_AppEngine.TrackError(ex, TraceEventType.Error, EventIdentifier.STK002, $"{CONST_ClassName} - fro_WaiterFoodMenuSearchBar_TextChanged: {ex.Message}.", true);
+			_AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - fro_WaiterFoodMenuSearchBar_TextChanged: {ex.Message}.", true);
 		}
 	}
 
@@ -100,7 +100,7 @@ public partial class WaiterFoodMenuSearchPage : ContentPage, IDisposable
 		}
 		catch (Exception ex)
 		{
-			_AppEngine.TrackError(ex, TraceEventType.Error, EventIdentifier.STK002, $"{CONST_ClassName} - OnAppearing: {ex.Message}.");
+			_AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - OnAppearing: {ex.Message}.");
 		}
 	}
     protected override void OnDisappearing()
@@ -148,7 +148,7 @@ public partial class WaiterFoodMenuSearchPage : ContentPage, IDisposable
 			}
 			catch (Exception ex)
 			{
-				_AppEngine.TrackError(ex, TraceEventType.Error, EventIdentifier.STK002, $"{CONST_ClassName} - Dispose: {ex.Message}.");
+				_AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - Dispose: {ex.Message}.");
 			}
 			disposedValue = true;
 		}

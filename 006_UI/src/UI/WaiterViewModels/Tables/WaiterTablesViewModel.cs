@@ -6,8 +6,8 @@ using System.Windows.Input;
 using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
-using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses.WaiterTablesFeatures;
-using GARVETRA.AppEngine.AppNavigation;
+using static GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses.WaiterTablesFeatures;
+using static GARVETRA.AppEngine.AppNavigation;
 using GARVETRA.UI.WaiterViews.Tables;
 using Syncfusion.XForms.PopupLayout;
 using Xamarin.CommunityToolkit.UI.Views;
@@ -168,7 +168,7 @@ namespace GARVETRA.UI.WaiterViewModels.Tables
             GC.SuppressFinalize(this);
         }
 
-        public WaiterTablesViewModel(ContentPage u_Page, AppEngine u_AppEngine) : base(u_AppEngine, nameof(WaiterTablesViewModel))
+        public WaiterTablesViewModel(ContentPage u_Page, AppEngine.AppEngine u_AppEngine) : base(u_AppEngine, nameof(WaiterTablesViewModel))
         {
             try
             {
@@ -464,7 +464,7 @@ namespace GARVETRA.UI.WaiterViewModels.Tables
                                 await Task.Delay(0);
 
                                 //-> Načítanie účtu + článkov.
-                                Task<ZalvonoException> tmp_TaskResultLoad = this._AppEngine.RunTimeData.BillFeatures.BillLoad(showMsgBox: true, u_IDNum: u_Table.BillsOpen[0].IDNum, u_LoadBillItems: false);
+                                Task<ZalvonoException> tmp_TaskResultLoad = this._AppEngine.RunTimeData.BillFeatures.BillLoad(u_CheckIsBusy: true, u_IDNum: u_Table.BillsOpen[0].IDNum, u_IgnoreValidation: false);
                                 tmp_TaskResultLoad.Wait();
 
                                 if (tmp_TaskResultLoad.Result.Result == true)
@@ -540,7 +540,7 @@ namespace GARVETRA.UI.WaiterViewModels.Tables
                 {
                     //-> KASA Načítanie vybraného účtu.
                     Task<ZalvonoException> tmp_TaskResultLoad =
-                        this._AppEngine.RunTimeData.BillFeatures.BillLoad(showMsgBox: true, u_IDNum: u_BillOpen.IDNum, u_LoadBillItems: false);
+                        this._AppEngine.RunTimeData.BillFeatures.BillLoad(u_CheckIsBusy: true, u_IDNum: u_BillOpen.IDNum, u_IgnoreValidation: false);
 
                     tmp_TaskResultLoad.Wait();
 
@@ -691,7 +691,7 @@ namespace GARVETRA.UI.WaiterViewModels.Tables
                     else
                     {
                         //-> Load open bills.
-                        this._AppEngine.RunTimeData.LoadBillsOpen(tableZoneFilter: true, LoadAllBillsOpen: true, SendRefresh: true, BillMoveToOtherTable: true);
+                        this._AppEngine.RunTimeData.LoadBillsOpen(u_CheckIsBusy: true, u_LoadBillOpen: true, u_LoadBillOpenDefinition: false, u_AlwaysRefreshUI: true);
 
                         //-> Go to page.
                         await this._AppEngine.GARVETRANavigation.GoPage(enm_GARVETRA_PageNumbers.Waiter_Bill, true);

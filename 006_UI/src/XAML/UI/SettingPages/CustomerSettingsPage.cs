@@ -45,7 +45,7 @@ namespace GARVETRA.UI.SettingPages
             catch (Exception ex)
             {
                 //Ex
-                _AppEngine.TrackError(ex, TraceEventType.Error, eCrashAnalyticsProcessID.General, $"{CONST_ClassName} - Constructor: {ex.Message}.", true);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - Constructor: {ex.Message}.", true);
             }
         }
     }

@@ -344,24 +344,24 @@ namespace GARVETRA.AppEngine.Communication
                 urf_CompanySettings.AccountingPeriod.Name = DateTime.Now.Year.ToString();
                 urf_CompanySettings.CashRegisterPriceLevel = 1;
                 urf_CompanySettings.VATRateLower = 10;
-                urf_CompanySettings.VATRateLower = 20;
-                urf_CompanySettings.CashRegisterCustomerTips = CashRegisterOBERON_Settingsenm_CashRegisterCustomerTips.CashRegisterMaximal | CashRegisterOBERON_Settingsenm_CashRegisterCustomerTips.AutoBusy | CashRegisterOBERON_Settingsenm_CashRegisterCustomerTips.Enable;
+                urf_CompanySettings.VATRateUpper = 20;
+                urf_CompanySettings.CashRegisterCustomerTips = CashRegisterOBERON_Settingsenm_CashRegisterCustomerTips.TipsMedium;
                 switch (_AppEngine.AppConfigurationGARVETRA.UserSettings.DemoMode)
                 {
                     case GARVETRA.AppEngine.AppConfiguration.UserSettings.enm_DemoMode.Menu_FoodDelivery:
-                        urf_CompanySettings.CashRegisterWebServiceMode = AppConfiguration_Usercls_WebServicesOBERONCashRegisterenm_CashRegisterWebServiceMode.WaiterOrderCallCenter;
+                        urf_CompanySettings.CashRegisterWebServiceMode = AppConfiguration_Usercls_WebServicesOBERONCashRegisterenm_CashRegisterWebServiceMode.Menu_FoodDelivery;
                         break;
                     case GARVETRA.AppEngine.AppConfiguration.UserSettings.enm_DemoMode.Menu_ReadOnly:
-                        urf_CompanySettings.CashRegisterWebServiceMode = AppConfiguration_Usercls_WebServicesOBERONCashRegisterenm_CashRegisterWebServiceMode.OfferAndOrders;
+                        urf_CompanySettings.CashRegisterWebServiceMode = AppConfiguration_Usercls_WebServicesOBERONCashRegisterenm_CashRegisterWebServiceMode.Menu_ReadOnly;
                         break;
                     case GARVETRA.AppEngine.AppConfiguration.UserSettings.enm_DemoMode.Menu_WithOrders:
-                        urf_CompanySettings.CashRegisterWebServiceMode = AppConfiguration_Usercls_WebServicesOBERONCashRegisterenm_CashRegisterWebServiceMode.MenuOrderByGuesthost;
+                        urf_CompanySettings.CashRegisterWebServiceMode = AppConfiguration_Usercls_WebServicesOBERONCashRegisterenm_CashRegisterWebServiceMode.Menu_WithOrders;
                         break;
                     case GARVETRA.AppEngine.AppConfiguration.UserSettings.enm_DemoMode.MobileWaiter:
                         urf_CompanySettings.CashRegisterWebServiceMode = AppConfiguration_Usercls_WebServicesOBERONCashRegisterenm_CashRegisterWebServiceMode.MobileWaiter;
                         break;
                     default:
-                        urf_CompanySettings.CashRegisterWebServiceMode = AppConfiguration_Usercls_WebServicesOBERONCashRegisterenm_CashRegisterWebServiceMode.None;
+                        urf_CompanySettings.CashRegisterWebServiceMode = AppConfiguration_Usercls_WebServicesOBERONCashRegisterenm_CashRegisterWebServiceMode.Unknown;
                         break;
                 }
 
@@ -1236,7 +1236,7 @@ namespace GARVETRA.AppEngine.Communication
                 }
 
                 lc_BillOpenList[z_BillOpenIndex].PaymentInfo_TransactionID = u_SetBillOpenPayment.TransactionID;
-                lc_BillOpenList[z_BillOpenIndex].PaymentInfo_TransactionState = u_SetBillOpenPayment.TransactionState;
+                lc_BillOpenList[z_BillOpenIndex].PaymentInfo_TransactionState = (BillOpen.enm_PaymentInfo_TransactionState)u_SetBillOpenPayment.TransactionState;
                 lc_BillOpenList[z_BillOpenIndex].DateTime_LastUpdate = Solletia.Basic.DateAndTime.Convert_DateTime_ToSOAP(System.DateTime.Now);
 
                 //INITIALIZE
@@ -1611,7 +1611,7 @@ namespace GARVETRA.AppEngine.Communication
                 var z_PaymentList = new List<PaymentType>();
 
                 z_Payment = new PaymentType();
-                z_Payment.BillRegisterType = FiscalBillPaymentTypesenm_BillRegisterType.Hotovost;
+                z_Payment.BillRegisterType = FiscalBillPaymentTypesenm_BillRegisterType.FiscalBill_Cash;
                 z_Payment.Name = AppResources.lbl_PaymentType_Cash;
                 z_Payment.CurrencyInfo_Code = "EUR";
                 z_Payment.IDNum = 1;
@@ -1628,7 +1628,7 @@ namespace GARVETRA.AppEngine.Communication
                 z_PaymentList.Add(z_Payment);
 
                 z_Payment = new PaymentType();
-                z_Payment.BillRegisterType = FiscalBillPaymentTypesenm_BillRegisterType.PlatobnaKarata;
+                z_Payment.BillRegisterType = FiscalBillPaymentTypesenm_BillRegisterType.FiscalBill_CreditCard;
                 z_Payment.Name = AppResources.lbl_PaymentType_PaymentCard;
                 z_Payment.CurrencyInfo_Code = "EUR";
                 z_Payment.IDNum = 2;
@@ -1645,7 +1645,7 @@ namespace GARVETRA.AppEngine.Communication
                 z_PaymentList.Add(z_Payment);
 
                 z_Payment = new PaymentType();
-                z_Payment.BillRegisterType = FiscalBillPaymentTypesenm_BillRegisterType.Skladniy;
+                z_Payment.BillRegisterType = FiscalBillPaymentTypesenm_BillRegisterType.FiscalBill_Stationery;
                 z_Payment.Name = AppResources.lbl_PaymentType_Stationery;
                 z_Payment.CurrencyInfo_Code = "str";
                 z_Payment.IDNum = 4;
@@ -1663,7 +1663,7 @@ namespace GARVETRA.AppEngine.Communication
 
 
                 z_Payment = new PaymentType();
-                z_Payment.BillRegisterType = FiscalBillPaymentTypesenm_BillRegisterType.PrivatUse;
+                z_Payment.BillRegisterType = FiscalBillPaymentTypesenm_BillRegisterType.No_FiscalBill;
                 z_Payment.Name = AppResources.CommonText_Owner;
                 z_Payment.CurrencyInfo_Code = "EUR";
                 z_Payment.IDNum = 5;
@@ -1680,7 +1680,7 @@ namespace GARVETRA.AppEngine.Communication
                 z_PaymentList.Add(z_Payment);
 
                 z_Payment = new PaymentType();
-                z_Payment.BillRegisterType = FiscalBillPaymentTypesenm_BillRegisterType.PrivatUse;
+                z_Payment.BillRegisterType = FiscalBillPaymentTypesenm_BillRegisterType.No_FiscalBill;
                 z_Payment.Name = AppResources.CommonText_Employees;
                 z_Payment.CurrencyInfo_Code = "EUR";
                 z_Payment.IDNum = 7;

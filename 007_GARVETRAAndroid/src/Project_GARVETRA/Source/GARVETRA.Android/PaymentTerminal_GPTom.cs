@@ -233,14 +233,14 @@ namespace GARVETRA.Droid.Extensions.PaymentTerminal
                     l_Resp.Created = l_Result1.Created;
                     l_Resp.TransactionStatus = l_Result1.State switch
                     {
-                        enm_TransactionState.CREATED => IPaymentTerminal.enm_TransactionStatus.InProggress,
-                        enm_TransactionState.STARTED => IPaymentTerminal.enm_TransactionStatus.InProggress,
-                        enm_TransactionState.IN_PROGRESS => IPaymentTerminal.enm_TransactionStatus.InProggress,
-                        enm_TransactionState.INIT_ERROR => IPaymentTerminal.enm_TransactionStatus.InProggress,
+                        enm_TransactionState.CREATED => IPaymentTerminal.enm_TransactionStatus.InProgress,
+                        enm_TransactionState.STARTED => IPaymentTerminal.enm_TransactionStatus.InProgress,
+                        enm_TransactionState.IN_PROGRESS => IPaymentTerminal.enm_TransactionStatus.InProgress,
+                        enm_TransactionState.INIT_ERROR => IPaymentTerminal.enm_TransactionStatus.InProgress,
                         enm_TransactionState.COMPLETED => IPaymentTerminal.enm_TransactionStatus.Success,
-                        enm_TransactionState.CANCELLED => IPaymentTerminal.enm_TransactionStatus.Cancelled,
+                        enm_TransactionState.CANCELLED => IPaymentTerminal.enm_TransactionStatus.Canceled,
                         enm_TransactionState.ERROR => IPaymentTerminal.enm_TransactionStatus.Failed,
-                        _ => IPaymentTerminal.enm_TransactionStatus.Aborted,
+                        _ => IPaymentTerminal.enm_TransactionStatus.Failed,
                     };
                     var l_Period = l_Result1.Updated - l_Result1.Created;
                     if (l_Period.TotalMinutes > 5)
@@ -311,9 +311,9 @@ namespace GARVETRA.Droid.Extensions.PaymentTerminal
                 l_Resp.ResponseMessage = l_InqResp.ResponseMessage;
                 l_Resp.TransactionType = l_InqResp.TransactionType switch
                 {
-                    IPaymentTerminal.enm_TransactionType.SALE => "Sale",
-                    IPaymentTerminal.enm_TransactionType.CANCELATION => "Transaction cancellation",
-                    IPaymentTerminal.enm_TransactionType.SETTLE => "Close batch",
+                    enm_TransactionType.Sale => "Sale",
+                    enm_TransactionType.Void => "Transaction cancellation",
+                    enm_TransactionType.CloseBatch => "Close batch",
                     _ => $"{l_InqResp.TransactionType}",
                 };
                 l_Resp.TraceNumber = l_InqResp.TraceNumber;
@@ -323,8 +323,8 @@ namespace GARVETRA.Droid.Extensions.PaymentTerminal
                 l_Resp.TransactionStatus = l_InqResp.Result switch
                 {
                     enm_ResultCode.ECR_SUCCESS => IPaymentTerminal.enm_TransactionStatus.Success,
-                    enm_ResultCode.ECR_TRANSACTION_DECLINE => IPaymentTerminal.enm_TransactionStatus.Cancelled,
-                    enm_ResultCode.ECR_TRANSACTION_ALREADY_VOIDED => IPaymentTerminal.enm_TransactionStatus.Cancelled,
+                    enm_ResultCode.ECR_TRANSACTION_DECLINE => IPaymentTerminal.enm_TransactionStatus.Canceled,
+                    enm_ResultCode.ECR_TRANSACTION_ALREADY_VOIDED => IPaymentTerminal.enm_TransactionStatus.Canceled,
                     enm_ResultCode.ECR_PARAMETER_INVALID => IPaymentTerminal.enm_TransactionStatus.Failed,
                     enm_ResultCode.ECR_UNAUTHORIZED => IPaymentTerminal.enm_TransactionStatus.Failed,
                     enm_ResultCode.ECR_NOT_ALLOWED => IPaymentTerminal.enm_TransactionStatus.Failed,
@@ -332,7 +332,7 @@ namespace GARVETRA.Droid.Extensions.PaymentTerminal
                     enm_ResultCode.ECR_TRANSACTIONID_INVALID => IPaymentTerminal.enm_TransactionStatus.Failed,
                     enm_ResultCode.ECR_TRANSACTION_NOT_FOUND => IPaymentTerminal.enm_TransactionStatus.Failed,
                     enm_ResultCode.ECR_FAILED => IPaymentTerminal.enm_TransactionStatus.Failed,
-                    _ => IPaymentTerminal.enm_TransactionStatus.Aborted,
+                    _ => IPaymentTerminal.enm_TransactionStatus.Failed,
                 };
             }
             catch (Exception ex)

@@ -4,7 +4,6 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
     using Solletia.Basic.Exceptions;
     using Solletia.OBERON.Stock;
     using Solletia.OBERON.Stock.CashRegisterOBERON;
-    using Solletia.OBERON.Stock.CashRegisterOBERON.Bills;
     using Solletia.OBERON.Stock.CashRegisterOBERON.BillsOpen;
     using OBERONCashRegisterService;
     using System;

@@ -36,7 +36,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
             }
             catch (Exception e)
             {
-                _AppEngine.TrackError(e, TraceEventType.Error, (int)GARVETRA.AppEngine.AppEngineClasses.cls_CLSCrashEvents.eCrashClasses.PaymentAwaitPage, String.Format("{0} - Constructor: {1}.", CONST_ClassName, e.Message));
+                _AppEngine.TrackError(e, TraceEventType.Error, 3, String.Format("{0} - Constructor: {1}.", CONST_ClassName, e.Message));
             }
         }
         #endregion
@@ -87,7 +87,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
                 }
                 catch (Exception e)
                 {
-                    _AppEngine.TrackError(e, TraceEventType.Error, (int)GARVETRA.AppEngine.AppEngineClasses.cls_CLSCrashEvents.eCrashClasses.PaymentAwaitPage, String.Format("{0} - Dispose: {1}.", CONST_ClassName, e.Message));
+                    _AppEngine.TrackError(e, TraceEventType.Error, 3, String.Format("{0} - Dispose: {1}.", CONST_ClassName, e.Message));
                 }
                 disposedValue = true;
             }

@@ -413,7 +413,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 base.ExternalGUID = u_ws_BillOpen.ExternalGUID;
                 try
                 {
-                    base.BillOpenType = u_ws_BillOpen.BillOpenType;
+                    base.BillOpenType = (enm_BillOpenType)u_ws_BillOpen.BillOpenType;
                 }
                 catch (Exception)
                 {
@@ -447,7 +447,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 base.IsUserCallService = u_ws_BillOpen.IsUserCallService;
                 try
                 {
-                    base.IsUserRequiredPayment = u_ws_BillOpen.IsUserRequiredPayment;
+                    base.IsUserRequiredPayment = (enm_IsUserRequiredPayment)u_ws_BillOpen.IsUserRequiredPayment;
                 }
                 catch (Exception)
                 {
@@ -459,7 +459,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 base.PriceMaking_PriceLevel = u_ws_BillOpen.PriceMaking_PriceLevel;
                 try
                 {
-                    base.DeviceTrustFlag = u_ws_BillOpen.DeviceTrustFlag;
+                    base.DeviceTrustFlag = (enm_DeviceTrustFlag)u_ws_BillOpen.DeviceTrustFlag;
                 }
                 catch (Exception)
                 {
@@ -467,7 +467,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 }
                 try
                 {
-                    base.PaymentInfo_TransactionState = u_ws_BillOpen.PaymentInfo_TransactionState;
+                    base.PaymentInfo_TransactionState = (enm_PaymentInfo_TransactionState)u_ws_BillOpen.PaymentInfo_TransactionState;
                 }
                 catch (Exception)
                 {
@@ -513,7 +513,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 urf_ws_BillOpen.ExternalGUID = base.ExternalGUID;
                 try
                 {
-                    urf_ws_BillOpen.BillOpenType = base.BillOpenType;
+                    urf_ws_BillOpen.BillOpenType = (OBERONCashRegisterService.BillOpen.enm_BillOpenType)base.BillOpenType;
                 }
                 catch (Exception)
                 {
@@ -541,7 +541,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 urf_ws_BillOpen.IsUserCallService = base.IsUserCallService;
                 try
                 {
-                    urf_ws_BillOpen.IsUserRequiredPayment = base.IsUserRequiredPayment;
+                    urf_ws_BillOpen.IsUserRequiredPayment = (OBERONCashRegisterService.BillOpen.enm_IsUserRequiredPayment)base.IsUserRequiredPayment;
                 }
                 catch (Exception)
                 {

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 
 using Solletia.Basic;
-using Solletia.Basic.Data;
 using Solletia.Basic.Exceptions;
 using Solletia.OBERON.Stock;
 using Solletia.OBERON.Shared;
@@ -62,7 +61,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
             try
             {
                 prp_AppEngine = u_AppEngine;
-                this.prp_BillOpen = new cls_BillOpen(this.AppEngine, prp_LoadSetExample: true);
+                this.prp_BillOpen = new cls_BillOpen(this.AppEngine, u_NewBillOpen: true);
             }
             catch (Exception ex)
             {
@@ -153,7 +152,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // New aktívny účet .................................
-                cls_BillOpen tmp_BillOpen = new cls_BillOpen(this.AppEngine, prp_LoadSetExample: true);
+                cls_BillOpen tmp_BillOpen = new cls_BillOpen(this.AppEngine, u_NewBillOpen: true);
                 if (u_BillOpenDefinition_IDNum != 0)
                 {
                     // Zadaný stôl ...
@@ -192,7 +191,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // Zoznam otvorených účtov ...
-                tmp_Err = this.AppEngine.RunTimeData.LoadBillsOpen(prp_CheckIsBusy: true, prp_LoadFromWebServices: true, prp_ExecLocking: true, prp_LoadEqiooments: true);
+                tmp_Err = this.AppEngine.RunTimeData.LoadBillsOpen(u_CheckIsBusy: true, u_LoadBillOpen: true, u_LoadBillOpenDefinition: true);
                 tmp_Err.Result = true;
             }
             catch (Exception ex)
@@ -222,7 +221,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // New aktívny účet .................................
-                cls_BillOpen tmp_BillOpen = new cls_BillOpen(this.AppEngine, prp_LoadSetExample: true);
+                cls_BillOpen tmp_BillOpen = new cls_BillOpen(this.AppEngine, u_NewBillOpen: true);
                 if (this.AppEngine.AppConfigurationGARVETRA.CashRegisterWebServiceMode == AppConfiguration.AppConfigurationGARVETRA.enm_CashRegisterWebServiceMode.Menu_FoodDelivery)
                 {
                     tmp_BillOpen.Name = "Donáška";
@@ -300,7 +299,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                     }
 
 
-                    cls_BillOpen tmp_CashRegisterBillOpen = new cls_BillOpen(this.AppEngine, prp_LoadSetExample: false);
+                    cls_BillOpen tmp_CashRegisterBillOpen = new cls_BillOpen(this.AppEngine, u_NewBillOpen: false);
                     tmp_CashRegisterBillOpen.FromWsBillOpen(tmp_BillOpen);
 
                     // Nový aktívny účet ...
@@ -728,7 +727,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // Nový model účtu s nastavenými údajmi z prepínača, kasa pohľad z budde 0 ...
-                cls_BillOpen tmp_BillOpen = new cls_BillOpen(this.AppEngine, prp_LoadSetExample: true);
+                cls_BillOpen tmp_BillOpen = new cls_BillOpen(this.AppEngine, u_NewBillOpen: true);
                 tmp_BillOpen.IDNumBillOpenDefinition = this.AppEngine.RunTimeData.BillFeatures.BillOpen.IDNumBillOpenDefinition;
                 tmp_BillOpen.Name = this.AppEngine.RunTimeData.BillFeatures.BillOpen.Name;
                 tmp_BillOpen.SubBillName = this.AppEngine.RunTimeData.WaiterTablesFeatures.GetNewSubNameInTable(tmp_BillOpen.IDNumBillOpenDefinition);
@@ -913,7 +912,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 }
 
 
-                cls_BillOpen tmp_CashRegisterBillOpen = new cls_BillOpen(this.AppEngine, prp_LoadSetExample: false);
+                cls_BillOpen tmp_CashRegisterBillOpen = new cls_BillOpen(this.AppEngine, u_NewBillOpen: false);
                 tmp_CashRegisterBillOpen.FromWsBillOpen(tmp_BillOpen);
                 if (tmp_CashRegisterBillOpen.DateTime_LastUpdate == this.BillOpen.DateTime_LastUpdate)
                 {
@@ -1003,7 +1002,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 // Ak bol vymazáný účet ktorý je práve aktívny ... reset aktivnog uctu... 
                 if (this.AppEngine.RunTimeData.BillFeatures.BillOpen.IDNum == u_BillOpen.IDNum)
                 {
-                    cls_BillOpen tmp_BillOpen = new cls_BillOpen(this.AppEngine, prp_LoadSetExample: true);
+                    cls_BillOpen tmp_BillOpen = new cls_BillOpen(this.AppEngine, u_NewBillOpen: true);
 
                     // Nový aktívny účet ...
                     lock (this.prp_BillOpen) { this.prp_BillOpen = tmp_BillOpen; }
@@ -1024,7 +1023,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 // Zoznam otvorených účtov ...
                 ZalvonoException tmp_Err2 = null;
                 tmp_Err2 = ZalvonoException.GetDefault();
-                tmp_Err2 = this.AppEngine.RunTimeData.LoadBillsOpen(u_CheckIsBusy, prp_LoadFromWebServices: true, prp_ExecLocking: false, prp_LoadEqiooments: false);
+                tmp_Err2 = this.AppEngine.RunTimeData.LoadBillsOpen(u_CheckIsBusy, u_LoadBillOpen: true, u_LoadBillOpenDefinition: false);
             }
             catch (Exception ex)
             {
@@ -1080,7 +1079,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
                 // Vytvorenie novej Bill a odoslanie na WebServices ..............
                 // Nový model účtu s nastavenými údajmi z prepínača, kasa pohľad z budde 0 ...
-                cls_BillOpen tmp_BillOpen = new cls_BillOpen(this.AppEngine, prp_LoadSetExample: true);
+                cls_BillOpen tmp_BillOpen = new cls_BillOpen(this.AppEngine, u_NewBillOpen: true);
                 tmp_BillOpen.SetBillOpenDefinition(u_BillOpenDefinition_IDNum, null);
 
 
@@ -1356,7 +1355,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
             try
             {
                 // New aktívny účet ...
-                cls_BillOpen tmp_BillOpen = new cls_BillOpen(this.AppEngine, prp_LoadSetExample: true);
+                cls_BillOpen tmp_BillOpen = new cls_BillOpen(this.AppEngine, u_NewBillOpen: true);
                 lock (this.prp_BillOpen) { this.prp_BillOpen = tmp_BillOpen; }
 
 
@@ -1423,7 +1422,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 OBERONCashRegisterService.BillOpenStateArg tmp_BillOpenState = new OBERONCashRegisterService.BillOpenStateArg();
                 tmp_BillOpenState.IDNumBillOpen = this.BillOpen.IDNum;
                 tmp_BillOpenState.UserCallService = u_CustomerCallService;
-                tmp_BillOpenState.UserRequiredPayment = this.BillOpen.IsUserRequiredPayment;
+                tmp_BillOpenState.UserRequiredPayment = (OBERONCashRegisterService.BillOpen.enm_IsUserRequiredPayment)this.BillOpen.IsUserRequiredPayment;
                 tmp_BillOpenState.TipsService = this.BillOpen.TipsService;
                 tmp_BillOpenState.TipsPreparation = this.BillOpen.TipsPreparation;
 
@@ -1476,7 +1475,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 OBERONCashRegisterService.BillOpenStateArg tmp_BillOpenState = new OBERONCashRegisterService.BillOpenStateArg();
                 tmp_BillOpenState.IDNumBillOpen = this.BillOpen.IDNum;
                 tmp_BillOpenState.UserCallService = false;
-                tmp_BillOpenState.UserRequiredPayment = u_PaymentMethod;
+                tmp_BillOpenState.UserRequiredPayment = (OBERONCashRegisterService.BillOpen.enm_IsUserRequiredPayment)u_PaymentMethod;
                 tmp_BillOpenState.TipsService = u_TipService;
                 tmp_BillOpenState.TipsPreparation = u_Preparation;
 

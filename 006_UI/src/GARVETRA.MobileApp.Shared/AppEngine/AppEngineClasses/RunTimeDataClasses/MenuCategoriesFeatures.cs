@@ -1,5 +1,4 @@
 using Solletia.Basic.Exceptions;
-using GARVETRA.Helpers.StockCard;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

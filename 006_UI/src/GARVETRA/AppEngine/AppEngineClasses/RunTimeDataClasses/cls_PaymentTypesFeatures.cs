@@ -43,7 +43,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 {
                     try
                     {
-                        BillRegisterType = u_ws_PaymentType.BillRegisterType;
+                        BillRegisterType = (enm_BillRegisterType)u_ws_PaymentType.BillRegisterType;
                     }
                     catch (Exception ex)
                     {

@@ -26,7 +26,7 @@ namespace GARVETRA.UI.SettingPages
             }
             catch (Exception e)
             {
-                _AppEngine.TrackError(e, TraceEventType.Error, (int)eGARVETRAPrivateEvents.UIVisualException, string.Format("{0} - Constructor: {1}.", CONST_ClassName, e.Message), true);
+                _AppEngine.TrackError(e, TraceEventType.Error, 3, string.Format("{0} - Constructor: {1}.", CONST_ClassName, e.Message), true);
             }
         }
 

@@ -1,10 +1,8 @@
 using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
-using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses.HotelAccountsFeatures;
-using GARVETRA.Constants.ZalvonoFonts;
+using static GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses.HotelAccountsFeatures;
 using GARVETRA.Interfaces.Message;
 using GARVETRA.Resources.Language;
-using GARVETRA.UI.Tools.Services;
 using GARVETRA.UI.WaiterViewModels.Bill;
 using Plugin.NFC;
 using System;
@@ -74,7 +72,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
             }
             catch (Exception error)
             {
-                _AppEngine.TrackError(error, TraceEventType.Error, EACategory.CustomPage, $"{CONST_ClassName} - Constructor: {error.Message}.");
+                _AppEngine.TrackError(error, TraceEventType.Error, 3, $"{CONST_ClassName} - Constructor: {error.Message}.");
             }
         }
 
@@ -115,7 +113,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, EACategory.CustomPage,
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3,
                     "BillPaymentPage - " + ex.Message + ".");
             }
         }
@@ -154,7 +152,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, EACategory.CustomPage,
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3,
                     "EntryFocused - " + ex.Message + ".");
             }
         }
@@ -173,7 +171,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, EACategory.CustomPage,
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3,
                     "EntryUnfocused - " + ex.Message + ".");
             }
         }
@@ -217,7 +215,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, EACategory.CustomPage,
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3,
                     "EntryCompleted - " + ex.Message + ".");
             }
         }
@@ -252,7 +250,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, EACategory.CustomPage,
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3,
                     "fro_TotalWithTipValue_Unfocused - " + ex.Message + ".");
             }
         }
@@ -278,7 +276,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, TraceEventType.Error, EACategory.CustomPage,
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3,
                         "z_PaymentTypesSet - " + ex.Message + ".");
                 }
             });
@@ -340,7 +338,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
                     }
                     catch (Exception ex)
                     {
-                        _AppEngine.TrackError(ex, TraceEventType.Error, EACategory.CustomPage, $"{CONST_ClassName} - Dispose: {ex.Message}.");
+                        _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - Dispose: {ex.Message}.");
                     }
                 }
 
@@ -386,7 +384,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, EACategory.CustomPage,
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3,
                     "Current_OnMessageReceived - " + ex.Message + ".");
             }
             finally

@@ -32,7 +32,7 @@ namespace GARVETRA.UI.WaiterPages.Tables
             }
             catch (Exception u_Exception)
             {
-                _AppEngine.TrackError(u_Exception, System.Diagnostics.TraceEventType.Error, (int)AppTelemetry.enm_ApplicationLog_Category.Page_Navigation, string.Format("{0} - WaiterTablesPage - Constructor: {1}.", CONST_ClassName, u_Exception.Message), true);
+                _AppEngine.TrackError(u_Exception, System.Diagnostics.TraceEventType.Error, 3, string.Format("{0} - WaiterTablesPage - Constructor: {1}.", CONST_ClassName, u_Exception.Message), true);
             }
         }
 
@@ -91,7 +91,7 @@ namespace GARVETRA.UI.WaiterPages.Tables
                 }
                 catch (Exception u_Exception)
                 {
-                    _AppEngine.TrackError(u_Exception, System.Diagnostics.TraceEventType.Error, (int)AppTelemetry.enm_ApplicationLog_Category.Page_Navigation, string.Format("{0} - Dispose: {1}.", CONST_ClassName, u_Exception.Message), true);
+                    _AppEngine.TrackError(u_Exception, System.Diagnostics.TraceEventType.Error, 3, string.Format("{0} - Dispose: {1}.", CONST_ClassName, u_Exception.Message), true);
                 }
                 disposedValue = true;
             }

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Threading.Tasks;
 using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
-using GARVETRA.UI.CustomerViews.Bill;
 using Xamarin.Forms;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
 using GARVETRA.Resources.Language;
@@ -272,7 +271,7 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
                     });
 
                     // refresh bill
-                    var tmp_TaskResultLoad = _AppEngine.RunTimeData.BillFeatures.BillLoad(true, _AppEngine.RunTimeData.BillFeatures.BillOpen.IDNum, doNotUpdateBillIDNum: true);
+                    var tmp_TaskResultLoad = _AppEngine.RunTimeData.BillFeatures.BillLoad(true, _AppEngine.RunTimeData.BillFeatures.BillOpen.IDNum, u_IgnoreValidation: true);
                     tmp_TaskResultLoad.Wait();
                     if (!tmp_TaskResultLoad.Result.Result)
                     {

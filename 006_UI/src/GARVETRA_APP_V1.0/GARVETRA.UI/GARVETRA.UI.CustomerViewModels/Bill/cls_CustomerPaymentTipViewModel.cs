@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Threading.Tasks;
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
-using GARVETRA.UI.CustomerViews.Bill;
 using Xamarin.Forms;
 
 namespace GARVETRA.UI.CustomerViewModels.Bill

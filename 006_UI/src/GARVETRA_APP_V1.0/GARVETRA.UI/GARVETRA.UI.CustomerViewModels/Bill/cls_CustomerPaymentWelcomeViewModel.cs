@@ -5,9 +5,8 @@ using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppConfiguration;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
-using GARVETRA.AppEngine.AppNavigation;
+using static GARVETRA.AppEngine.AppNavigation;
 using GARVETRA.Resources.Language;
-using GARVETRA.UI.CustomerViews.Bill;
 using Xamarin.Forms;
 
 namespace GARVETRA.UI.CustomerViewModels.Bill
@@ -194,7 +193,7 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
 
                 IsRunning = true;
 
-                var tmp_TaskResultLoad = _AppEngine.RunTimeData.BillFeatures.BillLoad(true, _AppEngine.RunTimeData.BillFeatures.BillOpen.IDNum, doNotUpdateBillIDNum: true);
+                var tmp_TaskResultLoad = _AppEngine.RunTimeData.BillFeatures.BillLoad(true, _AppEngine.RunTimeData.BillFeatures.BillOpen.IDNum, u_IgnoreValidation: true);
                 tmp_TaskResultLoad.Wait();
                 if (!tmp_TaskResultLoad.Result.Result)
                 {
@@ -217,7 +216,7 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
 
                 IsRunning = false;
 
-                if (_AppEngine.AppConfigurationGARVETRA.CashRegisterCustomerTips == AppConfigurationGARVETRA.enm_CashRegisterCustomerTips.Hide)
+                if (_AppEngine.AppConfigurationGARVETRA.CashRegisterCustomerTips == AppConfigurationGARVETRA.enm_CashRegisterCustomerTips.None)
                 {
                     await _AppEngine.GARVETRANavigation.GoPage(AppEngine.AppNavigation.enm_GARVETRA_PageNumbers.Customer_PaymentSelect);
                     return;

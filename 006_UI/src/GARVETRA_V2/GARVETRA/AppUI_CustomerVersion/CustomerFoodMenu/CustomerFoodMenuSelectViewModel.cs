@@ -6,7 +6,6 @@ using Solletia.Basic;
 using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
-using GARVETRA.AppEngine.AppEngineClasses.UserDataClasses;
 using GARVETRA.Resources.Language;
 using Xamarin.Forms;
 

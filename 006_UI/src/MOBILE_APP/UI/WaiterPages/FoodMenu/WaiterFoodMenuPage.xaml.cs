@@ -7,7 +7,7 @@ namespace GARVETRA.UI.WaiterPages.FoodMenu
     using Xamarin.Forms;
     using AppEngine;
     using AppEngine.AppEngineClasses.RunTimeDataClasses;
-    using AppEngine.AppNavigation;
+    using static AppEngine.AppNavigation;
     using Syncfusion.XForms.PopupLayout;
     using UI.WaiterViewModels.FoodMenu;
 

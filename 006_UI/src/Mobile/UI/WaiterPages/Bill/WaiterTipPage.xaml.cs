@@ -30,7 +30,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, (int)ViewModelTelemetryEventIdenfier.WaiterTipPage, String.Format("{0} - Constructor: {1}.", CONST_ClassName, ex.Message), true);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, String.Format("{0} - Constructor: {1}.", CONST_ClassName, ex.Message), true);
             }
         }
 
@@ -70,7 +70,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, TraceEventType.Error, (int)ViewModelTelemetryEventIdenfier.WaiterTipPage, String.Format("{0} - Dispose: {1}.", CONST_ClassName, ex.Message), true);
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, String.Format("{0} - Dispose: {1}.", CONST_ClassName, ex.Message), true);
                 }
                 disposedValue = true;
             }

@@ -10,8 +10,8 @@ using Xamarin.Forms;
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppConfiguration;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
-using GARVETRA.AppEngine.AppNavigation;
-using GARVETRA.AppEngine.RunTimeData;
+using static GARVETRA.AppEngine.AppNavigation;
+using static GARVETRA.AppEngine.RunTimeData;
 using GARVETRA.Resources.Language;
 
 

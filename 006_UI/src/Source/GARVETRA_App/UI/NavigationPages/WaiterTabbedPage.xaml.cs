@@ -1,5 +1,5 @@
 using GARVETRA.AppEngine;
-using GARVETRA.AppEngine.RunTimeData;
+using static GARVETRA.AppEngine.RunTimeData;
 using GARVETRA.Resources.Language;
 using GARVETRA.UI.WaiterPages.Bill;
 using GARVETRA.UI.WaiterPages.CategoryMenu;
@@ -103,7 +103,7 @@ namespace GARVETRA.UI.NavigationPages
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - Create: {1}.", CONST_ClassName, ex.Message), true);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - Create: {1}.", CONST_ClassName, ex.Message), true);
             }
         }
 
@@ -123,7 +123,7 @@ namespace GARVETRA.UI.NavigationPages
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - Recreate: {1}.", CONST_ClassName, ex.Message), true);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - Recreate: {1}.", CONST_ClassName, ex.Message), true);
             }
         }
 
@@ -143,7 +143,7 @@ namespace GARVETRA.UI.NavigationPages
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - z_RemovePages: {1}.", CONST_ClassName, ex.Message), true);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - z_RemovePages: {1}.", CONST_ClassName, ex.Message), true);
             }
         }
         /// <summary>
@@ -187,7 +187,7 @@ namespace GARVETRA.UI.NavigationPages
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - z_ClearContent: {1}.", CONST_ClassName, ex.Message), true);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - z_ClearContent: {1}.", CONST_ClassName, ex.Message), true);
             }
         }
 
@@ -213,7 +213,7 @@ namespace GARVETRA.UI.NavigationPages
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - eh_DataChanges: {1}.", CONST_ClassName, ex.Message), true);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - eh_DataChanges: {1}.", CONST_ClassName, ex.Message), true);
             }
         }
 
@@ -253,7 +253,7 @@ namespace GARVETRA.UI.NavigationPages
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - Dispose: {1}.", CONST_ClassName, ex.Message), true);
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - Dispose: {1}.", CONST_ClassName, ex.Message), true);
                 }
 
                 disposedValue = true;

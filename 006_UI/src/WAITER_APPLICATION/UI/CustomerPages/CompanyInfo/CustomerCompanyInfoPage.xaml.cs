@@ -103,7 +103,7 @@ namespace GARVETRA.UI.CustomerPages.CompanyInfo
             base.OnDisappearing();
             try
             {
-                if (_AppEngine.GARVETRANavigation.PreviousPage != AppEngine.AppNavigation.enm_GARVETRA_TabbedPageNumbers.Destinations_Cart)
+                if (_AppEngine.GARVETRANavigation.PreviousPage != AppEngine.AppNavigation.enm_GARVETRA_TabbedPageNumbers.Customer_CompanyInfo)
                 {
                     _AppEngine.GARVETRANavigation.PreviousPage = AppEngine.AppNavigation.enm_GARVETRA_TabbedPageNumbers.Waiter_Tables;
                 }

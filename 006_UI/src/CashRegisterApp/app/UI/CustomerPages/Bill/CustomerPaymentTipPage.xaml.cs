@@ -32,7 +32,7 @@ namespace GARVETRA.UI.CustomerPages.Bill
             }
             catch (System.Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, VerboseLevel.Verbose, string.Format("{0} - Constructor: {1}.", CONST_ClassName, ex.Message));
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - Constructor: {1}.", CONST_ClassName, ex.Message));
             }
         }
 
@@ -58,7 +58,7 @@ namespace GARVETRA.UI.CustomerPages.Bill
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, VerboseLevel.Verbose, "CustomerPaymentTipPage - " + ex.Message + ".");
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, "CustomerPaymentTipPage - " + ex.Message + ".");
             }
         }
 
@@ -78,7 +78,7 @@ namespace GARVETRA.UI.CustomerPages.Bill
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, TraceEventType.Error, VerboseLevel.Verbose, string.Format("{0} - Dispose: {1}.", CONST_ClassName, ex.Message));
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - Dispose: {1}.", CONST_ClassName, ex.Message));
                 }
 
                 disposedValue = true;

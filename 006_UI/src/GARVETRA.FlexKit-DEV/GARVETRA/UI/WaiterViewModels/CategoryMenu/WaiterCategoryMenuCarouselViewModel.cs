@@ -1,6 +1,7 @@
 using Solletia.Basic;
 using Solletia.Basic.Exceptions;
 using Solletia.OBERON.Shared.Common.QuickSale;
+using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
 using GARVETRA.Interfaces.Message;
 using GARVETRA.Resources.Language;
@@ -363,7 +364,7 @@ namespace GARVETRA.UI.WaiterViewModels.CategoryMenu
 
                     this._AppEngine.RunTimeData.BillFeatures.BillOpenItemSelected = x;
                     cls_StockCard lc_StockCard = null;
-                    if (!_AppEngine.RunTimeData.StockCardsFeatures.GetStockCard(x.ItemValues.IDNum_StockCard, out lc_StockCard).Result)
+                    if (!_AppEngine.RunTimeData.StockCardsFeatures.GetStockCard(x.ItemValues.IDNum_StockCard, ref lc_StockCard).Result)
                         _AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected = null;
                     else
                         _AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected = lc_StockCard;
@@ -723,7 +724,7 @@ namespace GARVETRA.UI.WaiterViewModels.CategoryMenu
 
                         // Nájdi definíciu BillOpenDefinitionTypes.
                         BillsOpenDefinitionFeatures.cls_BillOpenDefinition tmp_BillOpenDefinition = null;
-                        myEx = this._AppEngine.RunTimeData.BillOpenDefinitionFeatures.GetBillOpenDefinition(tmp_TableNumber, out tmp_BillOpenDefinition);
+                        myEx = this._AppEngine.RunTimeData.BillOpenDefinitionFeatures.GetBillOpenDefinition(tmp_TableNumber, ref tmp_BillOpenDefinition);
                         if (!myEx.Result)
                         {
                             await z_QuickSale_ItemAdd_BlinkColor(enm_QuickSale_Enter_Status.Error);
@@ -751,7 +752,7 @@ namespace GARVETRA.UI.WaiterViewModels.CategoryMenu
 
                         // Nájdi účet.                  
                         List<cls_BillOpen> tmp_BillOpens = null;
-                        myEx = _AppEngine.RunTimeData.BillsOpenFeatures.GetBillOpen(tmp_BillOpenNumber, tmp_UserInput.SubBillName, out tmp_BillOpens);
+                        myEx = _AppEngine.RunTimeData.BillsOpenFeatures.GetBillOpen(tmp_BillOpenNumber, tmp_UserInput.SubBillName, ref tmp_BillOpens);
                         if (!myEx.Result)
                         {
                             await z_QuickSale_ItemAdd_BlinkColor(enm_QuickSale_Enter_Status.Error);
@@ -794,7 +795,7 @@ namespace GARVETRA.UI.WaiterViewModels.CategoryMenu
                         cls_StockCard tmp_StockCard = null;
 
                         myEx = this._AppEngine.RunTimeData.StockCardsFeatures.GetStockCard(GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses.StockCardsFeatures.enm_GetStockCard_ValueType.CashRegisterCode,
-                            tmp_UserInput.CODE, out tmp_StockCard);
+                            tmp_UserInput.CODE, ref tmp_StockCard);
                         if (!myEx.Result)
                         {
                             await z_QuickSale_ItemAdd_BlinkColor(enm_QuickSale_Enter_Status.Error);
@@ -983,7 +984,7 @@ namespace GARVETRA.UI.WaiterViewModels.CategoryMenu
                     this.IsRunning = true;
                     this._AppEngine.RunTimeData.BillFeatures.BillOpenItemSelected = u_BillOpenItem;
                     cls_StockCard tmp_StockCard = null;
-                    if (!_AppEngine.RunTimeData.StockCardsFeatures.GetStockCard(u_BillOpenItem.ItemValues.IDNum_StockCard, out tmp_StockCard).Result)
+                    if (!_AppEngine.RunTimeData.StockCardsFeatures.GetStockCard(u_BillOpenItem.ItemValues.IDNum_StockCard, ref tmp_StockCard).Result)
                         _AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected = null;
                     else
                         _AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected = tmp_StockCard;

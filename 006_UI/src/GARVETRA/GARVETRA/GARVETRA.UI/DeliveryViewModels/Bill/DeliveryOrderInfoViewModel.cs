@@ -5,14 +5,12 @@ using System.Windows.Input;
 using Xamarin.CommunityToolkit.ObjectModel;
 using Xamarin.Forms;
 using System.Diagnostics;
-using Solletia.OBERON.Stock.CashRegisterOBERON.Items;
 using Solletia.OBERON.Stock.CashRegisterOBERON;
 using static Solletia.OBERON.Stock.CashRegisterOBERON.BillsOpen.BillOpen;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
 using Solletia.Basic;
 using Solletia.Basic.Exceptions;
 using System.Threading.Tasks;
-using static GARVETRA.AppEngine.AppStringExtMethods;
 using GARVETRA.Resources.Language;
 
 namespace GARVETRA.UI.DeliveryViewModels.Bill

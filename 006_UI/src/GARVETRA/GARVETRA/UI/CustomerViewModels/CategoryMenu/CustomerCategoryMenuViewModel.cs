@@ -7,6 +7,7 @@ using Xamarin.Forms;
 
 using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
+using AppConfiguration = GARVETRA.AppEngine.AppConfiguration;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
 
 namespace GARVETRA.UI.CustomerViewModels.CategoryMenu

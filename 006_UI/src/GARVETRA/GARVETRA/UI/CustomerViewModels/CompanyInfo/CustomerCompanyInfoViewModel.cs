@@ -8,6 +8,7 @@ using Xamarin.Forms;
 
 using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
+using AppConfiguration = GARVETRA.AppEngine.AppConfiguration;
 
 namespace GARVETRA.UI.CustomerViewModels.CompanyInfo
 {

@@ -3,8 +3,8 @@ using Solletia.Basic;
 using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
-using GARVETRA.AppEngine.AppNavigation;
-using GARVETRA.AppEngine.RunTimeData;
+using static GARVETRA.AppEngine.AppNavigation;
+using static GARVETRA.AppEngine.RunTimeData;
 using GARVETRA.Interfaces.Message;
 using GARVETRA.Messages.Common.FoodMenu;
 using GARVETRA.Resources.Language;
@@ -273,7 +273,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
         }
         #endregion Property
 
-        public WaiterFoodMenuViewModel(ContentPage u_Page, AppEngine u_AppEngine) :
+        public WaiterFoodMenuViewModel(ContentPage u_Page, AppEngine.AppEngine u_AppEngine) :
             base(u_AppEngine, nameof(WaiterFoodMenuViewModel))
         {
             try
@@ -291,7 +291,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - Constructor: {ex.Message}.");
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - Constructor: {ex.Message}.");
             }
         }
 
@@ -317,7 +317,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
 
                     //Skontroluj ci pokrm mame v ucte
                     cls_BillOpenItem tmp_BillOpenItem = null;
-                    myEx = _AppEngine.RunTimeData.BillFeatures.BillOpen.GetBillOpenItemNotSend(_AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum, out tmp_BillOpenItem);
+                    myEx = _AppEngine.RunTimeData.BillFeatures.BillOpen.GetBillOpenItemNotSend(_AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum, ref tmp_BillOpenItem);
                     if (false.Equals(myEx.Result)) 
                     {
                         if (myEx.ErrNumber == 9170) //cls_BillOpen: The item was not found on the invoice and cannot be edited
@@ -353,7 +353,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(PopupEditAmountCommand)}: {ex.Message}.");
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(PopupEditAmountCommand)}: {ex.Message}.");
                 }
                 finally { IsRunning = false; }
             });
@@ -397,7 +397,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - PopupCourseSeparatorAfterCommand: {ex.Message}.");
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - PopupCourseSeparatorAfterCommand: {ex.Message}.");
                 }
                 finally { IsRunning = false; }
             });
@@ -423,7 +423,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
 
                 //Nacitaj polozku ucta
                 cls_BillOpenItem tmp_BillOpenItem = null!;
-                myEx = _AppEngine.RunTimeData.BillFeatures.BillOpen.GetBillOpenItemNotSend(_AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum, out tmp_BillOpenItem);
+                myEx = _AppEngine.RunTimeData.BillFeatures.BillOpen.GetBillOpenItemNotSend(_AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum, ref tmp_BillOpenItem);
                 if (false.Equals(myEx.Result))
                 {
                     if (myEx.ErrNumber == 9170) //cls_BillOpen: The item was not found on the invoice and cannot be edited
@@ -480,7 +480,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(OpenPageOrderNotice)}: {ex.Message}.");
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(OpenPageOrderNotice)}: {ex.Message}.");
             }
             finally { IsRunning = false; }
         }
@@ -525,7 +525,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(MenuItemTouchUp)}: {ex.Message}.");
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(MenuItemTouchUp)}: {ex.Message}.");
                 }
                 finally { IsRunning = false; }
             });
@@ -556,7 +556,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(MenuItemLongPress)}: {ex.Message}.");
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(MenuItemLongPress)}: {ex.Message}.");
             }
             finally { IsRunning = false; }
         }
@@ -574,7 +574,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(OpenPageFoodMenuDetail)}: {ex.Message}.");
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(OpenPageFoodMenuDetail)}: {ex.Message}.");
             }
         }
 
@@ -602,7 +602,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(AddSpecifications)}: {ex.Message}.");
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(AddSpecifications)}: {ex.Message}.");
                 }
                 finally { IsRunning = false; }
             });
@@ -639,7 +639,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(OpenPageSideDishes)}: {ex.Message}.");
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(OpenPageSideDishes)}: {ex.Message}.");
             }
             finally { IsRunning = false; }
         }
@@ -669,7 +669,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(z_BillItemEditAmount)}: {ex.Message}.");
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(z_BillItemEditAmount)}: {ex.Message}.");
                 }
             });
         }
@@ -690,7 +690,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                     IsRunning = true;
 
                     cls_BillOpenItem tmp_BillOpenItem = null!;
-                    myEx = _AppEngine.RunTimeData.BillFeatures.BillOpen.GetBillOpenItemNotSend(_AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum, out tmp_BillOpenItem);
+                    myEx = _AppEngine.RunTimeData.BillFeatures.BillOpen.GetBillOpenItemNotSend(_AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum, ref tmp_BillOpenItem);
                     if (false.Equals(myEx.Result))
                     {
                         if (myEx.ErrNumber == 9170) //cls_BillOpen: The item was not found on the invoice and cannot be edited
@@ -715,7 +715,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(z_BillItemDelete)}: {ex.Message}.");
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(z_BillItemDelete)}: {ex.Message}.");
                 }
                 finally { IsRunning = false; }
             });
@@ -739,7 +739,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(OpenWaiterFoodMenuSearch)}: {ex.Message}.");
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(OpenWaiterFoodMenuSearch)}: {ex.Message}.");
                 }
                 await Task.Delay(0);
             });
@@ -766,7 +766,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                         }
                         catch (Exception ex)
                         {
-                            _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(z_RegisterMessages)} - {nameof(SpecificationSelectedMessage)}: {ex.Message}.");
+                            _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(z_RegisterMessages)} - {nameof(SpecificationSelectedMessage)}: {ex.Message}.");
                         }
                     });
                 });
@@ -800,14 +800,14 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                         }
                         catch (Exception ex)
                         {
-                            _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(z_RegisterMessages)} - {nameof(SpecificationSelectedMessage)}: {ex.Message}.");
+                            _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(z_RegisterMessages)} - {nameof(SpecificationSelectedMessage)}: {ex.Message}.");
                         }
                     });
                 });
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(z_RegisterMessages)}: {ex.Message}.");
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(z_RegisterMessages)}: {ex.Message}.");
             }
         }
 
@@ -825,7 +825,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(GoBack)}: {ex.Message}.");
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(GoBack)}: {ex.Message}.");
             }
             finally { IsRunning = false; }
         }
@@ -844,7 +844,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(z_PopupMenuClose)}: {ex.Message}.");
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(z_PopupMenuClose)}: {ex.Message}.");
             }
         }
 
@@ -863,7 +863,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(RefreshUI)}: {ex.Message}.");
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(RefreshUI)}: {ex.Message}.");
             }
         }
 
@@ -888,7 +888,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(z_BillItemSetCourseSeparator)}: {ex.Message}.");
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(z_BillItemSetCourseSeparator)}: {ex.Message}.");
                 }
             });
         }
@@ -935,7 +935,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, Severity.ATTENTION, $"{CONST_ClassName} - {nameof(eh_DataChanges)}: {ex.Message}.");
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - {nameof(eh_DataChanges)}: {ex.Message}.");
             }
         }
         #endregion Event

@@ -1,4 +1,3 @@
-using Solletia.OBERON.CashRegister.ServiceLib;
 using GARVETRA.AppEngine;
 using GARVETRA.UI.CustomerViewModels;
 using System;
@@ -62,7 +61,7 @@ namespace GARVETRA.UI.DeliveryViewModels.CompanyInfo
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - DeliveryCompanyInfoViewModel Constructor: {1}.", CONST_ClassName, ex.Message), true);
+                _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, 3, string.Format("{0} - DeliveryCompanyInfoViewModel Constructor: {1}.", CONST_ClassName, ex.Message), true);
             }
 
         }
@@ -122,7 +121,7 @@ namespace GARVETRA.UI.DeliveryViewModels.CompanyInfo
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - FoodMenu_TextTop_HtmlWebViewSource: {1}.", CONST_ClassName, ex.Message), true);
+                    _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, 3, string.Format("{0} - FoodMenu_TextTop_HtmlWebViewSource: {1}.", CONST_ClassName, ex.Message), true);
                 }
 
                 return null;
@@ -151,7 +150,7 @@ namespace GARVETRA.UI.DeliveryViewModels.CompanyInfo
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - InitializeCommands: {1}.", CONST_ClassName, ex.Message), true);
+                _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, 3, string.Format("{0} - InitializeCommands: {1}.", CONST_ClassName, ex.Message), true);
             }
 
         }
@@ -209,7 +208,7 @@ namespace GARVETRA.UI.DeliveryViewModels.CompanyInfo
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - SetCompanyInfoUI: {1}.", CONST_ClassName, ex.Message), true);
+                    _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, 3, string.Format("{0} - SetCompanyInfoUI: {1}.", CONST_ClassName, ex.Message), true);
                 }
                 finally
                 {
@@ -234,7 +233,7 @@ namespace GARVETRA.UI.DeliveryViewModels.CompanyInfo
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - RefreshUI: {1}.", CONST_ClassName, ex.Message), true);
+                _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, 3, string.Format("{0} - RefreshUI: {1}.", CONST_ClassName, ex.Message), true);
             }
         }
 
@@ -254,7 +253,7 @@ namespace GARVETRA.UI.DeliveryViewModels.CompanyInfo
              }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - GoBack: {1}.", CONST_ClassName, ex.Message), true);
+                _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, 3, string.Format("{0} - GoBack: {1}.", CONST_ClassName, ex.Message), true);
             }
         }
 
@@ -269,7 +268,7 @@ namespace GARVETRA.UI.DeliveryViewModels.CompanyInfo
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - OrderInfoShowPage: {1}.", CONST_ClassName, ex.Message), true);
+                _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, 3, string.Format("{0} - OrderInfoShowPage: {1}.", CONST_ClassName, ex.Message), true);
             }
         }
 
@@ -291,7 +290,7 @@ namespace GARVETRA.UI.DeliveryViewModels.CompanyInfo
                 }
                 catch (Exception ex)
                 {
-                    _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, ErrorNumbers.Error_Unknown, string.Format("{0} - Dispose: {1}.", CONST_ClassName, ex.Message), true);
+                    _AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, 3, string.Format("{0} - Dispose: {1}.", CONST_ClassName, ex.Message), true);
                 }
 
                 disposedValue = true;

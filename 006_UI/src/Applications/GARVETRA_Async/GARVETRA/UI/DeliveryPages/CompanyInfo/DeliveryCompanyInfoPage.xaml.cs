@@ -44,7 +44,7 @@ namespace GARVETRA.UI.DeliveryPages.CompanyInfo
             }
             catch (Exception ex)
             {
-                _AppEngine.TrackError(ex, TraceEventType.Error, AppEngine.ZALVONOTelemetryClient.enm_ErrorCodes.E0003, string.Format("{0} - Constructor: {1}.", CONST_ClassName, ex.Message), true);
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - Constructor: {1}.", CONST_ClassName, ex.Message), true);
             }
         }
         #endregion
@@ -84,7 +84,7 @@ namespace GARVETRA.UI.DeliveryPages.CompanyInfo
 
             try
             {
-                if (_AppEngine.GARVETRANavigation.PreviousPage != AppNavigation.enm_GARVETRA_TabbedPageNumbers.Menu)
+                if (_AppEngine.GARVETRANavigation.PreviousPage != AppNavigation.enm_GARVETRA_TabbedPageNumbers.Delivery_CompanyInfo)
                 {
                     _AppEngine.GARVETRANavigation.PreviousPage = AppEngine.AppNavigation.enm_GARVETRA_TabbedPageNumbers.Waiter_Tables;
                 }
@@ -113,7 +113,7 @@ namespace GARVETRA.UI.DeliveryPages.CompanyInfo
                     }
                     catch (Exception ex)
                     {
-                        _AppEngine.TrackError(ex, TraceEventType.Error, AppEngine.ZALVONOTelemetryClient.enm_ErrorCodes.E0003, string.Format("{0} - Dispose: {1}.", CONST_ClassName, ex.Message), true);
+                        _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - Dispose: {1}.", CONST_ClassName, ex.Message), true);
                     }
                 }
 

@@ -1,7 +1,7 @@
 using GARVETRA.AppEngine;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
-using GARVETRA.AppEngine.AppNavigation;
-using GARVETRA.AppEngine.RunTimeData;
+using static GARVETRA.AppEngine.AppNavigation;
+using static GARVETRA.AppEngine.RunTimeData;
 using GARVETRA.Messages.WaiterPages.Bill;
 using Solletia.Basic.Exceptions;
 using Solletia.Basic;
@@ -38,6 +38,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
         public ICommand PopupEditAmountCommand { get; private set; }
         public ICommand PopupOrderNoticeCommand { get; private set; }
         public ICommand PopupCourseSeparatorAfterCommand { get; private set; }
+        public bool CourseSeparatorAfter => _AppEngine.RunTimeData.BillFeatures.BillOpenItemSelected?.CourseSeparatorAfter ?? false;
         public ICommand PopupDiscountItemCommand { get; private set; }
         public ICommand PopupAddNewItemAsCommand { get; private set; }
         public ICommand BillOpenAppMenuSplitCommand { get; private set; }

@@ -1,10 +1,7 @@
 #region Using
-using GARVETRA.AppCore.Events;
 using GARVETRA.AppEngine;
-using GARVETRA.AppEngine.RunTimeData;
-using GARVETRA.Basics;
+using static GARVETRA.AppEngine.RunTimeData;
 using GARVETRA.Controls;
-using GARVETRA.ExtentionMethods;
 using GARVETRA.UI.WaiterViewModels.CategoryMenu;
 using Syncfusion.ListView.XForms;
 using Syncfusion.XForms.PopupLayout;

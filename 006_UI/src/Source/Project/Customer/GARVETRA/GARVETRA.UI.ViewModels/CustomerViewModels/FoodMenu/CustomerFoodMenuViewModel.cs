@@ -2,9 +2,11 @@ namespace GARVETRA.UI.CustomerViewModels.FoodMenu
 {
 	using Solletia.Basic;
 	using Solletia.Basic.Exceptions;
+	using CommunityToolkit.Mvvm.Messaging;
 	using GARVETRA.AppEngine;
+	using RunTimeDataClasses = GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
 	using GARVETRA.AppEngine.AppConfiguration;
-	using GARVETRA.AppEngine.AppNavigation;
+	using static GARVETRA.AppEngine.AppNavigation;
 	using GARVETRA.AppEngine.AppEngineClasses;
 	using GARVETRA.Interfaces.Message;
 	using Microsoft.AppCenter.Analytics;
@@ -260,7 +262,7 @@ namespace GARVETRA.UI.CustomerViewModels.FoodMenu
 
 					// najdi neodoslanu polozku
 					RunTimeDataClasses.cls_BillOpenItem tmp_BillOpenItem = null;
-					myEx = this._AppEngine.RunTimeData.BillFeatures.BillOpen.GetBillOpenItemNotSend(this._AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum, out tmp_BillOpenItem);
+					myEx = this._AppEngine.RunTimeData.BillFeatures.BillOpen.GetBillOpenItemNotSend(this._AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum, ref tmp_BillOpenItem);
 					if (!myEx.Result)
 					{
 						if (myEx.ErrNumber == 9170)
@@ -437,7 +439,7 @@ namespace GARVETRA.UI.CustomerViewModels.FoodMenu
 						this.IsRunning = true;
 
 						RunTimeDataClasses.BillsOpenDefinitionFeatures.cls_BillOpenDefinition tmp_BillOpenDefinition = null;
-						myEx = this._AppEngine.RunTimeData.BillOpenDefinitionFeatures.GetBillOpenDefinition(this._AppEngine.RunTimeData.QRCodeData.TableNumber, out tmp_BillOpenDefinition);
+						myEx = this._AppEngine.RunTimeData.BillOpenDefinitionFeatures.GetBillOpenDefinition(this._AppEngine.RunTimeData.QRCodeData.TableNumber, ref tmp_BillOpenDefinition);
 						if (myEx.Result)
 						{
 							myEx = this._AppEngine.RunTimeData.BillFeatures.BillNew(tmp_BillOpenDefinition.IDNum);
@@ -572,7 +574,7 @@ namespace GARVETRA.UI.CustomerViewModels.FoodMenu
 
 					// najdi neodoslanu polozku
 					RunTimeDataClasses.cls_BillOpenItem tmp_BillOpenItem = null;
-					myEx = this._AppEngine.RunTimeData.BillFeatures.BillOpen.GetBillOpenItemNotSend(this._AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum, out tmp_BillOpenItem);
+					myEx = this._AppEngine.RunTimeData.BillFeatures.BillOpen.GetBillOpenItemNotSend(this._AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum, ref tmp_BillOpenItem);
 					if (!myEx.Result)
 					{
 						if (myEx.ErrNumber == 9170)

@@ -1,0 +1,139 @@
+// Stands in for the phone: starts the app's MainLauncher activity as Android does, shows the current page as
+// text and takes one command a line from standard input (see `help`).
+using System;
+using System.Linq;
+using Android.App;
+using Xamarin.Forms;
+
+namespace AndroidHost
+{
+    public static class Program
+    {
+        const string HELP = @"commands: show | tap NAME-OR-TEXT [ROW] | longpress NAME-OR-TEXT [ROW] | type NAME-OR-TEXT = TEXT |
+  pick LIST ROW | hold LIST ROW | back | answer TEXT | scan TEXT | scan-cancel | nfc TEXT | sleep | resume |
+  gptom installed|missing|completed|cancelled|error | wait [SECONDS] | help | quit";
+
+        public static int Main(string[] u_Args)
+        {
+            Host.EnterMainThread();
+            Android.Widget.Toast.Shown += lc_Text => Console.WriteLine("[toast] " + lc_Text);
+            Host.AlertShown += (lc_Sender, lc_Alert) => Console.WriteLine("[alert] " + lc_Alert);
+
+            ActivityHost.Launch(typeof(GARVETRA.Droid.MainActivity).Assembly);
+            z_Settle(3);
+            z_Show();
+
+            string lc_Line;
+            while ((lc_Line = Console.ReadLine()) != null)
+            {
+                lc_Line = lc_Line.Trim();
+                if (lc_Line.Length == 0) { continue; }
+                Console.WriteLine("> " + lc_Line);
+                if (lc_Line == "quit") { break; }
+                try
+                {
+                    if (z_Command(lc_Line)) { z_Settle(2); z_Show(); }
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine("! " + ex.Message);
+                }
+            }
+            return 0;
+        }
+
+        static bool z_Command(string u_Line)
+        {
+            string lc_Verb = u_Line.Split(' ')[0].ToLowerInvariant();
+            string lc_Rest = u_Line.Length > lc_Verb.Length ? u_Line.Substring(lc_Verb.Length + 1).Trim() : "";
+            switch (lc_Verb)
+            {
+                case "show": return true;
+                case "help": Console.WriteLine(HELP); return false;
+                case "wait":
+                    // The phone keeps running for that long (background work, timers).
+                    Host.RunUntil(() => { ActivityHost.RunPending(); return false; }, TimeSpan.FromSeconds(lc_Rest.Length > 0 ? double.Parse(lc_Rest, System.Globalization.CultureInfo.InvariantCulture) : 5));
+                    return true;
+                case "tap":
+                case "longpress":
+                    {
+                        (Element lc_Element, int lc_Row) = z_FindWithRow(lc_Rest);
+                        if (lc_Row >= 0) { if (lc_Verb == "tap") Host.SelectRow(lc_Element, lc_Row); else Host.LongPressRow(lc_Element, lc_Row); }
+                        else if (lc_Verb == "tap") Host.Tap(lc_Element); else Host.LongPress(lc_Element);
+                        return true;
+                    }
+                case "pick":
+                case "hold":
+                    {
+                        (Element lc_Element, int lc_Row) = z_FindWithRow(lc_Rest);
+                        if (lc_Verb == "pick") Host.SelectRow(lc_Element, Math.Max(lc_Row, 0)); else Host.LongPressRow(lc_Element, Math.Max(lc_Row, 0));
+                        return true;
+                    }
+                case "type":
+                    {
+                        int lc_Eq = lc_Rest.IndexOf('=');
+                        if (lc_Eq < 0) { throw new ArgumentException("type NAME = TEXT"); }
+                        Host.SetText(z_Find(lc_Rest.Substring(0, lc_Eq).Trim()), lc_Rest.Substring(lc_Eq + 1).Trim());
+                        return true;
+                    }
+                case "back":
+                    if (!Host.Back() && !ActivityHost.Back()) { Console.WriteLine("(the app has closed)"); }
+                    return true;
+                case "answer": Host.Answer(lc_Rest); return true;
+                case "scan": ZXing.Mobile.MobileBarcodeScanner.Present(lc_Rest); return true;
+                case "scan-cancel": ZXing.Mobile.MobileBarcodeScanner.Present(null); return true;
+                case "nfc":
+                    if (!Plugin.NFC.CrossNFC.Present(lc_Rest)) { Console.WriteLine("(no app is listening for NFC tags)"); }
+                    return true;
+                case "sleep": ActivityHost.Sleep(); return true;
+                case "resume": ActivityHost.Wake(); return true;
+                case "gptom":
+                    switch (lc_Rest)
+                    {
+                        case "installed": CN.Nexgo.Smartconnect.GPTomDevice.IsInstalled = true; break;
+                        case "missing": CN.Nexgo.Smartconnect.GPTomDevice.IsInstalled = false; break;
+                        default: CN.Nexgo.Smartconnect.GPTomDevice.NextOutcome = Enum.Parse<CN.Nexgo.Smartconnect.GPTomDevice.enm_Outcome>(lc_Rest, true); break;
+                    }
+                    return false;
+                default:
+                    Console.WriteLine("? unknown command. " + HELP);
+                    return false;
+            }
+        }
+
+        // "NAME 3" means row 3 of the items view NAME.
+        static (Element, int) z_FindWithRow(string u_Text)
+        {
+            string[] lc_Parts = u_Text.Split(' ');
+            if (lc_Parts.Length > 1 && int.TryParse(lc_Parts[^1], out int lc_Row))
+            {
+                Element lc_List = Host.Find(string.Join(" ", lc_Parts.Take(lc_Parts.Length - 1)));
+                if (lc_List != null && Host.Rows(lc_List) != null) { return (lc_List, lc_Row); }
+            }
+            return (z_Find(u_Text), -1);
+        }
+
+        static Element z_Find(string u_Text)
+        {
+            return Host.Find(u_Text) ?? throw new ArgumentException("nothing on the screen is named or shows '" + u_Text + "'");
+        }
+
+        static void z_Settle(double u_Seconds)
+        {
+            ActivityHost.RunPending();
+            Host.RunUntilIdle(TimeSpan.FromMilliseconds(400), TimeSpan.FromSeconds(u_Seconds));
+            ActivityHost.RunPending();
+        }
+
+        static void z_Show()
+        {
+            Page lc_Page = Host.CurrentPage;
+            Console.WriteLine("=== " + (lc_Page == null ? "(no page)" : lc_Page.GetType().Name + (string.IsNullOrEmpty(lc_Page.Title) ? "" : " \"" + lc_Page.Title + "\"")) + " ===");
+            if (lc_Page != null)
+            {
+                foreach (HostItem lc_Item in Host.Walk()) { Console.WriteLine(lc_Item.ToString()); }
+            }
+            foreach (HostAlert lc_Alert in Host.PendingAlerts) { Console.WriteLine("[waiting for an answer] " + lc_Alert); }
+        }
+    }
+}
