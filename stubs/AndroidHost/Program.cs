@@ -11,7 +11,7 @@ namespace AndroidHost
     {
         const string HELP = @"commands: show | tap NAME-OR-TEXT [ROW] | longpress NAME-OR-TEXT [ROW] | type NAME-OR-TEXT = TEXT |
   pick LIST ROW | hold LIST ROW | back | answer TEXT | scan TEXT | scan-cancel | nfc TEXT | sleep | resume |
-  gptom installed|missing|completed|cancelled|error | wait [SECONDS] | help | quit";
+  gptom installed|missing|completed|cancelled|error | wait [SECONDS] | trace | help | quit";
 
         public static int Main(string[] u_Args)
         {
@@ -50,6 +50,7 @@ namespace AndroidHost
             {
                 case "show": return true;
                 case "help": Console.WriteLine(HELP); return false;
+                case "trace": foreach (string lc_Trace in Host.TraceLines) { Console.WriteLine("  " + lc_Trace); } return false;
                 case "wait":
                     // The phone keeps running for that long (background work, timers).
                     Host.RunUntil(() => { ActivityHost.RunPending(); return false; }, TimeSpan.FromSeconds(lc_Rest.Length > 0 ? double.Parse(lc_Rest, System.Globalization.CultureInfo.InvariantCulture) : 5));
