@@ -10,6 +10,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using OBERONCashRegisterService;
+using Solletia.Basic.Security;
 using SoapCore;
 
 namespace OBERONServer
@@ -58,6 +59,10 @@ namespace OBERONServer
             WebApplication lc_App = Build(lc_Options["urls"] ?? CONST_DefaultUrl, lc_Options["seed"], lc_Options["mode"]);
             lc_App.Start();
             Console.WriteLine("OBERON Cash Register Service stand-in at {0}{1} (Ctrl+C stops it)", string.Join(", ", lc_App.Urls), CONST_ServicePath);
+            // The waiter login QR code of the device user, as the server prints it for the app's web-service settings.
+            OBERONServerSeed.cls_User lc_User = OBERONServerSeed.Load(lc_Options["seed"]).Users.Find(ls_User => !string.IsNullOrEmpty(ls_User.Password));
+            foreach (string ls_Url in lc_App.Urls)
+                Console.WriteLine("Waiter login QR code: {0}", Crypto.EncryptText(string.Format("Type=9|S=0|IP={0}|U={1}|P={2}|", new Uri(ls_Url).Authority, lc_User.UserName, lc_User.Password), "WebService", Crypto.PDSAEncryptionTypes.AES));
             lc_App.WaitForShutdown();
         }
     }

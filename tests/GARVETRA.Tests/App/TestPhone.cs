@@ -158,7 +158,9 @@ namespace GARVETRA.Tests.App
         {
             foreach (char lc_Digit in u_PIN)
             {
-                Tap(lc_Digit.ToString());
+                // The keypad's key: the last element showing the digit (the PIN label above it shows typed digits too).
+                Host.Tap(Host.Walk().Last(x => x.Text == lc_Digit.ToString()).Element);
+                Settle();
             }
             Tap("OK");
             HostAlert lc_Alert = WaitForAlert(120);
