@@ -142,7 +142,8 @@ namespace OBERONServer
                         break;
                 }
                 if (lc_User == null)
-                    throw new cls_ServiceException(enm_WebServiceErrors.AuthentificationFailed, "Wrong user name or password.");
+                    throw new cls_ServiceException(enm_WebServiceErrors.AuthentificationFailed, loginData.PasswordType == LoginDataParameters.enm_PasswordType.PIN
+                        ? "Nesprávny osobný prístupový kód (PIN)." : "Wrong user name or password.");  // the server's wrong-PIN text, which the app's login page recognises
 
                 string lc_SessionID = Guid.NewGuid().ToString();
                 prp_Sessions[lc_SessionID] = lc_User.Name;

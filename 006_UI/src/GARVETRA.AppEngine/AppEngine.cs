@@ -49,7 +49,7 @@ namespace GARVETRA.AppEngine
       private bool prp_IsSleepEnabled = true;
       public bool IsSleepEnabled { get => prp_IsSleepEnabled; set => prp_IsSleepEnabled = value; }
 
-      public string LogDirectory => System.IO.Path.Combine(FileSystem.AppDataDirectory, CONST_LogDirectoryName);
+      public string LogDirectory => Directory.CreateDirectory(System.IO.Path.Combine(FileSystem.AppDataDirectory, CONST_LogDirectoryName)).FullName;
 
       private cls_BackgroundWorkerData prp_BackgroundWorkerData;
 
@@ -687,8 +687,8 @@ namespace GARVETRA.AppEngine
 
          if (ls_Mode != AppConfigurationGARVETRA.enm_CashRegisterWebServiceMode.Menu_FoodDelivery)
          {
-            // Tables: the waiter loads the open bills too, a guest only the table definitions.
-            ls_ZalvonoException = this.RunTimeData.LoadBillsOpen(u_CheckIsBusy, ls_Mode == AppConfigurationGARVETRA.enm_CashRegisterWebServiceMode.MobileWaiter, true);
+            // Tables: the waiter loads the open bills too, a guest only the table definitions; a fresh load always builds the tables.
+            ls_ZalvonoException = this.RunTimeData.LoadBillsOpen(u_CheckIsBusy, ls_Mode == AppConfigurationGARVETRA.enm_CashRegisterWebServiceMode.MobileWaiter, true, true);
             if (!ls_ZalvonoException.Result)
             {
                return ls_ZalvonoException;
