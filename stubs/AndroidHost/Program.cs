@@ -9,7 +9,7 @@ namespace AndroidHost
 {
     public static class Program
     {
-        const string HELP = @"commands: show | tap NAME-OR-TEXT [ROW] | longpress NAME-OR-TEXT [ROW] | type NAME-OR-TEXT = TEXT |
+        const string HELP = @"commands: show | tap NAME-OR-TEXT [ROW|N] | longpress NAME-OR-TEXT [ROW|N] | type NAME-OR-TEXT = TEXT |
   pick LIST ROW | hold LIST ROW | back | answer TEXT | scan TEXT | scan-cancel | nfc TEXT | sleep | resume |
   gptom installed|missing|completed|cancelled|error | wait [SECONDS] | trace | help | quit";
 
@@ -102,21 +102,25 @@ namespace AndroidHost
             }
         }
 
-        // "NAME 3" means row 3 of the items view NAME.
+        // "NAME 3" means row 3 of the items view NAME, else element #3 (from 0) of those named, showing or of kind NAME (e.g. one of several switches "on").
         static (Element, int) z_FindWithRow(string u_Text)
         {
             string[] lc_Parts = u_Text.Split(' ');
             if (lc_Parts.Length > 1 && int.TryParse(lc_Parts[^1], out int lc_Row))
             {
-                Element lc_List = Host.Find(string.Join(" ", lc_Parts.Take(lc_Parts.Length - 1)));
-                if (lc_List != null && Host.Rows(lc_List) != null) { return (lc_List, lc_Row); }
+                string lc_Name = string.Join(" ", lc_Parts.Take(lc_Parts.Length - 1));
+                Element lc_List = Host.Find(lc_Name);
+                if (lc_List is Xamarin.Forms.Internals.IHostItemsView) { return (lc_List, lc_Row); }
+                System.Collections.Generic.List<HostItem> lc_Same = Host.Walk().Where(i => i.Name == lc_Name || i.Kind == lc_Name || string.Equals(i.Text, lc_Name, StringComparison.OrdinalIgnoreCase)).ToList();
+                if (Host.Find(u_Text) == null && lc_Row >= 0 && lc_Row < lc_Same.Count) { return (lc_Same[lc_Row].Element, -1); }
             }
             return (z_Find(u_Text), -1);
         }
 
+        // By x:Name or shown text, else the first element of that kind as `show` lists it (e.g. an "entry" with no text).
         static Element z_Find(string u_Text)
         {
-            return Host.Find(u_Text) ?? throw new ArgumentException("nothing on the screen is named or shows '" + u_Text + "'");
+            return Host.Find(u_Text) ?? Host.Walk().FirstOrDefault(i => i.Kind == u_Text)?.Element ?? throw new ArgumentException("nothing on the screen is named or shows '" + u_Text + "'");
         }
 
         static void z_Settle(double u_Seconds)

@@ -166,6 +166,7 @@ namespace Xamarin.Forms
         readonly List<KeyValuePair<INotifyPropertyChanged, PropertyChangedEventHandler>> prp_Subscriptions = new List<KeyValuePair<INotifyPropertyChanged, PropertyChangedEventHandler>>();
         bool prp_Applying;
         bool prp_AppliedOnce;
+        bool prp_SourceChanged;
 
         public PathBindingExpression(Binding u_Binding, BindableObject u_Target, BindableProperty u_Property)
             : base(u_Binding, u_Target, u_Property)
@@ -319,6 +320,7 @@ namespace Xamarin.Forms
                 }
             }
             if (this.Mode == BindingMode.OneWayToSource) return;
+            this.prp_SourceChanged = true;
             if (UiDispatcher.IsInvokeRequired)
             {
                 UiDispatcher.Post(this.Apply, false);
@@ -335,6 +337,7 @@ namespace Xamarin.Forms
             if (lc_Mode != BindingMode.TwoWay && lc_Mode != BindingMode.OneWayToSource) return;
             if (this.prp_Applying || this.prp_Detached) return;
             this.prp_Applying = true;
+            this.prp_SourceChanged = false;
             try
             {
                 this.WriteToSource(this.ResolveSource(), u_Value);
@@ -347,6 +350,9 @@ namespace Xamarin.Forms
             {
                 this.prp_Applying = false;
             }
+            // The source announced a change while it took the value (e.g. it refused it): the target then takes the source's value,
+            // as Xamarin.Forms applies a setter that came while the property was being set once that set is done.
+            if (this.prp_SourceChanged) this.Apply();
         }
 
         void WriteToSource(object u_Source, object u_Value)

@@ -340,6 +340,12 @@ namespace Xamarin.Forms
             List<HostItem> lc_Items = new List<HostItem>();
             Element lc_Root = root ?? CurrentPage;
             if (lc_Root != null) WalkInto(lc_Root, 0, -1, lc_Items);
+            // The tab bar of a TabbedPage on the way to the current page: one tappable tab a child page, "[Title]" when selected.
+            for (Element lc_Page = root == null ? CurrentPage : null; lc_Page != null; lc_Page = lc_Page.Parent)
+            {
+                if (lc_Page.Parent is TabbedPage) lc_Items.AddRange(((TabbedPage)lc_Page.Parent).Children.Select(p => new HostItem { Element = p, Kind = "tab", Tappable = true,
+                    Text = p == ((TabbedPage)lc_Page.Parent).CurrentPage ? "[" + p.Title + "]" : p.Title }));
+            }
             return lc_Items;
         }
 
@@ -513,6 +519,7 @@ namespace Xamarin.Forms
             if (element == null) throw new ArgumentNullException(nameof(element));
             EnterMainThread();
             if (!IsEnabledChain(element)) return false;
+            if (element is Page && element.Parent is TabbedPage) { ((TabbedPage)element.Parent).CurrentPage = (Page)element; return true; }
             for (Element lc_Element = element; lc_Element != null && !(lc_Element is Page); lc_Element = lc_Element.Parent)
             {
                 if (TapOne(lc_Element, taps)) return true;
