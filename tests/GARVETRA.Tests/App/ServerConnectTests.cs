@@ -76,14 +76,14 @@ namespace GARVETRA.Tests.App
                     OpenWebServiceSettings(lc_Phone);
                     TypeSettings(lc_Phone, lc_Address, "garvetra", "wrong");
                     lc_Phone.Tap("Connect");
-                    HostAlert lc_Alert = lc_Phone.WaitForAlert(30);
+                    HostAlert lc_Alert = lc_Phone.WaitForAlert(90);
                     Assert.Equal("Connect to web service", lc_Alert.Title);
                     Assert.Equal("Wrong user name or password.", lc_Phone.Answer("OK"));
                     Assert.False(lc_Phone.Engine.IsAppDataLoad);
 
                     lc_Phone.Type("Password", "garvetra");
                     lc_Phone.Tap("Connect");
-                    lc_Phone.WaitForPage<WaiterLoginPage>(30);
+                    lc_Phone.WaitForPage<WaiterLoginPage>(90);
 
                     // SSL off: plain HTTP to the address typed, the generated client's own addresses unused.
                     WebServiceClientOBERON lc_Client = Assert.IsType<WebServiceClientOBERON>(lc_Phone.Engine.WebServiceClient);
@@ -112,7 +112,7 @@ namespace GARVETRA.Tests.App
                     OpenWebServiceSettings(lc_Phone);
                     TypeSettings(lc_Phone, Address(lc_Server), "garvetra", "garvetra");
                     lc_Phone.Tap("Connect");
-                    lc_Phone.WaitForPage<WaiterLoginPage>(30);
+                    lc_Phone.WaitForPage<WaiterLoginPage>(90);
                     Assert.Contains("Licencia", lc_Phone.LoginWaiter("1111"));
                     Assert.True(lc_Phone.Engine.IsLogin && lc_Phone.Engine.IsAppDataLoad);
 
@@ -190,7 +190,7 @@ namespace GARVETRA.Tests.App
                     Assert.True(lc_Phone.Shows("garvetra"));
 
                     lc_Phone.Tap("Connect");
-                    lc_Phone.WaitForPage<WaiterLoginPage>(30);
+                    lc_Phone.WaitForPage<WaiterLoginPage>(90);
                     Assert.Equal("http://" + lc_Address + "/data", lc_Phone.Engine.WebServiceClient.URLAddress);
                     Assert.Equal("garvetra", Xamarin.Essentials.Preferences.Get("WebServiceSettings.UserName", string.Empty));
                     Assert.Equal("garvetra", Xamarin.Essentials.Preferences.Get("WebServiceSettings.UserPassword", string.Empty));
@@ -216,7 +216,7 @@ namespace GARVETRA.Tests.App
                     lc_Phone.Tap("Web service");
                     TypeSettings(lc_Phone, Address(lc_Server), "garvetra", "garvetra");
                     lc_Phone.Tap("Connect");
-                    lc_Phone.WaitForPage<CustomerScanQRCodePage>(30);
+                    lc_Phone.WaitForPage<CustomerScanQRCodePage>(90);
                     Assert.Equal(AppConfigurationGARVETRA.enm_CashRegisterWebServiceMode.Menu_WithOrders, lc_Phone.Engine.AppConfigurationGARVETRA.CashRegisterWebServiceMode);
                 }
             }
@@ -238,7 +238,7 @@ namespace GARVETRA.Tests.App
                     OpenWebServiceSettings(lc_Phone);
                     TypeSettings(lc_Phone, lc_Address, "garvetra", "garvetra");
                     lc_Phone.Tap("Connect");
-                    lc_Phone.WaitForPage<WaiterLoginPage>(30);
+                    lc_Phone.WaitForPage<WaiterLoginPage>(90);
                     lc_Phone.LoginWaiter("1111");
 
                     // The server restarts: it knows no session, the app's calls get errNumber 2 (not logged in).

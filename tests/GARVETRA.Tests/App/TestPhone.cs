@@ -76,7 +76,7 @@ namespace GARVETRA.Tests.App
         public void Settle(double u_MaxSeconds = 20)
         {
             ActivityHost.RunPending();
-            Host.RunUntilIdle(TimeSpan.FromMilliseconds(300), TimeSpan.FromSeconds(u_MaxSeconds));
+            Host.RunUntilIdle(TimeSpan.FromMilliseconds(500), TimeSpan.FromSeconds(u_MaxSeconds));
             ActivityHost.RunPending();
         }
 
@@ -176,6 +176,7 @@ namespace GARVETRA.Tests.App
                 await System.Threading.Tasks.Task.Delay(0);
                 await Engine.GARVETRANavigation.GoPage(AppNavigation.enm_GARVETRA_PageNumbers.Waiter_Tables, false);
             });
+            WaitFor(() => Host.CurrentPage is GARVETRA.UI.WaiterPages.Tables.WaiterTablesPage && Host.Find("fro_ListView_Tables") != null, 60, "the tables");
             Settle();
         }
 

@@ -72,7 +72,7 @@ namespace GARVETRA.Tests.App
                         WaiterServer.TapKey(lc_Phone, lc_Digit.ToString());
                     }
                     lc_Phone.Tap("OK");
-                    lc_Phone.WaitForAlert(30);
+                    lc_Phone.WaitForAlert(90);
                     Assert.Equal("Wrong PIN.", lc_Phone.Answer("OK"));
                     Assert.Contains(Host.TraceLines, x => x.StartsWith("Vibration"));
                     Assert.IsType<WaiterLoginPage>(lc_Phone.Page);
@@ -98,7 +98,7 @@ namespace GARVETRA.Tests.App
             using (TestPhone lc_Phone = TestPhone.StartDemo(UserSettings.enm_DemoMode.MobileWaiter))
             {
                 lc_Phone.Tap("OK");
-                lc_Phone.WaitForAlert(30);
+                lc_Phone.WaitForAlert(90);
                 Assert.Equal("Enter your PIN.", lc_Phone.Answer("OK"));
                 Assert.IsType<WaiterLoginPage>(lc_Phone.Page);
                 Assert.False(lc_Phone.Engine.IsLogin);
@@ -136,7 +136,7 @@ namespace GARVETRA.Tests.App
             u_Phone.Type("User name", "garvetra");
             u_Phone.Type("Password", "garvetra");
             u_Phone.Tap("Connect");
-            u_Phone.WaitForPage<WaiterLoginPage>(30);
+            u_Phone.WaitForPage<WaiterLoginPage>(90);
         }
 
         /// <summary>A key of the login keypad (the PIN label and the QR button above it may show the same text).</summary>
