@@ -10,7 +10,7 @@ namespace AndroidHost
     public static class Program
     {
         const string HELP = @"commands: show | tap NAME-OR-TEXT [ROW|N] | longpress NAME-OR-TEXT [ROW|N] | type NAME-OR-TEXT = TEXT |
-  pick LIST ROW | hold LIST ROW | back | answer TEXT | scan TEXT | scan-cancel | nfc TEXT | sleep | resume |
+  pick LIST ROW | hold LIST ROW | drag LIST ROW TO-ROW | back | answer TEXT | scan TEXT | scan-cancel | nfc TEXT | sleep | resume |
   gptom installed|missing|completed|cancelled|error | wait [SECONDS] | trace | help | quit";
 
         public static int Main(string[] u_Args)
@@ -68,6 +68,14 @@ namespace AndroidHost
                     {
                         (Element lc_Element, int lc_Row) = z_FindWithRow(lc_Rest);
                         if (lc_Verb == "pick") Host.SelectRow(lc_Element, Math.Max(lc_Row, 0)); else Host.LongPressRow(lc_Element, Math.Max(lc_Row, 0));
+                        return true;
+                    }
+                case "drag":
+                    {
+                        // A row dragged to another place (a list whose items can be reordered).
+                        string[] lc_Parts = lc_Rest.Split(' ');
+                        Element lc_List = z_Find(string.Join(" ", lc_Parts.Take(lc_Parts.Length - 2)));
+                        if (!((Syncfusion.ListView.XForms.SfListView)lc_List).HostDrag(int.Parse(lc_Parts[^2]), int.Parse(lc_Parts[^1]))) { Console.WriteLine("(the row was not moved)"); }
                         return true;
                     }
                 case "type":

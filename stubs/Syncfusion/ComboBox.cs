@@ -142,7 +142,7 @@ namespace Syncfusion.XForms.ComboBox
 
         string IHostText.HostText
         {
-            get { return this.DisplayText(this.SelectedItem); }
+            get { return this.CustomView != null ? null : this.DisplayText(this.SelectedItem); }
         }
 
         bool IHostTappable.HostTap()

@@ -1,5 +1,7 @@
 // Stands in for Syncfusion.SfNavigationDrawer.XForms (SfNavigationDrawer): the main view, and a drawer view that is on screen (a logical child the host walks) only while the drawer is open.
+// The swipe from the edge that opens / closes the drawer on a phone is a tappable edge ("swipe: open drawer") the host walks.
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 
 namespace Syncfusion.SfNavigationDrawer.XForms
 {
@@ -28,6 +30,11 @@ namespace Syncfusion.SfNavigationDrawer.XForms
         public bool IsOpen { get { return (bool)this.GetValue(IsOpenProperty); } set { this.SetValue(IsOpenProperty, value); } }
         public Position Position { get { return (Position)this.GetValue(PositionProperty); } set { this.SetValue(PositionProperty, value); } }
 
+        public SfNavigationDrawer()
+        {
+            this.AddLogicalChild(new DrawerEdge(this));
+        }
+
         public void ToggleDrawer()
         {
             this.IsOpen = !this.IsOpen;
@@ -39,6 +46,20 @@ namespace Syncfusion.SfNavigationDrawer.XForms
             if (lc_Drawer == null) return;
             if (this.IsOpen) this.AddLogicalChild(lc_Drawer);
             else this.RemoveLogicalChild(lc_Drawer);
+        }
+
+        /// <summary>The edge of the drawer: a tap is the user's swipe that opens or closes it.</summary>
+        sealed class DrawerEdge : View, IHostTappable, IHostText
+        {
+            readonly SfNavigationDrawer prp_Drawer;
+
+            public DrawerEdge(SfNavigationDrawer u_Drawer) { this.prp_Drawer = u_Drawer; }
+
+            string IHostText.HostText { get { return this.prp_Drawer.IsOpen ? "swipe: close drawer" : "swipe: open drawer"; } }
+
+            bool IHostTappable.HostTap() { this.prp_Drawer.ToggleDrawer(); return true; }
+
+            bool IHostTappable.HostLongPress() { return false; }
         }
     }
 }

@@ -342,7 +342,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // ==== /ASYNCHRONNY BLOK ====
-            });
+            }).ConfigureAwait(false);
         }
 
         /// <summary>
