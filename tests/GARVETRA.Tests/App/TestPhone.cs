@@ -108,9 +108,15 @@ namespace GARVETRA.Tests.App
             return lc_Message;
         }
 
+        /// <summary>An element on the screen; the phone keeps running a while for it to appear (work still on its way).</summary>
         public Element Find(string u_NameOrText)
         {
-            return Host.Find(u_NameOrText) ?? throw new Xunit.Sdk.XunitException("'" + u_NameOrText + "' is not on the screen:\n" + Screen);
+            Element lc_Element = Host.Find(u_NameOrText);
+            if (lc_Element == null)
+            {
+                Host.RunUntil(() => { ActivityHost.RunPending(); return (lc_Element = Host.Find(u_NameOrText)) != null; }, TimeSpan.FromSeconds(30));
+            }
+            return lc_Element ?? throw new Xunit.Sdk.XunitException("'" + u_NameOrText + "' is not on the screen:\n" + Screen);
         }
 
         public void Tap(string u_NameOrText)
