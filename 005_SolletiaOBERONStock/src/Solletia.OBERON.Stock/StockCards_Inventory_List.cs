@@ -17,7 +17,7 @@ namespace Solletia.OBERON.Stock.StockCards_Inventory
         // Flag: Has Dispose already been called?
         bool disposed = false;
         // Instantiate a SafeHandle instance.
-        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);
+        SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);
 
         /// <summary>StockCards</summary>
         public virtual List<StockCards_Inventory> StockCards { get; set; }

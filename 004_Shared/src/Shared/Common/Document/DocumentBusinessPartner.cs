@@ -49,7 +49,7 @@ namespace Solletia.OBERON.Shared.Common.Document
         #region    "IDisposable Support"
 
         private bool disposed = false;
-        private SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);
+        private SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);
 
         public DocumentBusinessPartner()
         {

@@ -2216,7 +2216,7 @@ namespace Solletia.OBERON.Shared.Common.Document
 
         //Podpora pre výraz "using"
         private bool disposed = false; // to detect redundant calls          //Dispose
-        private SafeHandle handle = new SafeFileHandle(IntPtr.Zero, true);  //Dispose
+        private SafeHandle handle = new SafeFileHandle(IntPtr.Zero, false);  //Dispose
         public void Dispose()     //Dispose
         {
             Dispose(true);
