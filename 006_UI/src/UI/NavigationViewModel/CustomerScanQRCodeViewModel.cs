@@ -385,6 +385,12 @@ namespace GARVETRA.UI.NavigationViewModel
                         return;
                     }
 
+                    if (this._AppEngine.AppConfigurationGARVETRA.CashRegisterWebServiceMode == AppConfigurationGARVETRA.enm_CashRegisterWebServiceMode.Menu_FoodDelivery)
+                    {
+                        // A delivery guest has no table: his own bill, sent with his data at the payment.
+                        this._AppEngine.RunTimeData.BillFeatures.BillDeliveryNew();
+                    }
+
                     Device.BeginInvokeOnMainThread(async () =>
                     {
                         await this._AppEngine.GARVETRANavigation.GoPage(AppNavigation.enm_GARVETRA_PageNumbers.CustomerTabbedPage, true);

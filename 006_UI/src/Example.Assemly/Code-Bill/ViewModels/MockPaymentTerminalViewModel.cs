@@ -102,6 +102,8 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
         public void PaymentCancel()
         {
+            // Stránka sa zatvára aj po dokončenej platbe (OnDisappearing): výsledok už nemením.
+            if (TaskCompletionResponse.Task.IsCompleted) return;
             TransactionResponse.TransactionStatus = IPaymentTerminal.enm_TransactionStatus.Canceled;
             TransactionResponse.Exception = new OperationCanceledException("Platba bola prerušená používateľom.");
             TaskCompletionResponse.TrySetResult(TransactionResponse);

@@ -78,11 +78,11 @@ namespace GARVETRA.AppEngine.AppConfiguration
                 }
                 if (lc_Now > OpenHoursOrderTo)
                 {
-                    return ZalvonoException.Get(AppResources.msg_Bill_Delivery_Customer_DeliveryOpenHoursTimeSend);
+                    return ZalvonoException.Get(AppResources.msg_Bill_Delivery_Customer_DeliveryOpenHoursTimeExpired);
                 }
                 if (u_DeliveryTime < lc_Now)
                 {
-                    return ZalvonoException.Get(AppResources.msg_Bill_Delivery_Customer_DeliveryOpenHoursTimeExpired);
+                    return ZalvonoException.Get(AppResources.msg_Bill_Delivery_Customer_DeliveryOpenHoursTimeSend);
                 }
                 if (u_DeliveryTime < OpenHoursFrom || u_DeliveryTime > OpenHoursTo)
                 {

@@ -350,6 +350,10 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     case GARVETRA.AppEngine.AppConfiguration.UserSettings.enm_DemoMode.Menu_FoodDelivery:
                         urf_CompanySettings.CashRegisterWebServiceMode = AppConfiguration_Usercls_WebServicesOBERONCashRegisterenm_CashRegisterWebServiceMode.Menu_FoodDelivery;
+                        urf_CompanySettings.eMenu_FoodDelivery_IsTodayOpen = true;
+                        urf_CompanySettings.eMenu_FoodDelivery_OpenHours_From = "00:00";
+                        urf_CompanySettings.eMenu_FoodDelivery_OpenHours_To = "23:59";
+                        urf_CompanySettings.eMenu_FoodDelivery_TimeMin = 50;
                         break;
                     case GARVETRA.AppEngine.AppConfiguration.UserSettings.enm_DemoMode.Menu_ReadOnly:
                         urf_CompanySettings.CashRegisterWebServiceMode = AppConfiguration_Usercls_WebServicesOBERONCashRegisterenm_CashRegisterWebServiceMode.Menu_ReadOnly;
@@ -624,7 +628,15 @@ namespace GARVETRA.AppEngine.Communication
                     lc_BillOpenList = new List<BillOpen>();
                 }
 
-                urf_BillOpens = lc_BillOpenList.ToArray();
+                // Prehľad bez položiek, ako ho dáva služba (GetBillsOpen(false)).
+                var z_Serializer = new DataContractSerializer(typeof(BillOpen[]));
+                using (var z_MemoryStream = new MemoryStream())
+                {
+                    z_Serializer.WriteObject(z_MemoryStream, lc_BillOpenList.ToArray());
+                    z_MemoryStream.Position = 0;
+                    urf_BillOpens = (BillOpen[])z_Serializer.ReadObject(z_MemoryStream);
+                }
+                Array.ForEach(urf_BillOpens, z_BillOpen => z_BillOpen.Items = null);
 
                 //INITIALIZE
                 Solletia.Basic.Timers.Time.Pause(300);
@@ -1016,6 +1028,11 @@ namespace GARVETRA.AppEngine.Communication
                 z_BillOpenItem_Move.IDNum = lc_NewIDNumBillItem;
                 lc_NewIDNumBillItem++;
                 z_BillOpenItem_Move.Amount = Amount;
+                var z_BillOpenItem_Source = lc_BillOpenList[z_BillOpenIndex_Source].Items[z_BillOpenItemSourceIndex];
+                z_BillOpenItem_Move.PriceWithVAT = Math.Round(z_BillOpenItem_Source.PriceWithVAT * Amount / z_BillOpenItem_Source.Amount, 2);
+                z_BillOpenItem_Move.PriceWithVATWithoutDiscount = Math.Round(z_BillOpenItem_Source.PriceWithVATWithoutDiscount * Amount / z_BillOpenItem_Source.Amount, 2);
+                z_BillOpenItem_Source.PriceWithVAT -= z_BillOpenItem_Move.PriceWithVAT;
+                z_BillOpenItem_Source.PriceWithVATWithoutDiscount -= z_BillOpenItem_Move.PriceWithVATWithoutDiscount;
 
                 lc_BillOpenList[z_BillOpenIndex_Source].Items[z_BillOpenItemSourceIndex].Amount -= Amount;
                 if (lc_BillOpenList[z_BillOpenIndex_Source].Items[z_BillOpenItemSourceIndex].Amount <= 0)
@@ -1115,7 +1132,7 @@ namespace GARVETRA.AppEngine.Communication
                     z_cls_BillOpenItem.ItemValues.Discount = DiscountPercento;
                     z_cls_BillOpenItem.ItemValues._AutoCalculate = z_PriceCalcAuto;
 
-                    BillOpenItem z_BillOpenItem = null;
+                    BillOpenItem z_BillOpenItem = new BillOpenItem();
                     z_cls_BillOpenItem.ToWsItem(ref z_BillOpenItem);
                     z_Items[i] = z_BillOpenItem;
                     //
@@ -1186,7 +1203,7 @@ namespace GARVETRA.AppEngine.Communication
                         z_cls_BillOpenItem.ItemValues.Discount = DiscountPercento;
                         z_cls_BillOpenItem.ItemValues._AutoCalculate = z_PriceCalcAuto;
 
-                        BillOpenItem z_BillOpenItem = null;
+                        BillOpenItem z_BillOpenItem = new BillOpenItem();
                         z_cls_BillOpenItem.ToWsItem(ref z_BillOpenItem);
                         z_Items[i] = z_BillOpenItem;
                         //
@@ -1821,6 +1838,7 @@ namespace GARVETRA.AppEngine.Communication
             {
                 var z_HotelAccountList = new HotelAccount[] { };
                 z_Result.data = z_HotelAccountList;
+                urf_Ws_ResultValueOfArrayOfHotelAccountVItBpPfV = z_Result;
 
                 //INITIALIZE
                 Solletia.Basic.Timers.Time.Pause(100);

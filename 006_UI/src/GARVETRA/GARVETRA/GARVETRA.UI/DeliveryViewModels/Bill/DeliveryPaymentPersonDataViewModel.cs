@@ -327,6 +327,10 @@ namespace GARVETRA.UI.DeliveryViewModels.Bill
                 }
 
                 myEx = _AppEngine.AppConfigurationGARVETRA.DeliverySettings.OrderDeliveryHoursValidate(_AppEngine, actual);
+                if (!myEx.Result)
+                {
+                    return myEx;
+                }
 
                 myEx.Result = true;
             }

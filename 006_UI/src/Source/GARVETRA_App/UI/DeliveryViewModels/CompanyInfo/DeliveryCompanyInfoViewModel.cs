@@ -181,6 +181,7 @@ namespace GARVETRA.UI.DeliveryViewModels.CompanyInfo
                     prp_OpenHours = $"{GARVETRA.Resources.Language.AppResources.lbl_CustomerDeliveryCompanyInfo_OpenHours}:  {_AppEngine.AppConfigurationGARVETRA.DeliverySettings.OpenHoursFrom.ToString(@"hh\:mm")} - {_AppEngine.AppConfigurationGARVETRA.DeliverySettings.OpenHoursTo.ToString(@"hh\:mm")} ({GARVETRA.Resources.Language.AppResources.lbl_CustomerDeliveryCompanyInfo_OpenHours_OrderTo} {_AppEngine.AppConfigurationGARVETRA.DeliverySettings.OpenHoursOrderTo.ToString(@"hh\:mm")})";
 
                     //Status
+                    _AppEngine.RunTimeData.DeliveryTimeFeatures.GetDeliveryTime(true);
 
                     if (DateTime.Now.TimeOfDay >= _AppEngine.AppConfigurationGARVETRA.DeliverySettings.OpenHoursTo)
                     {
