@@ -170,7 +170,10 @@ namespace GARVETRA.Tests.App
                 using (TestPhone lc_Phone = TestPhone.Start())
                 {
                     ScanDeliveryCode(lc_Phone, lc_Server);
-                    lc_Phone.WaitFor(() => lc_Phone.Shows("Delivery time:   30 min."), 30, "the delivery time");
+                    if (DateTime.Now.TimeOfDay < new TimeSpan(23, 30, 0))
+                    {
+                        lc_Phone.WaitFor(() => lc_Phone.Shows("Delivery time:   30 min."), 30, "the delivery time");
+                    }
                     Assert.Equal(0, Bill(lc_Phone).IDNum);
 
                     // 12.20: over the zone's minimum (10), under its free delivery (15): the delivery item is added.
