@@ -83,6 +83,8 @@ namespace GARVETRA.Tests.App
 
         static void SendOrder(TestPhone u_Phone)
         {
+            // The bill's last change (a delete) done first: the page ignores a send tapped while it still runs.
+            u_Phone.WaitFor(() => !((GARVETRA.UI.CustomerViewModels.Bill.CustomerBillViewModel)Host.CurrentPage.BindingContext).IsRunning, 30, "the bill's last change");
             u_Phone.Tap("Send order");
             Assert.Equal("Do you want to send the order?", u_Phone.WaitForAlert(10).Message);
             u_Phone.Answer("Yes");
