@@ -62,47 +62,31 @@ namespace GARVETRA.Tests.App
             u_Phone.WaitFor(() => u_Phone.Shows("Open hours:  00:00 - 23:30 (orders until 23:00)"), 30, "the opening hours");
         }
 
-        static void Tab(TestPhone u_Phone, string u_Title)
-        {
-            Host.Tap(Host.Walk().First(i => i.Kind == "tab" && i.Text.Trim('[', ']') == u_Title).Element);
-            u_Phone.Settle();
-        }
-
-        static void Back(TestPhone u_Phone)
-        {
-            Host.Back();
-            u_Phone.Settle();
-        }
-
-        static cls_BillOpen Bill(TestPhone u_Phone) => u_Phone.Engine.RunTimeData.BillFeatures.BillOpen;
-
         /// <summary>Taps menu items (first page of the menu: soups) and waits until the bill holds them.</summary>
         static void Order(TestPhone u_Phone, params string[] u_Items)
         {
-            Tab(u_Phone, "eMenu");
+            u_Phone.TapTab("eMenu");
             foreach (string ls_Item in u_Items)
             {
-                decimal lc_Amount = Bill(u_Phone).Items.Sum(i => i.ItemValues.Amount_Unit);
+                decimal lc_Amount = u_Phone.Bill.Items.Sum(i => i.ItemValues.Amount_Unit);
                 u_Phone.Tap(ls_Item);
-                u_Phone.WaitFor(() => Bill(u_Phone).Items.Sum(i => i.ItemValues.Amount_Unit) == lc_Amount + 1, 10, ls_Item + " on the bill");
+                u_Phone.WaitFor(() => u_Phone.Bill.Items.Sum(i => i.ItemValues.Amount_Unit) == lc_Amount + 1, 10, ls_Item + " on the bill");
             }
         }
 
         /// <summary>Payment tab, Next: the delivery rates.</summary>
         static void Checkout(TestPhone u_Phone)
         {
-            Tab(u_Phone, "Payment");
+            u_Phone.TapTab("Payment");
             u_Phone.Tap("Next");
             u_Phone.WaitForPage<DeliveryRateSelectPage>(30);
         }
-
-        static string AlertMessage(TestPhone u_Phone) => u_Phone.Answer(u_Phone.WaitForAlert(30).Accept ?? "OK");
 
         /// <summary>Next on the person data page: its refusal.</summary>
         static string PersonDataNext(TestPhone u_Phone)
         {
             u_Phone.Tap("Next");
-            string lc_Message = AlertMessage(u_Phone);
+            string lc_Message = u_Phone.AlertMessage();
             Assert.IsType<DeliveryPaymentPersonDataPage>(u_Phone.Page);
             return lc_Message;
         }
@@ -152,12 +136,12 @@ namespace GARVETRA.Tests.App
                 lc_Phone.WaitFor(() => lc_Phone.Shows(lc_Yesterday.AddHours(12).ToString("dd.MM. HH:mm")), 10, "the last order");
                 Assert.True(lc_Phone.Shows("7.50 €") && !lc_Phone.Shows("13:00") && !lc_Phone.Shows("Work state"), lc_Phone.Screen);
 
-                Back(lc_Phone);
+                lc_Phone.Back();
                 lc_Phone.WaitForPage<DeliveryCompanyInfoPage>(10);
                 lc_Phone.Tap("O");
                 lc_Phone.WaitForPage<CustomerScanQRCodePage>(10);
                 Assert.False(lc_Phone.Engine.IsLogin);
-                Assert.True(Bill(lc_Phone).IsEmpty);
+                Assert.True(lc_Phone.Bill.IsEmpty);
             }
         }
 
@@ -174,7 +158,7 @@ namespace GARVETRA.Tests.App
                     {
                         lc_Phone.WaitFor(() => lc_Phone.Shows("Delivery time:   30 min."), 30, "the delivery time");
                     }
-                    Assert.Equal(0, Bill(lc_Phone).IDNum);
+                    Assert.Equal(0, lc_Phone.Bill.IDNum);
 
                     // 12.20: over the zone's minimum (10), under its free delivery (15): the delivery item is added.
                     Order(lc_Phone, "Garlic soup", "Garlic soup", "Beef broth", "Beef broth");
@@ -214,13 +198,13 @@ namespace GARVETRA.Tests.App
                     lc_Phone.Tap("Send order");
                     Assert.Equal("Do you want to send the order?", lc_Phone.WaitForAlert(10).Message);
                     lc_Phone.Answer("Yes");
-                    Assert.Equal("The order was sent.", AlertMessage(lc_Phone));
+                    Assert.Equal("The order was sent.", lc_Phone.AlertMessage());
                     lc_Phone.WaitForPage<DeliveryOrderInfoPage>(30);
                     lc_Phone.WaitFor(() => lc_Phone.Shows("Waiting to confirm"), 10, "the order's state");
                     Assert.True(lc_Phone.Shows("14.20 €") && lc_Phone.Shows(lc_Delivery.ToString(@"hh\:mm")), lc_Phone.Screen);
 
                     // The service has the order with the guest's data, the payment and the delivery item.
-                    long lc_IDNum = Bill(lc_Phone).IDNum;
+                    long lc_IDNum = lc_Phone.Bill.IDNum;
                     Assert.NotEqual(0, lc_IDNum);
                     WsBillOpen lc_Bill = ServerBill(lc_Phone, lc_IDNum);
                     Assert.Equal("Jana Horvathova", lc_Bill.BusinessPartner_Name);
@@ -237,12 +221,12 @@ namespace GARVETRA.Tests.App
                     // The guest's data and the order are kept on the phone: the next guest session shows the order from them.
                     Assert.Equal("Main street 5, Villagetown", Xamarin.Essentials.Preferences.Get("UserSettings.CustomerDeliveryData.Address", ""));
                     Assert.Equal(lc_IDNum, Xamarin.Essentials.Preferences.Get("UserSettings.CustomerDeliveryData.LastOrderIDNum", 0L));
-                    Back(lc_Phone);
+                    lc_Phone.Back();
                     lc_Phone.WaitForPage<DeliveryCompanyInfoPage>(10);
                     lc_Phone.Tap("O");
                     lc_Phone.WaitForPage<CustomerScanQRCodePage>(10);
                     ScanDeliveryCode(lc_Phone, lc_Server);
-                    Assert.Equal(0, Bill(lc_Phone).IDNum);
+                    Assert.Equal(0, lc_Phone.Bill.IDNum);
                     lc_Phone.Tap("Order info");
                     lc_Phone.WaitForPage<DeliveryOrderInfoPage>(10);
                     lc_Phone.WaitFor(() => lc_Phone.Shows("On delivery"), 10, "the saved order");
@@ -267,29 +251,29 @@ namespace GARVETRA.Tests.App
                     Order(lc_Phone, "Garlic soup");
                     Checkout(lc_Phone);
                     lc_Phone.Tap("Villages up to 10 km");
-                    Assert.Equal("The minimal order price for this delivery rate is 10 €.", AlertMessage(lc_Phone));
+                    Assert.Equal("The minimal order price for this delivery rate is 10 €.", lc_Phone.AlertMessage());
                     Assert.IsType<DeliveryRateSelectPage>(lc_Phone.Page);
 
                     lc_Phone.Tap("Pick up in the bistro");
                     lc_Phone.WaitForPage<DeliveryPreviewBillPage>(10);
                     lc_Phone.WaitFor(() => lc_Phone.Shows("3.20 €"), 10, "the total");
-                    Assert.True(Bill(lc_Phone).Delivery_IsPickUp);
+                    Assert.True(lc_Phone.Bill.Delivery_IsPickUp);
                     lc_Phone.Tap("Next");
                     lc_Phone.WaitForPage<DeliveryPaymentPersonDataPage>(10);
                     Assert.True(lc_Phone.Shows("Phone") && !lc_Phone.Shows("Address"), lc_Phone.Screen);
 
                     // Back to the menu: 15.70 reaches the zone's free delivery (15).
-                    Back(lc_Phone);
-                    Back(lc_Phone);
-                    Back(lc_Phone);
+                    lc_Phone.Back();
+                    lc_Phone.Back();
+                    lc_Phone.Back();
                     lc_Phone.WaitForPage<DeliveryPaymentWelcomePage>(10);
                     Order(lc_Phone, "Garlic soup", "Garlic soup", "Garlic soup", "Beef broth");
                     Checkout(lc_Phone);
                     lc_Phone.Tap("Villages up to 10 km");
                     lc_Phone.WaitForPage<DeliveryPreviewBillPage>(10);
                     lc_Phone.WaitFor(() => lc_Phone.Shows("15.70 €"), 10, "the total without delivery");
-                    Assert.False(Bill(lc_Phone).Delivery_IsPickUp);
-                    Assert.Equal(new[] { "Garlic soup", "Beef broth" }, Bill(lc_Phone).Items.Select(i => i.ItemValues.Name));
+                    Assert.False(lc_Phone.Bill.Delivery_IsPickUp);
+                    Assert.Equal(new[] { "Garlic soup", "Beef broth" }, lc_Phone.Bill.Items.Select(i => i.ItemValues.Name));
                 }
             }
             finally

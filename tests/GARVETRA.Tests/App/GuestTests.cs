@@ -65,20 +65,13 @@ namespace GARVETRA.Tests.App
             u_Phone.WaitFor(() => u_Phone.Shows("Main street"), 10, "the company info");
         }
 
-        /// <summary>A tab of the guest's tab bar.</summary>
-        static void Tab(TestPhone u_Phone, string u_Title)
-        {
-            Host.Tap(Host.Walk().First(i => i.Kind == "tab" && i.Text.Trim('[', ']') == u_Title).Element);
-            u_Phone.Settle();
-        }
-
         /// <summary>The bill's name: the question, then a new bill on the code's table.</summary>
         static void OpenBill(TestPhone u_Phone)
         {
             u_Phone.Tap("My order");
             Assert.Equal("Do you want to start a new order?", u_Phone.WaitForAlert(10).Message);
             u_Phone.Answer("Yes");
-            u_Phone.WaitFor(() => Bill(u_Phone).IDNum != 0 && u_Phone.Shows("Table 3 - 1"), 30, "the new bill");
+            u_Phone.WaitFor(() => u_Phone.Bill.IDNum != 0 && u_Phone.Shows("Table 3 - 1"), 30, "the new bill");
         }
 
         static void SendOrder(TestPhone u_Phone)
@@ -88,30 +81,19 @@ namespace GARVETRA.Tests.App
             u_Phone.Tap("Send order");
             Assert.Equal("Do you want to send the order?", u_Phone.WaitForAlert(10).Message);
             u_Phone.Answer("Yes");
-            Assert.Equal("The order was sent.", AlertMessage(u_Phone));
+            Assert.Equal("The order was sent.", u_Phone.AlertMessage());
         }
-
-        /// <summary>The phone's back button.</summary>
-        static void Back(TestPhone u_Phone)
-        {
-            Host.Back();
-            u_Phone.Settle();
-        }
-
-        static cls_BillOpen Bill(TestPhone u_Phone) => u_Phone.Engine.RunTimeData.BillFeatures.BillOpen;
 
         /// <summary>The bill as the server holds it, read by the app's client off the UI thread while the phone runs.</summary>
         static WsBillOpen ServerBill(TestPhone u_Phone)
         {
             WsBillOpen lc_Bill = null;
-            long lc_IDNum = Bill(u_Phone).IDNum;
+            long lc_IDNum = u_Phone.Bill.IDNum;
             Task<ZalvonoException> lc_Task = Task.Run(() => u_Phone.Engine.WebServiceClient.GetBillOpen(lc_IDNum, ref lc_Bill));
             Assert.True(Host.RunUntil(() => lc_Task.IsCompleted, TimeSpan.FromSeconds(60)));
             Assert.True(lc_Task.Result.Result, lc_Task.Result.Message);
             return lc_Bill;
         }
-
-        static string AlertMessage(TestPhone u_Phone) => u_Phone.Answer(u_Phone.WaitForAlert(30).Accept ?? "OK");
 
         #endregion
 
@@ -155,17 +137,17 @@ namespace GARVETRA.Tests.App
             using (TestPhone lc_Phone = TestPhone.Start())
             {
                 Scan(lc_Phone, "https://example.com/menu");
-                Assert.Equal("The QR code has an invalid format.", AlertMessage(lc_Phone));
+                Assert.Equal("The QR code has an invalid format.", lc_Phone.AlertMessage());
                 Scan(lc_Phone, string.Empty);
-                Assert.Equal("The QR code is empty.", AlertMessage(lc_Phone));
+                Assert.Equal("The QR code is empty.", lc_Phone.AlertMessage());
                 Scan(lc_Phone, Crypto.EncryptText("no parameters", "WebService", Crypto.PDSAEncryptionTypes.AES));
-                Assert.Equal("The QR code has no parameters.", AlertMessage(lc_Phone));
+                Assert.Equal("The QR code has no parameters.", lc_Phone.AlertMessage());
                 Scan(lc_Phone, Crypto.EncryptText("Type=8|U=guest|T=3|", "WebService", Crypto.PDSAEncryptionTypes.AES));
-                Assert.Equal("QR kód, neobsahuje IP adresu.", AlertMessage(lc_Phone));
+                Assert.Equal("QR kód, neobsahuje IP adresu.", lc_Phone.AlertMessage());
 
                 // A code whose server does not answer: the connection's message, the guest stays.
                 Scan(lc_Phone, Crypto.EncryptText("Type=8|S=0|IP=127.0.0.1:9|U=guest|T=3|", "WebService", Crypto.PDSAEncryptionTypes.AES));
-                Assert.Equal("The server can't be reached. Check the connection.", AlertMessage(lc_Phone));
+                Assert.Equal("The server can't be reached. Check the connection.", lc_Phone.AlertMessage());
 
                 lc_Phone.Tap("Scan QR code");
                 ZXing.Mobile.MobileBarcodeScanner.Present(null);
@@ -189,20 +171,20 @@ namespace GARVETRA.Tests.App
                     lc_Phone.Tap("Call waiter");
                     Assert.Equal("Do you want to call the waiter?", lc_Phone.WaitForAlert(10).Message);
                     lc_Phone.Answer("Yes");
-                    Assert.Equal("No bill is active.", AlertMessage(lc_Phone));
+                    Assert.Equal("No bill is active.", lc_Phone.AlertMessage());
 
-                    Tab(lc_Phone, "Bill");
+                    lc_Phone.TapTab("Bill");
                     OpenBill(lc_Phone);
-                    Tab(lc_Phone, "Info");
+                    lc_Phone.TapTab("Info");
                     lc_Phone.Tap("Call waiter");
                     lc_Phone.Answer("Yes");
-                    Assert.Equal("Thank you, the waiter will come soon.", AlertMessage(lc_Phone));
+                    Assert.Equal("Thank you, the waiter will come soon.", lc_Phone.AlertMessage());
                     Assert.True(ServerBill(lc_Phone).IsUserCallService);
 
                     lc_Phone.Tap("O");
                     lc_Phone.WaitForPage<CustomerScanQRCodePage>(10);
                     Assert.False(lc_Phone.Engine.IsLogin || lc_Phone.Engine.IsAppDataLoad);
-                    Assert.True(string.IsNullOrEmpty(Bill(lc_Phone).Name));
+                    Assert.True(string.IsNullOrEmpty(lc_Phone.Bill.Name));
                 }
             }
             finally
@@ -221,7 +203,7 @@ namespace GARVETRA.Tests.App
                 {
                     ScanTable(lc_Phone, lc_Server);
 
-                    Tab(lc_Phone, "Categories");
+                    lc_Phone.TapTab("Categories");
                     lc_Phone.Tap("Main courses");
                     lc_Phone.WaitForPage<CustomerFoodMenuPage>(10);
                     Assert.True(lc_Phone.Shows("Chicken schnitzel"));
@@ -230,22 +212,22 @@ namespace GARVETRA.Tests.App
 
                     // No bill yet: the tap is refused; the bill's name opens one on the code's table.
                     lc_Phone.Tap("Garlic soup");
-                    Assert.Equal("No bill is open. Open a bill first.", AlertMessage(lc_Phone));
+                    Assert.Equal("No bill is open. Open a bill first.", lc_Phone.AlertMessage());
                     OpenBill(lc_Phone);
-                    Assert.Equal("Table 3", Bill(lc_Phone).Name);
-                    Assert.Equal(3L, Bill(lc_Phone).IDNumBillOpenDefinition);
+                    Assert.Equal("Table 3", lc_Phone.Bill.Name);
+                    Assert.Equal(3L, lc_Phone.Bill.IDNumBillOpenDefinition);
 
                     lc_Phone.Tap("Garlic soup");
                     lc_Phone.Tap("Garlic soup");
-                    Assert.Single(Bill(lc_Phone).Items);
-                    Assert.Equal(2m, Bill(lc_Phone).Items[0].ItemValues.Amount_Unit);
+                    Assert.Single(lc_Phone.Bill.Items);
+                    Assert.Equal(2m, lc_Phone.Bill.Items[0].ItemValues.Amount_Unit);
 
                     // The item's popup: amount, side dishes, detail and allergens.
                     lc_Phone.LongPress("Garlic soup");
                     lc_Phone.Tap("Edit amount");
                     lc_Phone.WaitForAlert(10);
                     lc_Phone.Answer("4");
-                    lc_Phone.WaitFor(() => Bill(lc_Phone).Items[0].ItemValues.Amount_Unit == 4m, 10, "the amount 4");
+                    lc_Phone.WaitFor(() => lc_Phone.Bill.Items[0].ItemValues.Amount_Unit == 4m, 10, "the amount 4");
 
                     lc_Phone.SelectRow("fro_CarouselView_Categories", 1);
                     lc_Phone.Tap("Fried cheese");
@@ -256,28 +238,28 @@ namespace GARVETRA.Tests.App
                     lc_Phone.Tap("Side dishes");
                     lc_Phone.WaitForPage<CustomerFoodMenuSelectPage>(10);
                     Assert.True(lc_Phone.Shows("French fries") && lc_Phone.Shows("Boiled potatoes"));
-                    Back(lc_Phone);
+                    lc_Phone.Back();
                     lc_Phone.LongPress("Fried cheese");
                     lc_Phone.Tap("Detail");
                     lc_Phone.WaitForPage<CustomerFoodMenuItemDetailPage>(10);
-                    Back(lc_Phone);
+                    lc_Phone.Back();
                     lc_Phone.LongPress("Chicken schnitzel");
                     lc_Phone.WaitForPage<CustomerFoodMenuItemDetailPage>(10);
                     lc_Phone.WaitFor(() => lc_Phone.Shows("Breaded chicken breast fried in oil.") && lc_Phone.Shows("Energy 540 kcal"), 30, "the item's detail");
                     lc_Phone.Tap("1, 3, 7");
                     lc_Phone.WaitForPage<CustomerFoodMenuAllergensPage>(10);
                     Assert.True(lc_Phone.Shows("1 Cereals with gluten, 3 Eggs, 7 Milk"));
-                    Back(lc_Phone);
-                    Back(lc_Phone);
+                    lc_Phone.Back();
+                    lc_Phone.Back();
 
                     lc_Phone.LongPress("Fried cheese");
                     lc_Phone.Tap("Delete amount");
-                    lc_Phone.WaitFor(() => !Bill(lc_Phone).Items.Any(i => i.Show_Name == "Fried cheese"), 10, "the cheese deleted");
+                    lc_Phone.WaitFor(() => !lc_Phone.Bill.Items.Any(i => i.Show_Name == "Fried cheese"), 10, "the cheese deleted");
 
                     lc_Phone.SelectRow("fro_CarouselView_Categories", 3);
                     lc_Phone.Tap("Lemonade");
-                    Assert.Equal("The item 'Lemonade' is not available.", AlertMessage(lc_Phone));
-                    Assert.Equal(new[] { "Boiled potatoes", "Garlic soup" }, Bill(lc_Phone).Items.Select(i => i.Show_Name).OrderBy(n => n));
+                    Assert.Equal("The item 'Lemonade' is not available.", lc_Phone.AlertMessage());
+                    Assert.Equal(new[] { "Boiled potatoes", "Garlic soup" }, lc_Phone.Bill.Items.Select(i => i.Show_Name).OrderBy(n => n));
                 }
             }
             finally
@@ -297,21 +279,21 @@ namespace GARVETRA.Tests.App
                 lc_Phone.WaitFor(() => lc_Phone.Shows("GARVETRA Demo"), 10, "the demo company");
                 Assert.False(lc_Phone.Shows("Call waiter"));
 
-                Tab(lc_Phone, "eMenu");
+                lc_Phone.TapTab("eMenu");
                 lc_Phone.Tap("Garlic soup");
                 lc_Phone.WaitForPage<CustomerFoodMenuItemDetailPage>(10);
-                Back(lc_Phone);
-                Assert.Empty(Bill(lc_Phone).Items);
+                lc_Phone.Back();
+                Assert.Empty(lc_Phone.Bill.Items);
 
                 cls_StockCard lc_Soup = lc_Phone.Engine.RunTimeData.StockCardsFeatures.StockCard_Selected;
                 ZalvonoException lc_Add = lc_Phone.Engine.RunTimeData.BillFeatures.BillItemAdd(lc_Soup, 1m);
                 Assert.False(lc_Add.Result);
                 Assert.Equal("Orders can't be sent from a read-only menu.", lc_Add.Message);
 
-                Tab(lc_Phone, "Bill");
+                lc_Phone.TapTab("Bill");
                 lc_Phone.Tap("Send order");
-                Assert.Equal("Orders can't be sent from a read-only menu.", AlertMessage(lc_Phone));
-                Tab(lc_Phone, "Payment");
+                Assert.Equal("Orders can't be sent from a read-only menu.", lc_Phone.AlertMessage());
+                lc_Phone.TapTab("Payment");
                 Assert.True(lc_Phone.Shows("This menu is read only; ask the waiter to order and pay.") && !lc_Phone.Shows("Next"), lc_Phone.Screen);
             }
         }
@@ -325,11 +307,11 @@ namespace GARVETRA.Tests.App
                 using (TestPhone lc_Phone = TestPhone.Start())
                 {
                     ScanTable(lc_Phone, lc_Server);
-                    Tab(lc_Phone, "eMenu");
+                    lc_Phone.TapTab("eMenu");
                     OpenBill(lc_Phone);
                     lc_Phone.Tap("Garlic soup");
                     lc_Phone.Tap("Beef broth");
-                    Tab(lc_Phone, "Bill");
+                    lc_Phone.TapTab("Bill");
                     Assert.True(lc_Phone.Shows("6.10 €"), lc_Phone.Screen);
 
                     // + and −; a guest goes no lower than 1.
@@ -338,7 +320,7 @@ namespace GARVETRA.Tests.App
                     lc_Phone.Tap("8");
                     lc_Phone.WaitFor(() => lc_Phone.Shows("6.10 €"), 10, "the total after −");
                     lc_Phone.Tap("8");
-                    Assert.Equal("The amount can't be negative.", AlertMessage(lc_Phone));
+                    Assert.Equal("The amount can't be negative.", lc_Phone.AlertMessage());
 
                     // The popup: order note and course separator.
                     lc_Phone.LongPress("Beef broth");
@@ -350,7 +332,7 @@ namespace GARVETRA.Tests.App
                     Assert.True(lc_Phone.Shows("no salt"));
                     lc_Phone.LongPress("Garlic soup");
                     lc_Phone.Tap("Course separator");
-                    lc_Phone.WaitFor(() => Bill(lc_Phone).Items.Single(i => i.Show_Name == "Garlic soup").CourseSeparatorAfter, 10, "the separator");
+                    lc_Phone.WaitFor(() => lc_Phone.Bill.Items.Single(i => i.Show_Name == "Garlic soup").CourseSeparatorAfter, 10, "the separator");
 
                     lc_Phone.Tap("swipe: open drawer");
                     lc_Phone.Tap("Reorder items");
@@ -361,24 +343,24 @@ namespace GARVETRA.Tests.App
                     // The swipe's delete, then the order goes to the kitchen and comes back from the server.
                     lc_Phone.Tap("Tap to end reordering.");
                     Assert.Equal(DragStartMode.None, lc_List.DragStartMode);
-                    Tab(lc_Phone, "eMenu");
+                    lc_Phone.TapTab("eMenu");
                     lc_Phone.Tap("Garlic soup");
-                    Tab(lc_Phone, "Bill");
-                    Assert.Equal(3, Bill(lc_Phone).Items.Count);
+                    lc_Phone.TapTab("Bill");
+                    Assert.Equal(3, lc_Phone.Bill.Items.Count);
                     Host.Tap(Host.Walk().Last(i => i.Text == "D").Element);
-                    lc_Phone.WaitFor(() => Bill(lc_Phone).Items.Count == 2, 10, "the row deleted");
+                    lc_Phone.WaitFor(() => lc_Phone.Bill.Items.Count == 2, 10, "the row deleted");
 
                     SendOrder(lc_Phone);
-                    Assert.All(Bill(lc_Phone).Items, i => Assert.NotEqual(0, i.IDNum));
-                    Assert.Equal("no salt", Bill(lc_Phone).Items.Single(i => i.Show_Name == "Beef broth").PrinterOrderNotice);
-                    Assert.True(Bill(lc_Phone).Items.Single(i => i.Show_Name == "Garlic soup").CourseSeparatorAfter);
+                    Assert.All(lc_Phone.Bill.Items, i => Assert.NotEqual(0, i.IDNum));
+                    Assert.Equal("no salt", lc_Phone.Bill.Items.Single(i => i.Show_Name == "Beef broth").PrinterOrderNotice);
+                    Assert.True(lc_Phone.Bill.Items.Single(i => i.Show_Name == "Garlic soup").CourseSeparatorAfter);
 
                     // Sent rows: no delete, no moving; a new row may not go above them; refresh reloads without a question.
                     lc_Phone.Tap("D");
-                    Assert.Equal("An item that was already sent can't be deleted. Ask the waiter.", AlertMessage(lc_Phone));
-                    Tab(lc_Phone, "eMenu");
+                    Assert.Equal("An item that was already sent can't be deleted. Ask the waiter.", lc_Phone.AlertMessage());
+                    lc_Phone.TapTab("eMenu");
                     lc_Phone.Tap("Garlic soup");
-                    Tab(lc_Phone, "Bill");
+                    lc_Phone.TapTab("Bill");
                     lc_Phone.Tap("swipe: open drawer");
                     lc_Phone.Tap("Reorder items");
                     Assert.False(lc_List.HostDrag(0, 2));
@@ -388,7 +370,7 @@ namespace GARVETRA.Tests.App
                     lc_Phone.Tap("Refresh");
                     Assert.Equal("The bill has unsent items that will be lost. Do you want to refresh it?", lc_Phone.WaitForAlert(10).Message);
                     lc_Phone.Answer("Yes");
-                    lc_Phone.WaitFor(() => Bill(lc_Phone).Items.Count == 2 && Bill(lc_Phone).GetCountItemsNeedToSend() == 0, 30, "the bill from the server");
+                    lc_Phone.WaitFor(() => lc_Phone.Bill.Items.Count == 2 && lc_Phone.Bill.GetCountItemsNeedToSend() == 0, 30, "the bill from the server");
                 }
             }
             finally
@@ -406,20 +388,20 @@ namespace GARVETRA.Tests.App
                 using (TestPhone lc_Phone = TestPhone.Start())
                 {
                     ScanTable(lc_Phone, lc_Server);
-                    Tab(lc_Phone, "Payment");
+                    lc_Phone.TapTab("Payment");
                     Assert.True(lc_Phone.Shows("Your bill has no items yet.") && !lc_Phone.Shows("Next"));
 
-                    Tab(lc_Phone, "eMenu");
+                    lc_Phone.TapTab("eMenu");
                     OpenBill(lc_Phone);
                     lc_Phone.Tap("Garlic soup");
                     lc_Phone.Tap("Beef broth");
-                    Tab(lc_Phone, "Payment");
+                    lc_Phone.TapTab("Payment");
                     lc_Phone.Tap("Next");
-                    Assert.Equal("The bill has unsent items. Send them first.", AlertMessage(lc_Phone));
+                    Assert.Equal("The bill has unsent items. Send them first.", lc_Phone.AlertMessage());
 
-                    Tab(lc_Phone, "Bill");
+                    lc_Phone.TapTab("Bill");
                     SendOrder(lc_Phone);
-                    Tab(lc_Phone, "Payment");
+                    lc_Phone.TapTab("Payment");
                     lc_Phone.Tap("Next");
                     lc_Phone.WaitForPage<CustomerPaymentTipPage>(30);
 
@@ -436,7 +418,7 @@ namespace GARVETRA.Tests.App
                     lc_Phone.Tap("Call waiter");
                     Assert.Equal("Do you want to call the waiter to pay?", lc_Phone.WaitForAlert(10).Message);
                     lc_Phone.Answer("Yes");
-                    Assert.Equal("Thank you, the waiter will come soon.", AlertMessage(lc_Phone));
+                    Assert.Equal("Thank you, the waiter will come soon.", lc_Phone.AlertMessage());
                     lc_Phone.WaitForPage<CustomerBillPage>(30);
 
                     WsBillOpen lc_Bill = ServerBill(lc_Phone);
@@ -465,12 +447,12 @@ namespace GARVETRA.Tests.App
                 using (TestPhone lc_Phone = TestPhone.Start())
                 {
                     ScanTable(lc_Phone, lc_Server);
-                    Tab(lc_Phone, "eMenu");
+                    lc_Phone.TapTab("eMenu");
                     OpenBill(lc_Phone);
                     lc_Phone.Tap("Garlic soup");
-                    Tab(lc_Phone, "Bill");
+                    lc_Phone.TapTab("Bill");
                     SendOrder(lc_Phone);
-                    Tab(lc_Phone, "Payment");
+                    lc_Phone.TapTab("Payment");
                     lc_Phone.Tap("Next");
                     lc_Phone.WaitForPage<CustomerPaymentSelectPage>(30);
                     Assert.True(lc_Phone.Shows("3.20 €"));

@@ -99,6 +99,26 @@ namespace GARVETRA.Tests.App
             return Host.PendingAlert;
         }
 
+        /// <summary>Waits for an alert, answers it with its button and returns its message.</summary>
+        public string AlertMessage() => Answer(WaitForAlert(30).Accept ?? "OK");
+
+        /// <summary>The phone's back button.</summary>
+        public void Back()
+        {
+            Host.Back();
+            Settle();
+        }
+
+        /// <summary>A tab of the tab bar, by its title.</summary>
+        public void TapTab(string u_Title)
+        {
+            Host.Tap(Host.Walk().First(x => x.Kind == "tab" && x.Text.Trim('[', ']') == u_Title).Element);
+            Settle();
+        }
+
+        /// <summary>The bill open on the phone.</summary>
+        public GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses.cls_BillOpen Bill => Engine.RunTimeData.BillFeatures.BillOpen;
+
         /// <summary>Answers the alert that is waiting and returns its message.</summary>
         public string Answer(string u_Button)
         {

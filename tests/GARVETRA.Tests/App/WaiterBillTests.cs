@@ -63,17 +63,9 @@ namespace GARVETRA.Tests.App
             Task.Run(async () => { await u_Server.StopAsync(); await u_Server.DisposeAsync(); }).GetAwaiter().GetResult();
         }
 
-        static cls_BillOpen Bill(TestPhone u_Phone) => u_Phone.Engine.RunTimeData.BillFeatures.BillOpen;
-
-        static string Items(TestPhone u_Phone) => string.Join("; ", Bill(u_Phone).Items.Select(x => x.ItemValues.Name + " " + x.ItemValues.Amount_Unit.ToString("0.##", CultureInfo.InvariantCulture) + " " + x.ItemValues.Price_WithVAT.ToString("0.00", CultureInfo.InvariantCulture)));
+        static string Items(TestPhone u_Phone) => string.Join("; ", u_Phone.Bill.Items.Select(x => x.ItemValues.Name + " " + x.ItemValues.Amount_Unit.ToString("0.##", CultureInfo.InvariantCulture) + " " + x.ItemValues.Price_WithVAT.ToString("0.00", CultureInfo.InvariantCulture)));
 
         static Page Tab(TestPhone u_Phone) => u_Phone.Engine.GARVETRANavigation.TabbedPage.CurrentPage;
-
-        static void GoTab(TestPhone u_Phone, string u_Title)
-        {
-            Host.Tap(Host.Walk().First(x => x.Kind == "tab" && x.Text.Trim('[', ']') == u_Title).Element);
-            u_Phone.Settle();
-        }
 
         /// <summary>A tap on a table of the tables page: a free one gets a new bill (categories), one with a bill loads it (bill tab).</summary>
         static void TapTable(TestPhone u_Phone, string u_Number)
@@ -88,23 +80,23 @@ namespace GARVETRA.Tests.App
         static void Order(TestPhone u_Phone, string u_Table, string u_Category, params string[] u_Meals)
         {
             TapTable(u_Phone, u_Table);
-            u_Phone.WaitFor(() => Bill(u_Phone).IDNum != 0 && Host.Find("fro_ListView_Categories") != null, 60, "the categories of a new bill");
+            u_Phone.WaitFor(() => u_Phone.Bill.IDNum != 0 && Host.Find("fro_ListView_Categories") != null, 60, "the categories of a new bill");
             u_Phone.Tap(u_Category);
             u_Phone.WaitFor(() => Tab(u_Phone) is WaiterFoodMenuPage && u_Phone.Shows(u_Meals[0]), 20, "the food menu");
-            int lc_Count = Bill(u_Phone).Items.Count;
+            int lc_Count = u_Phone.Bill.Items.Count;
             foreach (string lc_Meal in u_Meals)
             {
                 u_Phone.Tap(lc_Meal);
             }
-            u_Phone.WaitFor(() => Bill(u_Phone).Items.Sum(x => x.ItemValues.Amount_Unit) == lc_Count + u_Meals.Length, 20, "the meals on the bill");
-            GoTab(u_Phone, "Bill");
+            u_Phone.WaitFor(() => u_Phone.Bill.Items.Sum(x => x.ItemValues.Amount_Unit) == lc_Count + u_Meals.Length, 20, "the meals on the bill");
+            u_Phone.TapTab("Bill");
         }
 
         /// <summary>Send order on the bill tab: the items go to the service and the tables page comes back.</summary>
         static void SendOrder(TestPhone u_Phone)
         {
             u_Phone.Tap("Send order");
-            u_Phone.WaitFor(() => Tab(u_Phone) is WaiterTablesPage && Bill(u_Phone).Items.All(x => x.IDNum != 0), 60, "the order sent");
+            u_Phone.WaitFor(() => Tab(u_Phone) is WaiterTablesPage && u_Phone.Bill.Items.All(x => x.IDNum != 0), 60, "the order sent");
             u_Phone.Settle();
         }
 
@@ -124,9 +116,9 @@ namespace GARVETRA.Tests.App
             u_Phone.Tap(u_Item);
         }
 
-        static string ToSplit(TestPhone u_Phone) => string.Join("; ", Bill(u_Phone).Items.Select(x => x.ItemValues.Name + " " + x.AmountSplit.ToString("0.##", CultureInfo.InvariantCulture)));
+        static string ToSplit(TestPhone u_Phone) => string.Join("; ", u_Phone.Bill.Items.Select(x => x.ItemValues.Name + " " + x.AmountSplit.ToString("0.##", CultureInfo.InvariantCulture)));
 
-        static string Total(TestPhone u_Phone) => Bill(u_Phone).Show_PriceTotal_WithCurrency;
+        static string Total(TestPhone u_Phone) => u_Phone.Bill.Show_PriceTotal_WithCurrency;
 
         static decimal BillTotal(TestPhone u_Phone, string u_Name) => u_Phone.Engine.RunTimeData.BillsOpenFeatures.BillsOpen.Single(x => x.Show_Name == u_Name).TotalPrice;
 
@@ -157,14 +149,14 @@ namespace GARVETRA.Tests.App
 
                 // Send only: to the service without the kitchen's order; Print order prints it once.
                 Menu(lc_Phone, "Send only");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).Items.Count == 2 && Bill(lc_Phone).Items.All(x => x.IDNum != 0), 60, "the items sent");
-                Assert.Equal(2, Bill(lc_Phone).GetCountItemsNotOrderBook());
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Items.Count == 2 && lc_Phone.Bill.Items.All(x => x.IDNum != 0), 60, "the items sent");
+                Assert.Equal(2, lc_Phone.Bill.GetCountItemsNotOrderBook());
                 Menu(lc_Phone, "Print order");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).GetCountItemsNotOrderBook() == 0, 60, "the order printed");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.GetCountItemsNotOrderBook() == 0, 60, "the order printed");
                 Menu(lc_Phone, "Print order");
                 Assert.Equal("All items of the bill 'Table 5' are already printed.", lc_Phone.WaitForAlert(30).Message);
                 lc_Phone.Answer("OK");
-                GoTab(lc_Phone, "Tables");
+                lc_Phone.TapTab("Tables");
                 lc_Phone.WaitFor(() => BillTotal(lc_Phone, "DEMO - Table 5 - 1") == 11.00m, 60, "the bill's total on the tables");
 
                 // A table with a bill: the bill tab; sent items have no + / − any more.
@@ -189,11 +181,11 @@ namespace GARVETRA.Tests.App
                 Menu(lc_Phone, "Delete");
                 Assert.Equal("Vymazať je možné len nulový účet.", lc_Phone.Answer("OK"));
                 TapInRow(lc_Phone, "Garlic soup", "D");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).Items.Count == 1, 20, "the garlic soup deleted");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Items.Count == 1, 20, "the garlic soup deleted");
                 TapInRow(lc_Phone, "Fish soup", "D");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).Items.Count == 0 && Total(lc_Phone) == "0.00 €", 20, "the bill empty");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Items.Count == 0 && Total(lc_Phone) == "0.00 €", 20, "the bill empty");
                 Menu(lc_Phone, "Delete");
-                lc_Phone.WaitFor(() => Tab(lc_Phone) is WaiterTablesPage && Bill(lc_Phone).IDNum == 0, 30, "the bill deleted");
+                lc_Phone.WaitFor(() => Tab(lc_Phone) is WaiterTablesPage && lc_Phone.Bill.IDNum == 0, 30, "the bill deleted");
                 Assert.Empty(lc_Phone.Engine.RunTimeData.BillsOpenFeatures.BillsOpen);
             }
         }
@@ -211,19 +203,19 @@ namespace GARVETRA.Tests.App
                 Menu(lc_Phone, "Change table");
                 lc_Phone.WaitFor(() => Tab(lc_Phone) is WaiterTablesPage && lc_Phone.Shows("Select the table to move the bill to."), 20, "the move mode");
                 TapTable(lc_Phone, "6");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).Show_Name == "DEMO - Table 6 - 1" && Items(lc_Phone) == "Garlic soup 1 3.20", 60, "the bill on table 6");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Show_Name == "DEMO - Table 6 - 1" && Items(lc_Phone) == "Garlic soup 1 3.20", 60, "the bill on table 6");
                 Assert.Null(Host.PendingAlert);
                 Assert.Equal(new[] { "DEMO - Table 6 - 1" }, lc_Phone.Engine.RunTimeData.BillsOpenFeatures.BillsOpen.Select(x => x.Show_Name));
 
                 // Merge bills: the bill of table 7 goes into the one on table 6.
-                GoTab(lc_Phone, "Tables");
+                lc_Phone.TapTab("Tables");
                 Order(lc_Phone, "7", "Soups", "Garlic soup");
                 SendOrder(lc_Phone);
                 TapTable(lc_Phone, "7");
                 Menu(lc_Phone, "Merge bills");
                 lc_Phone.WaitFor(() => Tab(lc_Phone) is WaiterTablesPage && lc_Phone.Shows("Select the bill to merge with."), 20, "the merge mode");
                 TapTable(lc_Phone, "6");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).Show_Name == "DEMO - Table 6 - 1" && Items(lc_Phone) == "Garlic soup 1 3.20; Garlic soup 1 3.20", 60, "the merged bill");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Show_Name == "DEMO - Table 6 - 1" && Items(lc_Phone) == "Garlic soup 1 3.20; Garlic soup 1 3.20", 60, "the merged bill");
                 Assert.Null(Host.PendingAlert);
                 Assert.Single(lc_Phone.Engine.RunTimeData.BillsOpenFeatures.BillsOpen);
 
@@ -268,7 +260,7 @@ namespace GARVETRA.Tests.App
                 Assert.Equal("1", ((Syncfusion.XForms.BadgeView.SfBadgeView)BillRow(lc_Phone, "Garlic soup")).BadgeText);
 
                 lc_Phone.Tap("Create new bill");
-                lc_Phone.WaitFor(() => Host.CurrentPage is WaiterBillPage && Bill(lc_Phone).Show_Name == "DEMO - Table 5 - 2", 60, "the sub-bill");
+                lc_Phone.WaitFor(() => Host.CurrentPage is WaiterBillPage && lc_Phone.Bill.Show_Name == "DEMO - Table 5 - 2", 60, "the sub-bill");
                 Assert.Equal("Garlic soup 1 3.20; Fish soup 1 3.90", Items(lc_Phone));
                 Assert.Equal("7.10 €", Total(lc_Phone));
                 lc_Phone.WaitFor(() => lc_Phone.Engine.RunTimeData.BillsOpenFeatures.BillsOpen.Count == 2, 30, "two bills on the table");
@@ -285,7 +277,7 @@ namespace GARVETRA.Tests.App
                 Order(lc_Phone, "5", "Soups", "Garlic soup", "Garlic soup", "Fish soup");
                 SendOrder(lc_Phone);
                 TapTable(lc_Phone, "5");
-                GoTab(lc_Phone, "Payment");
+                lc_Phone.TapTab("Payment");
                 lc_Phone.WaitForPage<WaiterPaymentPage>(20);
                 Assert.Equal("10.30", ((Entry)lc_Phone.Find("fro_CashValue")).Text);
 
@@ -315,11 +307,11 @@ namespace GARVETRA.Tests.App
                 lc_Phone.WaitFor(() => lc_Phone.Engine.RunTimeData.BillsOpenFeatures.BillsOpen.Count == 0, 30, "the bill closed");
 
                 // An internal bill (no fiscal receipt): a payment type of the second tab, after a question.
-                GoTab(lc_Phone, "Tables");
+                lc_Phone.TapTab("Tables");
                 Order(lc_Phone, "6", "Soups", "Fish soup");
                 SendOrder(lc_Phone);
                 TapTable(lc_Phone, "6");
-                GoTab(lc_Phone, "Payment");
+                lc_Phone.TapTab("Payment");
                 lc_Phone.Tap("Internal bill");
                 Assert.Equal(new[] { "Owner", "Employees" }, lc_Phone.Rows("fro_ListView_PaymentTypes").Select(x => Host.Walk(x).Last().Text));
                 lc_Phone.Tap("Employees");
@@ -336,7 +328,7 @@ namespace GARVETRA.Tests.App
                 Order(lc_Phone, "5", "Soups", "Fish soup");
                 SendOrder(lc_Phone);
                 TapTable(lc_Phone, "5");
-                GoTab(lc_Phone, "Payment");
+                lc_Phone.TapTab("Payment");
                 lc_Phone.Tap("Payment card");
                 lc_Phone.WaitFor(() => ((Entry)lc_Phone.Find("fro_PaymentCardValue")).Text == "3.90", 10, "the card takes the amount due");
 
@@ -380,7 +372,7 @@ namespace GARVETRA.Tests.App
                     Assert.Equal("Garlic soup 2 6.40; Beef broth 1 1.45", Items(lc_Phone));
 
                     // Hotel accounts: the tab lists them; a guest's key card (NFC) keeps only the guest's.
-                    GoTab(lc_Phone, "Payment");
+                    lc_Phone.TapTab("Payment");
                     lc_Phone.Tap("Hotel accounts");
                     lc_Phone.WaitFor(() => lc_Phone.Rows("fro_ListView_HotelAccounts").Count == 2, 20, "the hotel accounts");
                     Assert.True(Plugin.NFC.CrossNFC.Present("04A1B2C3"));
@@ -396,7 +388,7 @@ namespace GARVETRA.Tests.App
                     Order(lc_Phone, "2", "Soups", "Beef broth");
                     SendOrder(lc_Phone);
                     TapTable(lc_Phone, "2");
-                    GoTab(lc_Phone, "Payment");
+                    lc_Phone.TapTab("Payment");
                     lc_Phone.Tap("Payment card");
                     lc_Phone.WaitFor(() => ((Entry)lc_Phone.Find("fro_PaymentCardValue")).Text == "2.90", 10, "the card takes the amount due");
                     lc_Phone.Tap("Print bill");
@@ -421,7 +413,7 @@ namespace GARVETRA.Tests.App
                     Order(lc_Phone, "1", "Soups", "Beef broth");
                     SendOrder(lc_Phone);
                     TapTable(lc_Phone, "1");
-                    GoTab(lc_Phone, "Payment");
+                    lc_Phone.TapTab("Payment");
                     lc_Phone.Tap("Payment card");
 
                     // The terminal fails to tell the result: the payment waits on the await page until the waiter cancels.
@@ -435,11 +427,11 @@ namespace GARVETRA.Tests.App
                     Assert.Equal("The bill was not registered.", Status(lc_Phone));
 
                     // The next payment (another bill) is approved by the terminal: registered.
-                    GoTab(lc_Phone, "Tables");
+                    lc_Phone.TapTab("Tables");
                     Order(lc_Phone, "2", "Soups", "Garlic soup");
                     SendOrder(lc_Phone);
                     TapTable(lc_Phone, "2");
-                    GoTab(lc_Phone, "Payment");
+                    lc_Phone.TapTab("Payment");
                     lc_Phone.Tap("Payment card");
                     lc_Phone.Tap("Print bill");
                     lc_Phone.WaitFor(() => Host.CurrentPage is WaiterPaymentPage && Status(lc_Phone)?.StartsWith("The bill was registered [") == true, 60, "the card payment approved and registered");

@@ -44,15 +44,13 @@ namespace GARVETRA.Tests.App
         static void OpenTable(TestPhone u_Phone, string u_Number)
         {
             Host.Tap(u_Phone.Rows("fro_ListView_Tables").First(x => Host.Walk(x).First(i => i.Text != null).Text == u_Number));
-            u_Phone.WaitFor(() => Tab(u_Phone) is WaiterCategoryCarouselPage && Bill(u_Phone).IDNum != 0 && Host.CurrentPage.FindByName("fro_ListView_Categories") != null, 60, "the categories of a new bill");
+            u_Phone.WaitFor(() => Tab(u_Phone) is WaiterCategoryCarouselPage && u_Phone.Bill.IDNum != 0 && Host.CurrentPage.FindByName("fro_ListView_Categories") != null, 60, "the categories of a new bill");
             u_Phone.Settle();
         }
 
         static Page Tab(TestPhone u_Phone) => u_Phone.Engine.GARVETRANavigation.TabbedPage.CurrentPage;
 
-        static cls_BillOpen Bill(TestPhone u_Phone) => u_Phone.Engine.RunTimeData.BillFeatures.BillOpen;
-
-        static string Items(TestPhone u_Phone) => string.Join("; ", Bill(u_Phone).Items.Select(x => x.ItemValues.Name + " " + x.ItemValues.Amount_Unit.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)));
+        static string Items(TestPhone u_Phone) => string.Join("; ", u_Phone.Bill.Items.Select(x => x.ItemValues.Name + " " + x.ItemValues.Amount_Unit.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)));
 
         /// <summary>A swipe of the categories carousel to its second page (the open bill and the quick-sale keypad).</summary>
         static void SwipeToKeypad(TestPhone u_Phone)
@@ -78,17 +76,10 @@ namespace GARVETRA.Tests.App
 
         static int Vibrations() => Host.TraceLines.Count(x => x.StartsWith("Vibration"));
 
-        /// <summary>A tab of the waiter's tab bar.</summary>
-        static void GoTab(TestPhone u_Phone, string u_Title)
-        {
-            Host.Tap(Host.Walk().First(x => x.Kind == "tab" && x.Text.Trim('[', ']') == u_Title).Element);
-            u_Phone.Settle();
-        }
-
         /// <summary>The categories (the tab, then the carousel's first page), the tile of that name → the food menu.</summary>
         static void OpenCategory(TestPhone u_Phone, string u_Category)
         {
-            if (!(Tab(u_Phone) is WaiterCategoryCarouselPage)) { GoTab(u_Phone, "Categories"); }
+            if (!(Tab(u_Phone) is WaiterCategoryCarouselPage)) { u_Phone.TapTab("Categories"); }
             if (!Host.Walk().Any(x => x.Name == "fro_ListView_Categories")) { u_Phone.Tap("Categories"); }
             u_Phone.Tap(u_Category);
             u_Phone.WaitFor(() => Tab(u_Phone) is WaiterFoodMenuPage && u_Phone.Shows(u_Category), 20, "the food menu of " + u_Category);
@@ -135,7 +126,7 @@ namespace GARVETRA.Tests.App
                 OpenCategory(lc_Phone, "Soups");
                 Assert.True(lc_Phone.Shows("Garlic soup") && !lc_Phone.Shows("Beef steak"));
 
-                GoTab(lc_Phone, "Categories");
+                lc_Phone.TapTab("Categories");
                 SwipeToKeypad(lc_Phone);
                 Assert.True(lc_Phone.Shows("DEMO - Table 5 - 1"));
                 Keys(lc_Phone, "2*52");
@@ -155,7 +146,7 @@ namespace GARVETRA.Tests.App
                 Assert.Equal("", QuickSaleText(lc_Phone));
 
                 lc_Phone.Tap("Send order");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).Items.Count == 1 && Bill(lc_Phone).Items[0].IDNum != 0, 30, "the order sent");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Items.Count == 1 && lc_Phone.Bill.Items[0].IDNum != 0, 30, "the order sent");
                 lc_Phone.Settle();
                 lc_Phone.Tap("Send order");
                 Assert.Equal("The bill has no items to send.", lc_Phone.Answer("OK"));
@@ -183,12 +174,12 @@ namespace GARVETRA.Tests.App
                 lc_Phone.WaitFor(() => Items(lc_Phone) == "Lemonade 4", 20, "four lemonades");
                 lc_Phone.LongPress("52 - Lemonade");
                 lc_Phone.Tap("Course separator");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).Items[0].CourseSeparatorAfter, 20, "the course separator");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Items[0].CourseSeparatorAfter, 20, "the course separator");
 
                 // Only send: to the kitchen without printing; a sent item can no longer be changed.
                 lc_Phone.LongPress("52 - Lemonade");
                 lc_Phone.Tap("Send only");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).Items.Count == 1 && Bill(lc_Phone).Items[0].IDNum != 0, 30, "the item sent");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Items.Count == 1 && lc_Phone.Bill.Items[0].IDNum != 0, 30, "the item sent");
                 lc_Phone.Settle();
                 lc_Phone.LongPress("52 - Lemonade");
                 lc_Phone.Tap("Print order");
@@ -206,14 +197,14 @@ namespace GARVETRA.Tests.App
                 // A second bill on the table; "/5" lists the table's bills, the picked one is loaded.
                 Keys(lc_Phone, "/*5");
                 lc_Phone.Tap("ENT");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).Show_Name == "DEMO - Table 5 - 2", 20, "the second bill");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Show_Name == "DEMO - Table 5 - 2", 20, "the second bill");
                 lc_Phone.WaitFor(() => QuickSaleText(lc_Phone) == "", 10, "the keypad cleared");
                 Keys(lc_Phone, "/5");
                 lc_Phone.Tap("ENT");
                 lc_Phone.WaitFor(() => Host.Find("fro_ListView_Bills") != null, 20, "the bills popup");
                 Assert.Equal(2, lc_Phone.Rows("fro_ListView_Bills").Count);
                 lc_Phone.Tap("DEMO - Table 5 - 1");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).Show_Name == "DEMO - Table 5 - 1" && lc_Phone.Shows("52 - Lemonade"), 20, "the first bill loaded");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Show_Name == "DEMO - Table 5 - 1" && lc_Phone.Shows("52 - Lemonade"), 20, "the first bill loaded");
                 Assert.Null(Host.Find("fro_ListView_Bills"));
             }
         }
@@ -247,13 +238,13 @@ namespace GARVETRA.Tests.App
                 lc_Phone.Tap("Save");
                 lc_Phone.WaitFor(() => Tab(lc_Phone) is WaiterFoodMenuPage && Host.CurrentPage is WaiterFoodMenuPage, 20, "the food menu");
                 Assert.Equal("Garlic soup 2; Garlic soup 1", Items(lc_Phone));
-                Assert.Equal("Rare", Bill(lc_Phone).Items[1].PrinterOrderNotice);
+                Assert.Equal("Rare", lc_Phone.Bill.Items[1].PrinterOrderNotice);
 
                 MenuPopup(lc_Phone, "Garlic soup", "Course separator");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).Items[1].CourseSeparatorAfter, 20, "the separator after the last item");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Items[1].CourseSeparatorAfter, 20, "the separator after the last item");
 
                 MenuPopup(lc_Phone, "Garlic soup", "Delete amount");
-                lc_Phone.WaitFor(() => Bill(lc_Phone).Items.Count == 1, 20, "one deleted");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Items.Count == 1, 20, "one deleted");
                 MenuPopup(lc_Phone, "Fish soup", "Delete amount");
                 Assert.Equal("The item was not found on the bill.", lc_Phone.Answer("OK"));
             }
@@ -284,7 +275,7 @@ namespace GARVETRA.Tests.App
                 OpenCategory(lc_Phone, "Soups");
                 Assert.DoesNotContain(Descendants(MenuRow(lc_Phone, "fro_CollectionView_StockCards", "Garlic soup")), x => x is Image);
 
-                GoTab(lc_Phone, "Categories");
+                lc_Phone.TapTab("Categories");
                 SwipeToKeypad(lc_Phone);
                 lc_Phone.Tap("ENT");
                 lc_Phone.WaitForPage<WaiterFoodMenuSearchPage>(20);
@@ -312,10 +303,10 @@ namespace GARVETRA.Tests.App
                 lc_Phone.WaitForPage<WaiterFoodMenuSelectPage>(20);
                 Assert.Equal(new[] { "French fries", "Boiled potatoes", "Steamed vegetables" }, lc_Phone.Rows("fro_SfListVieweMenuItems").Select(x => Host.Walk(x).First(i => i.Text != null).Text));
                 lc_Phone.Tap("Steamed vegetables");
-                lc_Phone.WaitFor(() => Host.CurrentPage is WaiterFoodMenuPage && Bill(lc_Phone).Items.Count == 2, 20, "back on the menu");
-                cls_BillOpenItem lc_Steak = Bill(lc_Phone).Items.Single(x => x.ItemValues.Name == "Beef steak");
+                lc_Phone.WaitFor(() => Host.CurrentPage is WaiterFoodMenuPage && lc_Phone.Bill.Items.Count == 2, 20, "back on the menu");
+                cls_BillOpenItem lc_Steak = lc_Phone.Bill.Items.Single(x => x.ItemValues.Name == "Beef steak");
                 Assert.Equal("Medium rare", lc_Steak.PrinterOrderNotice);
-                Assert.True(Bill(lc_Phone).Items.Single(x => x.ItemValues.Name == "Steamed vegetables").SideDishSeparator);
+                Assert.True(lc_Phone.Bill.Items.Single(x => x.ItemValues.Name == "Steamed vegetables").SideDishSeparator);
 
                 MenuPopup(lc_Phone, "Beef steak", "Side dishes");
                 lc_Phone.WaitForPage<WaiterFoodMenuSelectPage>(20);
@@ -378,7 +369,7 @@ namespace GARVETRA.Tests.App
 
                 lc_Phone.Tap("Save");
                 lc_Phone.WaitFor(() => Host.CurrentPage is WaiterFoodMenuPage, 20, "the food menu");
-                Assert.Equal("Well done, Nie pikantné", Bill(lc_Phone).Items[0].PrinterOrderNotice);
+                Assert.Equal("Well done, Nie pikantné", lc_Phone.Bill.Items[0].PrinterOrderNotice);
             }
         }
 
@@ -433,9 +424,9 @@ namespace GARVETRA.Tests.App
                     lc_Phone.Tap("ENT");
                     lc_Phone.WaitFor(() => Items(lc_Phone) == "Espresso 2", 30, "two espressos");
                     lc_Phone.Tap("Send order");
-                    lc_Phone.WaitFor(() => Bill(lc_Phone).Items.Count == 1 && Bill(lc_Phone).Items[0].IDNum != 0, 30, "the order sent");
+                    lc_Phone.WaitFor(() => lc_Phone.Bill.Items.Count == 1 && lc_Phone.Bill.Items[0].IDNum != 0, 30, "the order sent");
                     OBERONCashRegisterService.BillOpen lc_OnServer = null;
-                    Assert.True(lc_Peter.GetBillOpen(Bill(lc_Phone).IDNum, ref lc_OnServer).Result);
+                    Assert.True(lc_Peter.GetBillOpen(lc_Phone.Bill.IDNum, ref lc_OnServer).Result);
                     Assert.Equal("Espresso", Assert.Single(lc_OnServer.Items).Name);
 
                     OpenCategory(lc_Phone, "Soups");

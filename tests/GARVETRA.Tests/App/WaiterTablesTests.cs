@@ -61,8 +61,6 @@ namespace GARVETRA.Tests.App
             u_Phone.Settle();
         }
 
-        static cls_BillOpen Bill(TestPhone u_Phone) => u_Phone.Engine.RunTimeData.BillFeatures.BillOpen;
-
         /// <summary>The bill page's menu (the drawer a swipe opens on a phone; the host has no swipe).</summary>
         static void BillMenu(TestPhone u_Phone, string u_Item)
         {
@@ -90,16 +88,16 @@ namespace GARVETRA.Tests.App
                 // A free table: a new bill on it, then the categories to order from.
                 TapTable(lc_Phone, "1");
                 WaitForTab<WaiterCategoryCarouselPage>(lc_Phone);
-                long lc_Bill = Bill(lc_Phone).IDNum;
+                long lc_Bill = lc_Phone.Bill.IDNum;
                 Assert.NotEqual(0, lc_Bill);
-                Assert.Equal(1, Bill(lc_Phone).IDNumBillOpenDefinition);
+                Assert.Equal(1, lc_Phone.Bill.IDNumBillOpenDefinition);
 
                 // The table now shows its bill; tapping it loads that bill and shows it.
                 lc_Phone.Tap("Tables");
                 Assert.Contains("0.00€", Tiles(lc_Phone)[0]);
                 TapTable(lc_Phone, "1");
                 WaitForTab<WaiterBillPage>(lc_Phone);
-                Assert.Equal(lc_Bill, Bill(lc_Phone).IDNum);
+                Assert.Equal(lc_Bill, lc_Phone.Bill.IDNum);
                 Assert.True(lc_Phone.Shows("DEMO - Table 1 - 1"));
 
                 // Back (the header's arrow) logs the waiter out to the login page.
@@ -135,7 +133,7 @@ namespace GARVETRA.Tests.App
                 lc_Phone.Tap("New bill with name");
                 lc_Phone.Answer("Anna");
                 WaitForTab<WaiterCategoryCarouselPage>(lc_Phone);
-                Assert.Equal("Anna", Bill(lc_Phone).SubBillName);
+                Assert.Equal("Anna", lc_Phone.Bill.SubBillName);
 
                 lc_Phone.Tap("Tables");
                 LongPressTable(lc_Phone, "2");
@@ -149,7 +147,7 @@ namespace GARVETRA.Tests.App
                 Assert.Equal(3, lc_Phone.Rows("fro_ListView_Bills").Count);
                 lc_Phone.Tap("DEMO - Table 2 - Anna");
                 WaitForTab<WaiterBillPage>(lc_Phone);
-                Assert.Equal("Anna", Bill(lc_Phone).SubBillName);
+                Assert.Equal("Anna", lc_Phone.Bill.SubBillName);
 
                 // Delete: the bill's swipe button in the long-press list.
                 lc_Phone.Tap("Tables");
@@ -178,7 +176,7 @@ namespace GARVETRA.Tests.App
 
                     TapTable(lc_Phone, "1");
                     WaitForTab<WaiterBillPage>(lc_Phone);
-                    Assert.Equal(lc_Soup, Bill(lc_Phone).IDNum);
+                    Assert.Equal(lc_Soup, lc_Phone.Bill.IDNum);
 
                     // Move: the tables show the mode's header instead of the back arrow; its X ends the mode.
                     BillMenu(lc_Phone, "Change table");
@@ -192,8 +190,8 @@ namespace GARVETRA.Tests.App
                     // The tapped table gets the bill, the bill page shows it there, the mode ends.
                     TapTable(lc_Phone, "2");
                     WaitForTab<WaiterBillPage>(lc_Phone);
-                    Assert.Equal(2, Bill(lc_Phone).IDNumBillOpenDefinition);
-                    Assert.Equal("Garlic soup", Assert.Single(Bill(lc_Phone).Items).ItemValues.Name);
+                    Assert.Equal(2, lc_Phone.Bill.IDNumBillOpenDefinition);
+                    Assert.Equal("Garlic soup", Assert.Single(lc_Phone.Bill.Items).ItemValues.Name);
                     lc_Phone.Tap("Tables");
                     Assert.False(lc_Phone.Shows("Select the table to move the bill to."));
                     Assert.Equal(0, lc_Phone.Engine.RunTimeData.WaiterTablesFeatures.GetCountBillsOpenInTable(1));
@@ -204,8 +202,8 @@ namespace GARVETRA.Tests.App
                     Assert.True(lc_Phone.Shows("Select the bill to merge with."));
                     TapTable(lc_Phone, "3");
                     WaitForTab<WaiterBillPage>(lc_Phone);
-                    Assert.Equal(lc_Broth, Bill(lc_Phone).IDNum);
-                    Assert.Equal(new[] { "Beef broth", "Garlic soup" }, Bill(lc_Phone).Items.Select(x => x.ItemValues.Name).OrderBy(x => x));
+                    Assert.Equal(lc_Broth, lc_Phone.Bill.IDNum);
+                    Assert.Equal(new[] { "Beef broth", "Garlic soup" }, lc_Phone.Bill.Items.Select(x => x.ItemValues.Name).OrderBy(x => x));
                     lc_Phone.Tap("Tables");
                     Assert.False(lc_Phone.Shows("Select the bill to merge with."));
                     Assert.Equal(0, lc_Phone.Engine.RunTimeData.WaiterTablesFeatures.GetCountBillsOpenInTable(2));
