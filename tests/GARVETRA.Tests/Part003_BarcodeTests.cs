@@ -17,6 +17,7 @@ namespace GARVETRA.Tests
             Assert.Equal("1234", lc_Barcode.CashRegisterCode);
             Assert.Equal(1250m, lc_Barcode.WeightGram);
             Assert.Equal(1.25m, lc_Barcode.GetWeight("kg"));
+            Assert.Equal(125m, lc_Barcode.GetWeight("dkg"));
         }
 
         [Fact]

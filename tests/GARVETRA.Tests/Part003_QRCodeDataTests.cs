@@ -11,7 +11,7 @@ namespace GARVETRA.Tests
         [Fact]
         public void QRCodeData_EncryptedLoginData_DecodesBack()
         {
-            QRCodeData lc_Source = new QRCodeData { IsSecure = true, IPAddress = "127.0.0.1:5123", UserName = "waiter", Password = "1234" };
+            QRCodeData lc_Source = new QRCodeData { IsSecure = true, IPAddress = "127.0.0.1:5123", UserName = "waiter", Password = "12=34" };
             Assert.True(lc_Source.EncryptDataToQRCode().Result);
 
             QRCodeData lc_Decoded = new QRCodeData();
@@ -19,7 +19,7 @@ namespace GARVETRA.Tests
             Assert.True(lc_Decoded.IsSecure);
             Assert.Equal("127.0.0.1:5123", lc_Decoded.IPAddress);
             Assert.Equal("waiter", lc_Decoded.UserName);
-            Assert.Equal("1234", lc_Decoded.Password);
+            Assert.Equal("12=34", lc_Decoded.Password);
 
             // A table code as the OBERON server prints it also carries type, table and zone.
             string lc_TableCode = Crypto.EncryptText("Type=8|S=0|IP=127.0.0.1:5123|U=guest|T=12|Z=Terasa|", CONST_Key, Crypto.PDSAEncryptionTypes.AES);

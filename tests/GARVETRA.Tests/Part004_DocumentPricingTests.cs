@@ -133,6 +133,11 @@ namespace GARVETRA.Tests
             Assert.Equal(183.60m, lc_Item.FC_Price_WithVAT);
             Assert.Equal(61.20m, lc_Item.FC_Price_WithVAT_Unit);
             Assert.Equal(7.20m, Features.ConvertToDefaultCurrency(lc_Item.FC_Price_WithVAT, lc_Item.FC_ExchangeRate, lc_Item.FC_ExchangeAmount));
+
+            // a price given in the foreign currency, on an item with no other unit: 3 x 51.00 CZK = 153.00 CZK = 6.00 EUR
+            lc_Item.PriceSET(51m, "ks", "CZK", DocumentItem.enm_Price_UserInput_VATMode.set_price_WithVAT);
+            Assert.Equal(153.00m, lc_Item.FC_Price_WithVAT);
+            Assert.Equal(6.00m, lc_Item.Price_WithVAT);
         }
 
         [Fact]

@@ -35,8 +35,8 @@ namespace GARVETRA.Tests
         [Fact]
         public void ReleaseNoteItem_SerialNumberFromGs1Code()
         {
-            // (01) GTIN, (11) made 15.01.2024, (17) expires 31.01.2026, (7003) expires 31.01.2026 12:30, (21) serial
-            Barcode lc_Barcode = new Barcode("0109501101530003" + "11240115" + "17260131" + "70032601311230" + "21SN7");
+            // (01) GTIN, (11) made 15.01.2024, (17) expires 31.01.2026, (7003) expires 31.01.2026 12:30, (21) serial, (10) batch
+            Barcode lc_Barcode = new Barcode("0109501101530003" + "11240115" + "17260131" + "70032601311230" + "21SN7" + (char)29 + "10LOT7");
             Assert.True(BarcodeDecode.DecodeMainType(lc_Barcode, false).Result);
 
             AppConfiguration lc_AppConfiguration = Part005_Data.NewAppConfiguration();

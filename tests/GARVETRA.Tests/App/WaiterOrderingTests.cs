@@ -264,6 +264,11 @@ namespace GARVETRA.Tests.App
                 Assert.Equal(new[] { "Garlic soup", "Fish soup" }, lc_Phone.Rows("fro_Zalvono_ListView").Select(x => Host.Walk(x).First(i => i.Text != null).Text));
                 lc_Phone.Tap("Garlic soup");
                 lc_Phone.WaitFor(() => Host.CurrentPage is ContentPage lc_Page && lc_Page.Parent is WaiterCategoryCarouselPage && Items(lc_Phone) == "Garlic soup 1", 20, "back on the bill with the soup");
+
+                // A drink goes before the soup (its category comes first); its bottle deposit follows it.
+                Keys(lc_Phone, "53");
+                lc_Phone.Tap("ENT");
+                lc_Phone.WaitFor(() => Items(lc_Phone) == "Bottled beer 1; Garlic soup 1; Bottle deposit 1", 20, "the beer sorted before the soup");
             }
         }
 

@@ -42,7 +42,7 @@ namespace Solletia.OBERON.Stock.SerialNumbers
                         case BarcodeCommon.enm_BarCodeScanner_ValueItemType.DateProduction: DateProduction = (DateTime)v.ValueObj; break;
                         case BarcodeCommon.enm_BarCodeScanner_ValueItemType.DateExpire: DateWarrantedIn = (DateTime)v.ValueObj; break;
                         case BarcodeCommon.enm_BarCodeScanner_ValueItemType.DateTimeExpire: DateWarrantedOut = (DateTime)v.ValueObj; break;
-                        case BarcodeCommon.enm_BarCodeScanner_ValueItemType.SerialNumber: SerialNumber = v.ValueText; break;
+                        case BarcodeCommon.enm_BarCodeScanner_ValueItemType.SerialNumber: if (v.Key == "21") SerialNumber = v.ValueText; break;
                     }
                 }
 

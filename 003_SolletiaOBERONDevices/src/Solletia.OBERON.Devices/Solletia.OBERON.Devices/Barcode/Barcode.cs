@@ -154,7 +154,7 @@ namespace Solletia.OBERON.Devices.Barcode
                     return Numerics.Round(System.Convert.ToDecimal(decWeight / 1000), 3, Numerics.enm_RoundType.Aritmetic);
                 case "dg":
                 case "dkg":
-                    return Numerics.Round(System.Convert.ToDecimal(decWeight / 100), 4, Numerics.enm_RoundType.Aritmetic);
+                    return Numerics.Round(System.Convert.ToDecimal(decWeight / 10), 4, Numerics.enm_RoundType.Aritmetic);
                 case "t":
                 case "tn":
                 case "tona":

@@ -73,7 +73,7 @@ namespace Solletia.OBERON.Devices.QRCode
 
                         foreach (string itm in lItems)
                         {
-                            string[] arr = itm.Split("=");
+                            string[] arr = itm.Split("=", 2);
                             if (arr == null || arr.Length < 2)
                             {
                                 continue;

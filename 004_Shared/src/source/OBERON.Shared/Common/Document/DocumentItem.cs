@@ -1757,7 +1757,7 @@ namespace Solletia.OBERON.Shared.Common.Document
                 ZalvonoException lc_ZalvonoException = ZalvonoException.GetDefault();
                 bool lc_AutoCalculate_StoredValue = this.prp_AutoCalculate;
                 this.prp_AutoCalculate = u_PricesCalculate;
-                if (u_Unit.ToLower() != prp_Unit.ToLower() & u_Unit.ToLower() != prp_UnitOther.Name.ToLower()) ZalvonoException.Throw("Merná jednotka '" + u_Unit + "' nie je ani základnou a ani alternatívnou mernou jednotkou.");
+                if (u_Unit.ToLower() != prp_Unit.ToLower() & u_Unit.ToLower() != prp_UnitOther.Name?.ToLower()) ZalvonoException.Throw("Merná jednotka '" + u_Unit + "' nie je ani základnou a ani alternatívnou mernou jednotkou.");
                 lc_UnitOther = false;
                 if (IsUnitOther == false)
                 {

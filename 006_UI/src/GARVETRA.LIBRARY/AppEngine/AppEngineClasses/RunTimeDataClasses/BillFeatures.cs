@@ -1849,7 +1849,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
                             if (this.BillOpen.Items[i].CanEdit ==true && this.BillOpen.Items[i].PriorityCategory < tmp_BillOpenItem.PriorityCategory)
                             {
-                                this.BillOpen.Items.Move(this.BillOpen.Items.Count - 1, i);
+                                this.BillOpen.Items.Move(this.BillOpen.Items.IndexOf(tmp_BillOpenItem), i);
                                 break;
                             }
                         }
@@ -1957,7 +1957,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
                             if (this.BillOpen.Items[i].CanEdit == true && this.BillOpen.Items[i].PriorityCategory < u_BillOpenItem.PriorityCategory)
                             {
-                                this.BillOpen.Items.Move(this.BillOpen.Items.Count - 1, i);
+                                this.BillOpen.Items.Move(this.BillOpen.Items.IndexOf(tmp_BillOpenItem), i);
                                 break;
                             }
                         }
