@@ -113,7 +113,7 @@ namespace Android.App
             var lc_Activity = (Activity)Activator.CreateInstance(lc_Type);
             lc_Activity.Intent = u_Intent;
             lc_Stack.Add(lc_Activity);
-            lc_Activity.OnCreate(null, null);
+            lc_Activity.OnCreate(null);
             z_Show(lc_Activity);
             if (lc_Top != null)
             {

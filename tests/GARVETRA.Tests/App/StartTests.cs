@@ -14,6 +14,8 @@ namespace GARVETRA.Tests.App
             {
                 Assert.IsType<CustomerScanQRCodePage>(lc_Phone.Page);
                 Assert.NotNull(lc_Phone.Engine);
+                // Android creates the splash screen through OnCreate(Bundle): MainActivity comes from its OnResume, not from the persistable OnCreate's SingleTop intent.
+                Assert.Equal(default(Android.Content.ActivityFlags), Android.App.ActivityHost.Current.Intent.Flags);
             }
 
             using (TestPhone lc_Phone = TestPhone.StartDemo(UserSettings.enm_DemoMode.MobileWaiter))
