@@ -341,8 +341,16 @@ namespace Xamarin.Forms
             Element lc_Root = root ?? CurrentPage;
             if (lc_Root != null) WalkInto(lc_Root, 0, -1, lc_Items);
             // The tab bar of a TabbedPage on the way to the current page: one tappable tab a child page, "[Title]" when selected.
+            // A CarouselPage on the way: the user's swipe to the page before / after it, a tappable "swipe: previous page" / "swipe: next page".
             for (Element lc_Page = root == null ? CurrentPage : null; lc_Page != null; lc_Page = lc_Page.Parent)
             {
+                if (lc_Page.Parent is CarouselPage)
+                {
+                    IList<ContentPage> lc_Pages = ((CarouselPage)lc_Page.Parent).Children;
+                    int lc_At = lc_Pages.IndexOf((ContentPage)lc_Page);
+                    if (lc_At > 0) lc_Items.Add(new HostItem { Element = lc_Pages[lc_At - 1], Kind = "swipe", Text = "swipe: previous page", Tappable = true });
+                    if (lc_At < lc_Pages.Count - 1) lc_Items.Add(new HostItem { Element = lc_Pages[lc_At + 1], Kind = "swipe", Text = "swipe: next page", Tappable = true });
+                }
                 if (lc_Page.Parent is TabbedPage) lc_Items.AddRange(((TabbedPage)lc_Page.Parent).Children.Select(p => new HostItem { Element = p, Kind = "tab", Tappable = true,
                     Text = p == ((TabbedPage)lc_Page.Parent).CurrentPage ? "[" + p.Title + "]" : p.Title }));
             }
@@ -520,6 +528,7 @@ namespace Xamarin.Forms
             EnterMainThread();
             if (!IsEnabledChain(element)) return false;
             if (element is Page && element.Parent is TabbedPage) { ((TabbedPage)element.Parent).CurrentPage = (Page)element; return true; }
+            if (element is ContentPage && element.Parent is CarouselPage) { ((CarouselPage)element.Parent).CurrentPage = (ContentPage)element; return true; }
             for (Element lc_Element = element; lc_Element != null && !(lc_Element is Page); lc_Element = lc_Element.Parent)
             {
                 if (TapOne(lc_Element, taps)) return true;

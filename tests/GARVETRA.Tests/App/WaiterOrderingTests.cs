@@ -55,9 +55,7 @@ namespace GARVETRA.Tests.App
         /// <summary>A swipe of the categories carousel to its second page (the open bill and the quick-sale keypad).</summary>
         static void SwipeToKeypad(TestPhone u_Phone)
         {
-            WaiterCategoryCarouselPage lc_Carousel = (WaiterCategoryCarouselPage)Tab(u_Phone);
-            lc_Carousel.CurrentPage = lc_Carousel.Children[1];
-            u_Phone.Settle();
+            u_Phone.Tap("swipe: next page");
         }
 
         /// <summary>Keys of the quick-sale keypad (its labels show the same texts as the entered code above them).</summary>
