@@ -461,7 +461,7 @@ namespace Xamarin.Forms
                 lc_Text = lc_Source is HtmlWebViewSource ? StripTags(((HtmlWebViewSource)lc_Source).Html) : lc_Source is UrlWebViewSource ? ((UrlWebViewSource)lc_Source).Url : null;
             }
             else if (u_Element is MenuItem) { lc_Kind = u_Element is SwipeItem ? "swipeitem" : "menuitem"; lc_Text = ((MenuItem)u_Element).Text; }
-            else if (u_Element is Image && (!string.IsNullOrEmpty(u_Element.StyleId) || IsTappable(u_Element))) { lc_Kind = "image"; lc_Text = DescribeImage(((Image)u_Element).Source); }
+            else if (u_Element is Image) { lc_Kind = "image"; lc_Text = DescribeImage(((Image)u_Element).Source); }
 
             bool lc_Tappable = IsTappable(u_Element);
             if (lc_Kind == null && (u_RowIndex >= 0 || !string.IsNullOrEmpty(u_Element.StyleId) || lc_Tappable || u_Element is IHostItemsView))

@@ -111,8 +111,6 @@ namespace GARVETRA.Tests.App
 
         static List<string> Texts(TestPhone u_Phone) => u_Phone.Rows("fro_ListView_BillTextItems").Select(x => Host.Walk(x).Last(i => i.Text != null).Text).ToList();
 
-        static IEnumerable<Element> Descendants(Element u_Element) => u_Element.LogicalChildren.SelectMany(x => new[] { x }.Concat(Descendants(x)));
-
         #endregion
 
         [Fact]
@@ -213,7 +211,7 @@ namespace GARVETRA.Tests.App
             using (TestPhone lc_Phone = DemoBill())
             {
                 OpenCategory(lc_Phone, "Soups");
-                Assert.Contains(Descendants(MenuRow(lc_Phone, "fro_CollectionView_StockCards", "Garlic soup")), x => x is FFImageLoading.Forms.CachedImage);
+                Assert.Contains(Host.Walk(MenuRow(lc_Phone, "fro_CollectionView_StockCards", "Garlic soup")), x => x.Kind == "image");
                 lc_Phone.Tap("Garlic soup");
                 lc_Phone.Tap("Garlic soup");
                 lc_Phone.WaitFor(() => Badge(lc_Phone, "Garlic soup") == "2", 20, "the badge 2");
@@ -271,7 +269,7 @@ namespace GARVETRA.Tests.App
             using (TestPhone lc_Phone = DemoBill(new Dictionary<string, string> { ["UserSettings.Waiter_ShowImages"] = "False", ["UserSettings.Waiter_ClosePageAfterSearch"] = "False" }))
             {
                 OpenCategory(lc_Phone, "Soups");
-                Assert.DoesNotContain(Descendants(MenuRow(lc_Phone, "fro_CollectionView_StockCards", "Garlic soup")), x => x is Image);
+                Assert.DoesNotContain(Host.Walk(MenuRow(lc_Phone, "fro_CollectionView_StockCards", "Garlic soup")), x => x.Kind == "image");
 
                 lc_Phone.TapTab("Categories");
                 SwipeToKeypad(lc_Phone);
