@@ -1,5 +1,6 @@
 // Stands in for Xamarin.Forms.Platform.Android: Forms.Init (registers the ExportRenderer renderers), FormsAppCompatActivity (loads the Xamarin.Forms
-// app and passes the activity's lifecycle and back key to it) and the renderers (ViewRenderer, EntryRenderer with its EditText) that Platform creates.
+// app and passes the activity's lifecycle and back key to it) and the renderers (ViewRenderer, EntryRenderer with its EditText) that Platform creates
+// for the views of each page that appears.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,6 +37,20 @@ namespace Xamarin.Forms.Platform.Android
     public static class Platform
     {
         internal static readonly Dictionary<Type, Type> lc_Renderers = new Dictionary<Type, Type>() { [typeof(Entry)] = typeof(EntryRenderer) };
+        static readonly BindableProperty RendererProperty = BindableProperty.CreateAttached("Renderer", typeof(IVisualElementRenderer), typeof(Platform), null);
+
+        /// <summary>A page is shown: each view on it that has no renderer yet gets the one registered for it (a child page gets its own when it appears).</summary>
+        internal static void CreateRenderers(Element element, Context context)
+        {
+            foreach (var lc_Child in element.LogicalChildren.Where(c => !(c is Page)))
+            {
+                if (lc_Child is VisualElement lc_View && lc_View.GetValue(RendererProperty) == null)
+                {
+                    lc_View.SetValue(RendererProperty, CreateRendererWithContext(lc_View, context));
+                }
+                CreateRenderers(lc_Child, context);
+            }
+        }
 
         /// <summary>The renderer registered for the element's type (or the nearest base type), attached to the element; null when none is.</summary>
         public static IVisualElementRenderer CreateRendererWithContext(VisualElement element, Context context)
@@ -104,6 +119,15 @@ namespace Xamarin.Forms.Platform.Android
             if (e.NewElement != null && this.Control == null)
             {
                 this.SetNativeControl(new EditText(this.Context));
+                // The entry takes the focus: an EditText that selects all on focus selects the whole text, and the renderer passes the selection to the entry.
+                e.NewElement.Focused += (s, a) =>
+                {
+                    if (this.Control.SelectAllOnFocus)
+                    {
+                        this.Element.CursorPosition = 0;
+                        this.Element.SelectionLength = this.Element.Text?.Length ?? 0;
+                    }
+                };
             }
             base.OnElementChanged(e);
         }
@@ -123,6 +147,7 @@ namespace Xamarin.Forms.Platform.Android
             }
             Application.Current = application;
             this.lc_Application = application;
+            application.PageAppearing += (s, p) => Platform.CreateRenderers(p, this);
         }
 
         protected internal override void OnStart()

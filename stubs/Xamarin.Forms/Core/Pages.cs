@@ -149,6 +149,7 @@ namespace Xamarin.Forms
             this.Appearing?.Invoke(this, EventArgs.Empty);
             Page lc_Child = this.CurrentChild;
             if (lc_Child != null) lc_Child.SendAppearing();
+            if (Application.Current != null) Application.Current.SendPageAppearing(this);
         }
 
         public void SendDisappearing()
@@ -676,6 +677,14 @@ namespace Xamarin.Forms
 
         public event EventHandler<ModalPushedEventArgs> ModalPushed;
         public event EventHandler<ModalPoppedEventArgs> ModalPopped;
+
+        /// <summary>Raised for each page that appears (the platform creates its renderers then).</summary>
+        public event EventHandler<Page> PageAppearing;
+
+        internal void SendPageAppearing(Page u_Page)
+        {
+            this.PageAppearing?.Invoke(this, u_Page);
+        }
 
         #endregion
 

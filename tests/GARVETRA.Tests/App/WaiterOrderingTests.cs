@@ -258,6 +258,9 @@ namespace GARVETRA.Tests.App
                 Assert.Empty(lc_Phone.Rows("fro_Zalvono_ListView"));
                 lc_Phone.Type("fro_WaiterFoodMenuSearchBar", "so");
                 Assert.Equal(new[] { "Garlic soup", "Fish soup" }, lc_Phone.Rows("fro_Zalvono_ListView").Select(x => Host.Walk(x).First(i => i.Text != null).Text));
+                // Focusing the search entry selects its whole text (the Android head's entry renderer).
+                lc_Phone.Tap("fro_WaiterFoodMenuSearchBar");
+                Assert.Equal(2, ((Entry)lc_Phone.Find("fro_WaiterFoodMenuSearchBar")).SelectionLength);
                 lc_Phone.Tap("Garlic soup");
                 lc_Phone.WaitFor(() => Host.CurrentPage is ContentPage lc_Page && lc_Page.Parent is WaiterCategoryCarouselPage && Items(lc_Phone) == "Garlic soup 1", 20, "back on the bill with the soup");
             }
