@@ -55,9 +55,7 @@ namespace GARVETRA.Tests.App
         /// <summary>A swipe of the categories carousel to its second page (the open bill and the quick-sale keypad).</summary>
         static void SwipeToKeypad(TestPhone u_Phone)
         {
-            WaiterCategoryCarouselPage lc_Carousel = (WaiterCategoryCarouselPage)Tab(u_Phone);
-            lc_Carousel.CurrentPage = lc_Carousel.Children[1];
-            u_Phone.Settle();
+            u_Phone.Tap("swipe: next page");
         }
 
         /// <summary>Keys of the quick-sale keypad (its labels show the same texts as the entered code above them).</summary>
@@ -112,8 +110,6 @@ namespace GARVETRA.Tests.App
         }
 
         static List<string> Texts(TestPhone u_Phone) => u_Phone.Rows("fro_ListView_BillTextItems").Select(x => Host.Walk(x).Last(i => i.Text != null).Text).ToList();
-
-        static IEnumerable<Element> Descendants(Element u_Element) => u_Element.LogicalChildren.SelectMany(x => new[] { x }.Concat(Descendants(x)));
 
         #endregion
 
@@ -215,7 +211,7 @@ namespace GARVETRA.Tests.App
             using (TestPhone lc_Phone = DemoBill())
             {
                 OpenCategory(lc_Phone, "Soups");
-                Assert.Contains(Descendants(MenuRow(lc_Phone, "fro_CollectionView_StockCards", "Garlic soup")), x => x is FFImageLoading.Forms.CachedImage);
+                Assert.Contains(Host.Walk(MenuRow(lc_Phone, "fro_CollectionView_StockCards", "Garlic soup")), x => x.Kind == "image");
                 lc_Phone.Tap("Garlic soup");
                 lc_Phone.Tap("Garlic soup");
                 lc_Phone.WaitFor(() => Badge(lc_Phone, "Garlic soup") == "2", 20, "the badge 2");
@@ -262,6 +258,9 @@ namespace GARVETRA.Tests.App
                 Assert.Empty(lc_Phone.Rows("fro_Zalvono_ListView"));
                 lc_Phone.Type("fro_WaiterFoodMenuSearchBar", "so");
                 Assert.Equal(new[] { "Garlic soup", "Fish soup" }, lc_Phone.Rows("fro_Zalvono_ListView").Select(x => Host.Walk(x).First(i => i.Text != null).Text));
+                // Focusing the search entry selects its whole text (the Android head's entry renderer).
+                lc_Phone.Tap("fro_WaiterFoodMenuSearchBar");
+                Assert.Equal(2, ((Entry)lc_Phone.Find("fro_WaiterFoodMenuSearchBar")).SelectionLength);
                 lc_Phone.Tap("Garlic soup");
                 lc_Phone.WaitFor(() => Host.CurrentPage is ContentPage lc_Page && lc_Page.Parent is WaiterCategoryCarouselPage && Items(lc_Phone) == "Garlic soup 1", 20, "back on the bill with the soup");
 
@@ -278,7 +277,7 @@ namespace GARVETRA.Tests.App
             using (TestPhone lc_Phone = DemoBill(new Dictionary<string, string> { ["UserSettings.Waiter_ShowImages"] = "False", ["UserSettings.Waiter_ClosePageAfterSearch"] = "False" }))
             {
                 OpenCategory(lc_Phone, "Soups");
-                Assert.DoesNotContain(Descendants(MenuRow(lc_Phone, "fro_CollectionView_StockCards", "Garlic soup")), x => x is Image);
+                Assert.DoesNotContain(Host.Walk(MenuRow(lc_Phone, "fro_CollectionView_StockCards", "Garlic soup")), x => x.Kind == "image");
 
                 lc_Phone.TapTab("Categories");
                 SwipeToKeypad(lc_Phone);
