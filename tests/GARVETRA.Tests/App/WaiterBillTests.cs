@@ -321,7 +321,7 @@ namespace GARVETRA.Tests.App
         }
 
         [Fact]
-        public void Demo_CardOnThePhone_MockTerminal_FailAndCancelRefused_DoneRegisters()
+        public void Demo_CardOnThePhone_MockTerminal_FailAndCancelRefused_SameBillPaidByCard()
         {
             using (TestPhone lc_Phone = Waiter(null, true))
             {
@@ -344,6 +344,11 @@ namespace GARVETRA.Tests.App
                     Assert.Equal("The bill was not registered.", Status(lc_Phone));
                 }
 
+                // The bill opened again shows the refused payments: the card pays it anew.
+                lc_Phone.TapTab("Tables");
+                TapTable(lc_Phone, "5");
+                lc_Phone.TapTab("Payment");
+                lc_Phone.Tap("Payment card");
                 lc_Phone.Tap("Print bill");
                 lc_Phone.WaitForPage<MockPaymentTerminalPage>(30);
                 lc_Phone.Tap("btn_ContactlessPayment");

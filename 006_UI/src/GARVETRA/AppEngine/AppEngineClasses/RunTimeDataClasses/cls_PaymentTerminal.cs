@@ -239,6 +239,8 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 var m_RequestTransactionResult = await lc_PaymentTerminal.RequestTransactionAsync(m_RequestTransactionReq);
                 if (m_RequestTransactionResult.Exception != null)
                 {
+                    m_RequestTransactionResult.TransactionId ??= m_RegisterTransactionResult.TransactionId;
+                    await z_PaymentUpdateAsync(m_RequestTransactionResult);
                     return ZalvonoException.Get($"Platbu sa nepodarilo vykonať. {m_RequestTransactionResult.Exception.Message}");
                 }
 
