@@ -321,7 +321,7 @@ namespace GARVETRA.Tests.App
         }
 
         [Fact]
-        public void Demo_CardOnThePhone_MockTerminal_FailAndCancelRefused_SameBillPaidByCard()
+        public void Demo_CardOnThePhone_MockTerminal_FailAndCancelRefused_OverBalanceRefused_SameBillPaidByCard()
         {
             using (TestPhone lc_Phone = Waiter(null, true))
             {
@@ -344,13 +344,17 @@ namespace GARVETRA.Tests.App
                     Assert.Equal("The bill was not registered.", Status(lc_Phone));
                 }
 
-                // The bill opened again shows the refused payments: the card pays it anew.
+                // The bill opened again shows the refused payments: the card pays it anew, never more than the balance.
                 lc_Phone.TapTab("Tables");
                 TapTable(lc_Phone, "5");
                 lc_Phone.TapTab("Payment");
                 lc_Phone.Tap("Payment card");
+                lc_Phone.Type("fro_PaymentCardValue", "30");
+                Assert.Equal("Suma v platidle Karta (30.00 EUR) nemôže prekročiť zostatok na úhradu (3.90 EUR).", lc_Phone.AlertMessage());
+                Assert.Equal("3.90", ((Entry)lc_Phone.Find("fro_PaymentCardValue")).Text);
                 lc_Phone.Tap("Print bill");
                 lc_Phone.WaitForPage<MockPaymentTerminalPage>(30);
+                Assert.True(lc_Phone.Shows("3.90") && !lc_Phone.Shows("30.00"));
                 lc_Phone.Tap("btn_ContactlessPayment");
                 lc_Phone.WaitFor(() => Host.CurrentPage is WaiterPaymentPage && Status(lc_Phone) == "The bill was registered [DEMO-0001].", 60, "the card payment approved and registered");
                 Assert.Null(Host.PendingAlert);

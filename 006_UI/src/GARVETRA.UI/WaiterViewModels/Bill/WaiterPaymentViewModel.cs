@@ -1162,7 +1162,6 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                     {
                         await _Page.DisplayAlert("GARVETRA", myEx.Message, "OK");
                     });
-                    return;
                 }
 
                 int tmp_Index = -1;
