@@ -412,7 +412,7 @@ namespace GARVETRA.Tests.App
         }
 
         [Fact]
-        public void Server_CardOnThePhone_GPTom_ErrorWaitsOnAwaitPage_Cancel_NextApproved()
+        public void Server_CardOnThePhone_GPTom_ErrorAndCancelRefused_SameBillApproved()
         {
             WebApplication lc_Server = StartServer();
             try
@@ -425,21 +425,19 @@ namespace GARVETRA.Tests.App
                     lc_Phone.TapTab("Payment");
                     lc_Phone.Tap("Payment card");
 
-                    // The terminal fails to tell the result: the payment waits on the await page until the waiter cancels.
-                    CN.Nexgo.Smartconnect.GPTomDevice.NextOutcome = CN.Nexgo.Smartconnect.GPTomDevice.enm_Outcome.Error;
-                    lc_Phone.Tap("Print bill");
-                    lc_Phone.WaitForPage<PaymentAwaitPage>(60);
-                    Assert.True(lc_Phone.Shows("Processing payment") && lc_Phone.Shows("2.90 €"));
-                    lc_Phone.Tap("Cancel");
-                    Assert.StartsWith("Platobná transakcia nebola vykonaná.", lc_Phone.WaitForAlert(60).Message);
-                    lc_Phone.Answer("OK");
-                    Assert.Equal("The bill was not registered.", Status(lc_Phone));
+                    // The terminal fails, then the customer cancels on it: each payment refused, the bill not registered.
+                    foreach (CN.Nexgo.Smartconnect.GPTomDevice.enm_Outcome lc_Outcome in new[] { CN.Nexgo.Smartconnect.GPTomDevice.enm_Outcome.Error, CN.Nexgo.Smartconnect.GPTomDevice.enm_Outcome.Cancelled })
+                    {
+                        CN.Nexgo.Smartconnect.GPTomDevice.NextOutcome = lc_Outcome;
+                        lc_Phone.Tap("Print bill");
+                        Assert.StartsWith("Platobná transakcia nebola vykonaná.", lc_Phone.WaitForAlert(60).Message);
+                        lc_Phone.Answer("OK");
+                        Assert.Equal("The bill was not registered.", Status(lc_Phone));
+                    }
 
-                    // The next payment (another bill) is approved by the terminal: registered.
+                    // The bill opened again: the terminal approves the next card payment, registered.
                     lc_Phone.TapTab("Tables");
-                    Order(lc_Phone, "2", "Soups", "Garlic soup");
-                    SendOrder(lc_Phone);
-                    TapTable(lc_Phone, "2");
+                    TapTable(lc_Phone, "1");
                     lc_Phone.TapTab("Payment");
                     lc_Phone.Tap("Payment card");
                     lc_Phone.Tap("Print bill");

@@ -356,7 +356,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                         l_BillOpenPayment.TransactionInfoText = $"Zamietnutá platba";
                         break;
                     case IPaymentTerminal.enm_TransactionStatus.Failed:
-                        l_BillOpenPayment.TransactionState = cls_BillOpenPayment.enm_TransactionState.InProgress;
+                        l_BillOpenPayment.TransactionState = cls_BillOpenPayment.enm_TransactionState.Rejected;
                         l_BillOpenPayment.TransactionInfoText = $"Stav platby sa nepodarilo overiť";
                         break;
                     default:
