@@ -239,6 +239,8 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 var m_RequestTransactionResult = await lc_PaymentTerminal.RequestTransactionAsync(m_RequestTransactionReq);
                 if (m_RequestTransactionResult.Exception != null)
                 {
+                    m_RequestTransactionResult.TransactionId ??= m_RegisterTransactionResult.TransactionId;
+                    await z_PaymentUpdateAsync(m_RequestTransactionResult);
                     return ZalvonoException.Get($"Platbu sa nepodarilo vykonať. {m_RequestTransactionResult.Exception.Message}");
                 }
 
@@ -354,7 +356,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                         l_BillOpenPayment.TransactionInfoText = $"Zamietnutá platba";
                         break;
                     case IPaymentTerminal.enm_TransactionStatus.Failed:
-                        l_BillOpenPayment.TransactionState = cls_BillOpenPayment.enm_TransactionState.InProgress;
+                        l_BillOpenPayment.TransactionState = cls_BillOpenPayment.enm_TransactionState.Rejected;
                         l_BillOpenPayment.TransactionInfoText = $"Stav platby sa nepodarilo overiť";
                         break;
                     default:
