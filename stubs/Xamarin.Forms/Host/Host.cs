@@ -547,6 +547,8 @@ namespace Xamarin.Forms
             if (u_Element is RadioButton) { ((RadioButton)u_Element).IsChecked = true; return true; }
             if (u_Element is MenuItem) { ((MenuItem)u_Element).Activate(); return true; }
             if (u_Element is InputView) { ((InputView)u_Element).Focus(); return true; }
+            // A label whose text is one span: the touch lands on that span.
+            if (u_Element is Label && ((Label)u_Element).FormattedText?.Spans.Count == 1 && TapOne(((Label)u_Element).FormattedText.Spans[0], u_Taps)) return true;
 
             ICommand lc_Touch = Xamarin.CommunityToolkit.Effects.TouchEffect.GetCommand(u_Element);
             if (lc_Touch != null)
