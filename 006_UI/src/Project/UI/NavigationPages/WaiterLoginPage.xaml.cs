@@ -1,15 +1,11 @@
 using GARVETRA.Controls.Zalvono_Label;
-using GARVETRA.Helpers.Settings;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using GARVETRA.UI.Interface;
-using GARVETRA.ViewModels;
 using GARVETRA.Helpers.Language;
 using Syncfusion.XForms.EffectsView;
 
 namespace GARVETRA.UI.NavigationPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class WaiterLoginPage : ContentPage
     {
         private Zalvono_Label lbl_WaiterPin;
