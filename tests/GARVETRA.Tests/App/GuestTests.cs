@@ -66,12 +66,12 @@ namespace GARVETRA.Tests.App
         }
 
         /// <summary>The bill's name: the question, then a new bill on the code's table.</summary>
-        static void OpenBill(TestPhone u_Phone)
+        static void OpenBill(TestPhone u_Phone, string u_BillName = "Table 3 - 1")
         {
             u_Phone.Tap("My order");
             Assert.Equal("Do you want to start a new order?", u_Phone.WaitForAlert(10).Message);
             u_Phone.Answer("Yes");
-            u_Phone.WaitFor(() => u_Phone.Bill.IDNum != 0 && u_Phone.Shows("Table 3 - 1"), 30, "the new bill");
+            u_Phone.WaitFor(() => u_Phone.Bill.IDNum != 0 && u_Phone.Shows(u_BillName), 30, "the new bill");
         }
 
         static void SendOrder(TestPhone u_Phone)
@@ -295,6 +295,40 @@ namespace GARVETRA.Tests.App
                 Assert.Equal("Orders can't be sent from a read-only menu.", lc_Phone.AlertMessage());
                 lc_Phone.TapTab("Payment");
                 Assert.True(lc_Phone.Shows("This menu is read only; ask the waiter to order and pay.") && !lc_Phone.Shows("Next"), lc_Phone.Screen);
+            }
+        }
+
+        [Fact]
+        public void Menu_WithOrdersDemo_GuestOrdersOnADemoTable_SendsTipsAndPays()
+        {
+            using (TestPhone lc_Phone = TestPhone.StartDemo(UserSettings.enm_DemoMode.Menu_WithOrders))
+            {
+                lc_Phone.Tap("Demo");
+                lc_Phone.WaitForPage<CustomerCompanyInfoPage>(120);
+                lc_Phone.TapTab("eMenu");
+                OpenBill(lc_Phone, "DEMO - Table 1 - 1");
+                lc_Phone.Tap("Garlic soup");
+                lc_Phone.SelectRow("fro_CarouselView_Categories", 4);
+                lc_Phone.Tap("Mineral water");
+                lc_Phone.TapTab("Bill");
+                SendOrder(lc_Phone);
+
+                lc_Phone.TapTab("Payment");
+                lc_Phone.Tap("Next");
+                lc_Phone.WaitForPage<CustomerPaymentTipPage>(30);
+                Assert.True(lc_Phone.Shows("5.00 €") && lc_Phone.Shows("7.00 €"), lc_Phone.Screen);
+                lc_Phone.Tap("Next");
+                lc_Phone.WaitForPage<CustomerPaymentSelectPage>(10);
+                lc_Phone.Tap("Payment card");
+                lc_Phone.Tap("Call waiter");
+                lc_Phone.Answer("Yes");
+                Assert.Equal("Thank you, the waiter will come soon.", lc_Phone.AlertMessage());
+                lc_Phone.WaitForPage<CustomerBillPage>(30);
+
+                WsBillOpen lc_Bill = ServerBill(lc_Phone);
+                Assert.Equal(new[] { "Garlic soup", "Mineral water" }, lc_Bill.Items.Select(i => i.Name).OrderBy(n => n));
+                Assert.Equal(WsBillOpen.enm_IsUserRequiredPayment.CreditCard, lc_Bill.IsUserRequiredPayment);
+                Assert.Equal(2.00m, lc_Bill.TipsService + lc_Bill.TipsPreparation);
             }
         }
 

@@ -37,6 +37,11 @@ namespace GARVETRA.UI.NavigationViewModel
         private const int CONST_ErrNumber_QRCodeEmpty = 9200;
         private const int CONST_ErrNumber_QRCodeNoParameters = 9160;
 
+        /// <summary>
+        /// Demo mode: the guest's table, one of the demo client's tables
+        /// </summary>
+        private const int CONST_Demo_TableNumber = 1;
+
         #endregion
 
         #region ' Private fields '
@@ -354,6 +359,11 @@ namespace GARVETRA.UI.NavigationViewModel
                             this.z_ShowMessage(z_GetQRCodeValidationMessage(ls_ZalvonoException));
                             return;
                         }
+                    }
+                    else
+                    {
+                        // Demo mode: no code is scanned, the guest gets a demo table as a scanned code would give him his.
+                        ls_QRCodeData.TableNumber = CONST_Demo_TableNumber;
                     }
 
                     // A new guest: the data of the last table goes, Connect() takes the address and the table from the scanned code.
