@@ -1,5 +1,6 @@
 // Stand-in only: the part of Android that runs activities (launcher, activity manager, home and back keys). Context.StartActivity queues its
-// intent here from any thread; the host calls RunPending on its main thread, which starts each queued activity in Android's lifecycle order.
+// intent here from any thread; the host calls RunPending on its main thread, which starts each queued activity in Android's lifecycle order
+// and destroys the activities that have called Finish.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -45,7 +46,7 @@ namespace Android.App
             return Current;
         }
 
-        /// <summary>Starts the queued activities; returns how many intents it handled.</summary>
+        /// <summary>Starts the queued activities and destroys the finished ones; returns how many intents it handled.</summary>
         public static int RunPending()
         {
             var lc_Count = 0;
@@ -53,6 +54,10 @@ namespace Android.App
             {
                 z_Start(lc_Intent);
                 lc_Count++;
+            }
+            if (lc_Stack.Any(a => a.IsFinishing))
+            {
+                z_Settle();
             }
             return lc_Count;
         }

@@ -1,4 +1,4 @@
-// Stands in for Xamarin.Forms.Platform.Android: Forms.Init (registers the ExportRenderer renderers), FormsAppCompatActivity (loads the Xamarin.Forms
+// Stands in for Xamarin.Forms.Platform.Android: Forms.Init (registers the ExportRenderer renderers; Forms.Context is the activity), FormsAppCompatActivity (loads the Xamarin.Forms
 // app and passes the activity's lifecycle and back key to it) and the renderers (ViewRenderer, EntryRenderer with its EditText) that Platform creates.
 using System;
 using System.Collections.Generic;
@@ -12,9 +12,13 @@ namespace Xamarin.Forms
 {
     public static class Forms
     {
+        /// <summary>The activity that called Init.</summary>
+        public static Context Context { get; private set; }
+
         /// <summary>Registers the renderers that the loaded assemblies export ([assembly: ExportRenderer(element type, renderer type)]).</summary>
         public static void Init(Context activity, Bundle bundle)
         {
+            Context = activity;
             foreach (var lc_Assembly in AppDomain.CurrentDomain.GetAssemblies())
             {
                 foreach (var lc_Export in lc_Assembly.GetCustomAttributesData().Where(a => a.AttributeType == typeof(ExportRendererAttribute)))

@@ -86,7 +86,7 @@ namespace AndroidHost
                         return true;
                     }
                 case "back":
-                    if (!Host.Back() && !ActivityHost.Back()) { Console.WriteLine("(the app has closed)"); }
+                    if (!Host.Back()) { ActivityHost.Back(); }
                     return true;
                 case "answer": Host.Answer(lc_Rest); return true;
                 case "scan": ZXing.Mobile.MobileBarcodeScanner.Present(lc_Rest); return true;
@@ -140,6 +140,7 @@ namespace AndroidHost
 
         static void z_Show()
         {
+            if (ActivityHost.Current == null) { Console.WriteLine("(the app has closed)"); return; }
             Page lc_Page = Host.CurrentPage;
             Console.WriteLine("=== " + (lc_Page == null ? "(no page)" : lc_Page.GetType().Name + (string.IsNullOrEmpty(lc_Page.Title) ? "" : " \"" + lc_Page.Title + "\"")) + " ===");
             if (lc_Page != null)

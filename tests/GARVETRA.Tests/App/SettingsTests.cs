@@ -85,7 +85,7 @@ namespace GARVETRA.Tests.App
         #region ' Main settings '
 
         [Fact]
-        public void MainSettings_OpensEachSettingsPage_CustomerSettingsOutsideWaiterMode()
+        public void MainSettings_OpensEachSettingsPage_CustomerSettingsOutsideWaiterMode_ExitClosesTheApp()
         {
             using (TestPhone lc_Phone = TestPhone.Start())
             {
@@ -107,6 +107,11 @@ namespace GARVETRA.Tests.App
                 }
                 Back(lc_Phone);
                 Assert.IsType<CustomerScanQRCodePage>(lc_Phone.Page);
+
+                // Exit app: the app's activity finishes, as after the last back.
+                lc_Phone.Tap("s");
+                lc_Phone.Tap(Text("lbl_Settings_ExitApp"));
+                Assert.Null(Android.App.ActivityHost.Current);
             }
         }
 

@@ -2,6 +2,7 @@ using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
 using static GARVETRA.AppEngine.RunTimeData;
 using GARVETRA.Helpers.Language;
+using GARVETRA.Interfaces.CloseApplication;
 using GARVETRA.UI.NavigationPages;
 using System;
 using System.Collections.ObjectModel;
@@ -133,7 +134,16 @@ namespace GARVETRA.UI.SettingViewModels
 		{
 			get => new Command(() =>
 			{
-				System.Diagnostics.Process.GetCurrentProcess().CloseMainWindow();
+				try
+				{
+					// A phone has no main window: the app closes itself through its platform (on Android its activity finishes).
+					DependencyService.Get<ICloseApplication>().CloseApplication();
+				}
+				catch (Exception Exc)
+				{
+					_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
+						($"{CONST_ClassName} - ExitApplicationCommand: {Exc.Message}."));
+				}
 			});
 
 		}
