@@ -819,6 +819,7 @@ namespace GARVETRA.AppEngine
                ls_Data.DoWorkType = cls_BackgroundWorkerData.enm_DoWorkType.ActiveBillOpen;
             } // if
 
+            DateTime lc_PingLastExecute = ls_Data.Ping_LastExecute;
             switch (ls_Data.DoWorkType)
             {
                case cls_BackgroundWorkerData.enm_DoWorkType.Ping:
@@ -848,6 +849,11 @@ namespace GARVETRA.AppEngine
 
             if (!ls_ZalvonoException.Result)
             {
+               if (ls_Data.DoWorkType != cls_BackgroundWorkerData.enm_DoWorkType.Ping)
+               {
+                  // A job that did not reach the server leaves the ping due: the ping then reports the app offline.
+                  ls_Data.Ping_LastExecute = lc_PingLastExecute;
+               } // if
                this.Logger.TraceEvent(TraceEventType.Warning, 2, "{0} - BackgroundWorker {1}: {2}", CONST_ClassName, ls_Data.DoWorkType, ls_ZalvonoException.Message);
             } // if (!ls_ZalvonoException.Result)
          }

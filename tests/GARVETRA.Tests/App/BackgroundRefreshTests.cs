@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Android.App;
+using Android.Widget;
 using GARVETRA.UI.WaiterPages.Bill;
+using GARVETRA.UI.WaiterPages.Tables;
 using Microsoft.AspNetCore.Builder;
 using Xamarin.Forms;
 using Xunit;
@@ -10,8 +13,8 @@ namespace GARVETRA.Tests.App
 {
     /// <summary>
     /// Issue 13: the engine's background worker (one job a tick, each on its interval) and sleep / resume, against the
-    /// server stand-in where another waiter works too. A step is driven by letting the job's interval pass and the
-    /// worker's own timer tick on the phone's UI queue.
+    /// server stand-in where another waiter works too, and the offline / online notice while the server is away (issue 23).
+    /// A step is driven by letting the job's interval pass and the worker's own timer tick on the phone's UI queue.
     /// </summary>
     [Collection(TestPhone.Collection)]
     public class BackgroundRefreshTests
@@ -52,6 +55,45 @@ namespace GARVETRA.Tests.App
             finally
             {
                 WaiterServer.Stop(lc_Server);
+            }
+        }
+
+        [Fact]
+        public void Server_Away_TablesJobFails_PingReportsOffline_ServerBack_Online()
+        {
+            WebApplication lc_Server = WaiterServer.Start();
+            List<string> lc_Toasts = new List<string>();
+            Action<string> lc_Toast = lc_Text => lc_Toasts.Add(lc_Text);
+            Toast.Shown += lc_Toast;
+            try
+            {
+                using (TestPhone lc_Phone = TestPhone.Start())
+                {
+                    WaiterServer.ConnectBySettings(lc_Phone, lc_Server);
+                    string lc_Address = lc_Server.Urls.First();
+                    lc_Phone.LoginWaiter("1111");
+                    lc_Phone.OpenWaiterPagesAsLoginDoes();
+
+                    // The server goes away just as the tables are due, the ping a little later: the failed refresh leaves it due.
+                    WaiterServer.Stop(lc_Server);
+                    lc_Server = null;
+                    WaiterServer.IntervalPassed(lc_Phone.Engine, "Tables", TimeSpan.FromSeconds(31));
+                    WaiterServer.IntervalPassed(lc_Phone.Engine, "Ping", TimeSpan.FromSeconds(20));
+                    lc_Phone.WaitFor(() => lc_Toasts.Contains("The app is offline."), 3 * CONST_Tick, "the offline notice");
+                    Assert.IsType<WaiterTablesPage>(lc_Phone.Page);
+
+                    lc_Server = WaiterServer.Start(lc_Address);
+                    WaiterServer.IntervalPassed(lc_Phone.Engine, "Ping", TimeSpan.FromSeconds(31));
+                    lc_Phone.WaitFor(() => lc_Toasts.Contains("The app is online."), 3 * CONST_Tick, "the online notice");
+                }
+            }
+            finally
+            {
+                Toast.Shown -= lc_Toast;
+                if (lc_Server != null)
+                {
+                    WaiterServer.Stop(lc_Server);
+                }
             }
         }
 

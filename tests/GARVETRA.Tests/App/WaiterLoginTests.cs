@@ -113,9 +113,10 @@ namespace GARVETRA.Tests.App
     /// </summary>
     internal static class WaiterServer
     {
-        public static WebApplication Start()
+        /// <summary>The server on a free port, or again on the address where it ran before.</summary>
+        public static WebApplication Start(string u_Url = "http://127.0.0.1:0")
         {
-            WebApplication lc_Server = OBERONServerHost.Build("http://127.0.0.1:0");
+            WebApplication lc_Server = OBERONServerHost.Build(u_Url);
             Task.Run(() => lc_Server.StartAsync()).GetAwaiter().GetResult();
             return lc_Server;
         }
