@@ -147,7 +147,7 @@ namespace OBERONServer
 
                 string lc_SessionID = Guid.NewGuid().ToString();
                 prp_Sessions[lc_SessionID] = lc_User.Name;
-                prp_Logger.LogInformation("Login {0} ({1}) from {2}", lc_User.Name, loginData.PasswordType, loginData.LoginTag);
+                prp_Logger.LogInformation("Login {0} ({1}) from {2}, data language '{3}'", lc_User.Name, loginData.PasswordType, loginData.LoginTag, loginData.DataLangCode);
                 return lc_SessionID;
             });
         }

@@ -69,6 +69,7 @@ namespace GARVETRA.AppEngine
             Customer_WelcomeScanQRCode = 15,
             Waiter_WelcomeLogin = 16,
             LoadingScreen = 17,
+            SelectLanguage = 18,
             WorkAfterConnect = 19,
             Waiter_CategoryMenu = 21,
             Customer_CategoryMenu = 22,
@@ -402,6 +403,11 @@ namespace GARVETRA.AppEngine
                             case enm_GARVETRA_PageNumbers.LoadingScreen:
                                 UI.NavigationPages.LoadingScreenPage p = new UI.NavigationPages.LoadingScreenPage(this.AppEngine);
                                 z_NavigationPushAsync(u_GARVETRA_PageNumber, p, u_Animation);
+                                break;
+
+                            case enm_GARVETRA_PageNumbers.SelectLanguage:
+                                UI.NavigationPages.SelectLanguagePage x_22 = new UI.NavigationPages.SelectLanguagePage(this.AppEngine);
+                                z_NavigationPushAsync(u_GARVETRA_PageNumber, x_22, u_Animation);
                                 break;
 
                             case enm_GARVETRA_PageNumbers.WorkAfterConnect:

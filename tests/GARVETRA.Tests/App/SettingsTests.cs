@@ -14,6 +14,7 @@ using GARVETRA.UI.NavigationPages;
 using GARVETRA.UI.SettingPages;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
 using OBERONServer;
 using Plugin.NFC;
 using Syncfusion.XForms.Buttons;
@@ -149,6 +150,51 @@ namespace GARVETRA.Tests.App
                 Assert.Equal(OSAppTheme.Light, Application.Current.UserAppTheme);
                 Assert.Equal(Color.White, lc_Settings.BackgroundColor);
                 Assert.False(Preferences.Get("UserSettings.DarkMode", true));
+            }
+        }
+
+        /// <summary>The server's log lines (its login line names the data language that the app sent).</summary>
+        sealed class ServerLog : ILoggerProvider, ILogger
+        {
+            public readonly List<string> Lines = new List<string>();
+            public ILogger CreateLogger(string u_Category) => this;
+            public IDisposable BeginScope<TState>(TState u_State) => null;
+            public bool IsEnabled(LogLevel u_Level) => true;
+            public void Log<TState>(LogLevel u_Level, EventId u_Event, TState u_State, Exception u_Exception, Func<TState, Exception, string> u_Formatter) { lock (Lines) { Lines.Add(u_Formatter(u_State, u_Exception)); } }
+            public void Dispose() { }
+        }
+
+        [Fact]
+        public void MainSettings_SelectLanguage_ListsTheServersDataLanguages_ChoiceIsSavedAndSentAtTheNextLogin()
+        {
+            WebApplication lc_Server = WaiterServer.Start();
+            ServerLog lc_Log = new ServerLog();
+            lc_Server.Services.GetRequiredService<ILoggerFactory>().AddProvider(lc_Log);
+            try
+            {
+                using (TestPhone lc_Phone = TestPhone.Start())
+                {
+                    // The languages come with the app's data (behind the licence check, which refuses).
+                    WaiterServer.ConnectBySettings(lc_Phone, lc_Server);
+                    lc_Phone.LoginWaiter("1111");
+                    OpenSettings(lc_Phone, "btn_SelectLanguage");
+                    Assert.IsType<SelectLanguagePage>(lc_Phone.Page);
+                    Assert.True(ShowsExactly("Slovenčina") && ShowsExactly("English") && ShowsExactly("Deutsch"), lc_Phone.Screen);
+                    lc_Phone.Tap("Deutsch");
+                    Assert.IsType<MainSettingsPage>(lc_Phone.Page);
+                    Assert.Equal("de", Preferences.Get("UserSettings.LanguageCI_Data", ""));
+
+                    // The next login asks for the data in German, and the menu is loaded again.
+                    Back(lc_Phone);
+                    object lc_StockCards = lc_Phone.Engine.RunTimeData.StockCardsFeatures.StockCards;
+                    lc_Phone.LoginWaiter("1111");
+                    Assert.Contains(lc_Log.Lines, l => l.Contains("(Hash)") && l.EndsWith("data language 'de'"));
+                    Assert.NotSame(lc_StockCards, lc_Phone.Engine.RunTimeData.StockCardsFeatures.StockCards);
+                }
+            }
+            finally
+            {
+                StopServer(lc_Server);
             }
         }
 

@@ -26,6 +26,7 @@ namespace GARVETRA.UI.SettingViewModels
 		private ICommand _OpenAboutCommand;
 		private ICommand _OpenNFCSettingsCommand;
 		private ICommand _OpenUserSettingsCommand;
+		private ICommand _OpenSelectLanguageCommand;
 
 
 		private ContentPage _Page;
@@ -127,6 +128,17 @@ namespace GARVETRA.UI.SettingViewModels
 				if (Equals(_OpenUserSettingsCommand, value))
 					return;
 				_OpenUserSettingsCommand = value;
+				OnPropertyChanged();
+			}
+		}
+		public ICommand OpenSelectLanguageCommand
+		{
+			get => _OpenSelectLanguageCommand;
+			private set
+			{
+				if (Equals(_OpenSelectLanguageCommand, value))
+					return;
+				_OpenSelectLanguageCommand = value;
 				OnPropertyChanged();
 			}
 		}
@@ -240,6 +252,13 @@ namespace GARVETRA.UI.SettingViewModels
 				{
 					IsRunning = true;
 					await _AppEngine.GARVETRANavigation.GoPage(AppNavigation.enm_GARVETRA_PageNumbers.Settings_DemoSettings, true);
+					IsRunning = false;
+				});
+				// The data languages that the server sent with the app's data; the next login asks for the data in the chosen one.
+				OpenSelectLanguageCommand = new Command(async () =>
+				{
+					IsRunning = true;
+					await _AppEngine.GARVETRANavigation.GoPage(AppNavigation.enm_GARVETRA_PageNumbers.SelectLanguage, true);
 					IsRunning = false;
 				});
 			}

@@ -104,6 +104,7 @@ namespace GARVETRA.UI.NavigationViewModel
                     try
                     {
                         this._AppEngine.AppConfigurationGARVETRA.UserSettings.LanguageCI_Data = q.LangCode;
+                        this._AppEngine.AppConfigurationGARVETRA.UserSettings.Save();
 
                         await this._AppEngine.GARVETRANavigation.Navigation.PopAsync();
                     }
@@ -125,6 +126,7 @@ namespace GARVETRA.UI.NavigationViewModel
             {
                 this.IsRunning = true;
                 this._AppEngine.AppConfigurationGARVETRA.UserSettings.LanguageCI_Data = "";
+                this._AppEngine.AppConfigurationGARVETRA.UserSettings.Save();
                 await this._AppEngine.GARVETRANavigation.GoBack(true);
             }
             catch (Exception ex)
