@@ -2,6 +2,7 @@ using Solletia.Basic.Exceptions;
 using GARVETRA.AppEngine;
 using static GARVETRA.AppEngine.RunTimeData;
 using GARVETRA.Helpers.Language;
+using GARVETRA.Interfaces.CloseApplication;
 using GARVETRA.UI.NavigationPages;
 using System;
 using System.Collections.ObjectModel;
@@ -25,6 +26,7 @@ namespace GARVETRA.UI.SettingViewModels
 		private ICommand _OpenAboutCommand;
 		private ICommand _OpenNFCSettingsCommand;
 		private ICommand _OpenUserSettingsCommand;
+		private ICommand _OpenSelectLanguageCommand;
 
 
 		private ContentPage _Page;
@@ -129,11 +131,31 @@ namespace GARVETRA.UI.SettingViewModels
 				OnPropertyChanged();
 			}
 		}
+		public ICommand OpenSelectLanguageCommand
+		{
+			get => _OpenSelectLanguageCommand;
+			private set
+			{
+				if (Equals(_OpenSelectLanguageCommand, value))
+					return;
+				_OpenSelectLanguageCommand = value;
+				OnPropertyChanged();
+			}
+		}
 		public ICommand ExitApplicationCommand
 		{
 			get => new Command(() =>
 			{
-				System.Diagnostics.Process.GetCurrentProcess().CloseMainWindow();
+				try
+				{
+					// A phone has no main window: the app closes itself through its platform (on Android its activity finishes).
+					DependencyService.Get<ICloseApplication>().CloseApplication();
+				}
+				catch (Exception Exc)
+				{
+					_AppEngine.TrackError(Exc, TraceEventType.Error, 3,
+						($"{CONST_ClassName} - ExitApplicationCommand: {Exc.Message}."));
+				}
 			});
 
 		}
@@ -230,6 +252,13 @@ namespace GARVETRA.UI.SettingViewModels
 				{
 					IsRunning = true;
 					await _AppEngine.GARVETRANavigation.GoPage(AppNavigation.enm_GARVETRA_PageNumbers.Settings_DemoSettings, true);
+					IsRunning = false;
+				});
+				// The data languages that the server sent with the app's data; the next login asks for the data in the chosen one.
+				OpenSelectLanguageCommand = new Command(async () =>
+				{
+					IsRunning = true;
+					await _AppEngine.GARVETRANavigation.GoPage(AppNavigation.enm_GARVETRA_PageNumbers.SelectLanguage, true);
 					IsRunning = false;
 				});
 			}
