@@ -145,7 +145,7 @@ namespace Solletia.OBERON.Devices.Barcode
             decimal decWeight = this.prp_WeightGram;
 
             if (u_PrecisionOffset != 0)
-                decWeight = Math.Round(decWeight / (decimal)Math.Pow(10, u_PrecisionOffset), u_PrecisionOffset);
+                decWeight = Math.Round(decWeight, u_PrecisionOffset);
 
             switch (u_Unit.ToLower())
             {
