@@ -50,10 +50,10 @@ namespace GARVETRA.Tests
             Assert.Equal("SN7", lc_Serial.SerialNumber);
             Assert.Equal(1m, lc_Serial.Amount);
             Assert.Equal("ks", lc_Serial.Unit);
-            // the decoder reads the dates as UTC
-            Assert.Equal(new DateTime(2024, 1, 15, 0, 0, 0, DateTimeKind.Utc).ToLocalTime(), lc_Serial.DateProduction);
-            Assert.Equal(new DateTime(2026, 1, 31, 0, 0, 0, DateTimeKind.Utc).ToLocalTime(), lc_Serial.DateWarrantedIn);
-            Assert.Equal(new DateTime(2026, 1, 31, 12, 30, 0, DateTimeKind.Utc).ToLocalTime(), lc_Serial.DateWarrantedOut);
+            // GS1 dates and times carry no time zone: they are read as printed
+            Assert.Equal(new DateTime(2024, 1, 15), lc_Serial.DateProduction);
+            Assert.Equal(new DateTime(2026, 1, 31), lc_Serial.DateWarrantedIn);
+            Assert.Equal(new DateTime(2026, 1, 31, 12, 30, 0), lc_Serial.DateWarrantedOut);
         }
 
         [Fact]

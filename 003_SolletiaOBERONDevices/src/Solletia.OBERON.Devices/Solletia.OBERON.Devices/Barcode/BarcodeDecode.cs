@@ -63,7 +63,7 @@ namespace Solletia.OBERON.Devices.Barcode
             {
 
                 // GS1 standard
-                if (u_Barcode.BarCode.StartsWith("01") == true)
+                if (u_Barcode.BarCode.Length >= 16 && u_Barcode.BarCode.StartsWith("01") == true)
                 {
                     //Inicializácia objektu
                     if (u_Barcode.prp_ValueItemList == null)
@@ -227,7 +227,7 @@ namespace Solletia.OBERON.Devices.Barcode
 
                 if (DateTime.TryParseExact(u_ValueItem.ValueOriginal, "yyMMdd",
                     CultureInfo.GetCultureInfo("sk-SK"),
-                    DateTimeStyles.AssumeUniversal, out dstDateTime) == false)
+                    DateTimeStyles.None, out dstDateTime) == false)
                 {
                 }
 
@@ -246,7 +246,7 @@ namespace Solletia.OBERON.Devices.Barcode
 
                 if (DateTime.TryParseExact(strDateTime, "yyMMddHHmmss",
                     CultureInfo.GetCultureInfo("sk-SK"),
-                    DateTimeStyles.AssumeUniversal, out dstDateTime) == false)
+                    DateTimeStyles.None, out dstDateTime) == false)
                 {
                 }
 
