@@ -189,7 +189,7 @@ namespace Solletia.OBERON.Shared.Common.Document
                 else
                 {
                     OUT_Percento = prp_Price_Supply_WithoutVAT * 100 / (100 - value);
-                    OUT_Percento = Solletia.Basic.Numerics.Round(OUT_Percento, Convert.ToByte(prp_DecimalPlace_Price_WithoutVAT));
+                    OUT_Percento = Solletia.Basic.Numerics.Round(OUT_Percento, Convert.ToByte(prp_DecimalPlace_Price_WithoutVAT == -1 ? 4 : prp_DecimalPlace_Price_WithoutVAT));
                     Price_WithoutVAT = OUT_Percento;
                 }
             }
@@ -227,7 +227,7 @@ namespace Solletia.OBERON.Shared.Common.Document
                 else
                 {
                     OUT_Percento = prp_Price_Supply_WithoutVAT + (prp_Price_Supply_WithoutVAT * (value / 100));
-                    OUT_Percento = Solletia.Basic.Numerics.Round(OUT_Percento, Convert.ToByte(prp_DecimalPlace_Price_WithoutVAT));
+                    OUT_Percento = Solletia.Basic.Numerics.Round(OUT_Percento, Convert.ToByte(prp_DecimalPlace_Price_WithoutVAT == -1 ? 4 : prp_DecimalPlace_Price_WithoutVAT));
                     Price_WithoutVAT = OUT_Percento;
                 }
             }
