@@ -47,6 +47,7 @@ namespace Solletia.OBERON.Shared.Stock
             t_Clone.IDNum = this.prp_IDNum;
             t_Clone.Name = this.prp_Name;
             t_Clone.DatabaseTableNumber = this.prp_DatabaseTable_Number;
+            t_Clone.ExternalStock = this.prp_ExternalStock;
             t_Clone.CreditLimitCalculate = this.prp_CreditLimitCalculate;
             t_Clone.MoreStock_UpdatePrices = this.prp_MoreStock_UpdatePrices;
             t_Clone.TreeCategory_RootPath = this.prp_TreeCategory_RootPath;
