@@ -503,7 +503,7 @@ namespace Solletia.OBERON.Shared.Common.Document
                             Console.WriteLine(ex.Message);
                         }
                     }
-                    u_Discount = u_BasePrice.Discount;
+                    if (u_Discount == 0) u_Discount = u_BasePrice.Discount;
                 }
 
                 if (!IsForeignCurrency && !u_CalcForeignCurrency && UnitInfo.PriceCoeficient == 0 && VatRate == u_BasePrice.VatRate && string.Compare(UnitInfo.Name, u_BasePrice.UnitName, true) == 0 && u_Discount == 0)
@@ -593,9 +593,9 @@ namespace Solletia.OBERON.Shared.Common.Document
                     else
                     {
                         decimal priceVAT = 0;
-                        if (item.VAT_Rate != 0 & VatRate != 0) priceVAT = Solletia.OBERON.Basic.Common.VAT.VAT_Calculating.Get_PriceWithoutVAT(priceWithVATUnit * Amount, VatRate, 2, 2);      // Zmena  sadzby dph.
+                        if (item.VAT_Rate != 0 & VatRate != 0) priceVAT = Solletia.OBERON.Basic.Common.VAT.VAT_Calculating.Get_PriceWithVAT(priceWithoutVATUnit * Amount, VatRate, 2, 2);      // Zmena  sadzby dph.
                         else if (item.VAT_Rate == 0 & VatRate != 0) priceVAT = Solletia.OBERON.Basic.Common.VAT.VAT_Calculating.Get_PriceWithoutVAT(priceWithVATUnit * Amount, VatRate, 2, 2);
-                        else priceVAT = Solletia.OBERON.Basic.Common.VAT.VAT_Calculating.Get_PriceWithVAT(priceWithVATUnit * Amount, item.VAT_Rate, 2, 2);
+                        else priceVAT = Solletia.OBERON.Basic.Common.VAT.VAT_Calculating.Get_PriceWithVAT(priceWithoutVATUnit * Amount, item.VAT_Rate, 2, 2);
 
                         item.Price_WithVAT_WithoutDiscount = Numerics.Round(priceVAT, Convert.ToByte(2));
                         item.Discount = u_Discount;
