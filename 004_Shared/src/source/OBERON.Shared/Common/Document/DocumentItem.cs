@@ -1186,7 +1186,7 @@ namespace Solletia.OBERON.Shared.Common.Document
                         prp_Price_WithoutVAT = Numerics.Round(prp_Price_WithoutVAT, Convert.ToByte(_DecimalPlace_Price_WithoutVAT), Numerics.enm_RoundType.Match);
                         if (prp_Amount_Unit < decimal.Zero)
                         {
-                            if (prp_Price_WithVAT > decimal.Zero) prp_Price_WithoutVAT = decimal.MinusOne * prp_Price_WithoutVAT;
+                            if (prp_Price_WithoutVAT > decimal.Zero) prp_Price_WithoutVAT = decimal.MinusOne * prp_Price_WithoutVAT;
                         }
                         if (prp_Amount_Unit == decimal.Zero)
                         {
@@ -1399,6 +1399,7 @@ namespace Solletia.OBERON.Shared.Common.Document
                         z_Calculating_Prices_To_ForeignCurrency();
                         break;
                     case enm_PriceCalculation.set_UnitOther_Coefficient:
+                        lc_Amount_Unit_BeforeSet = prp_Amount_Unit;
                         if (IsUnitOther == false)
                         {
                             prp_Amount_UnitOther = decimal.Zero;
