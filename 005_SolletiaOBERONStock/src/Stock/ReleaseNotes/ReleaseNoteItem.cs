@@ -232,6 +232,7 @@ namespace Solletia.OBERON.Stock.ReleaseNotes
                 }
 
                 zalvono = o_BarcodeInfo.FromDataBar(u_Barcode);
+                if (zalvono.Result != true) return zalvono;
                 o_BarcodeInfo.Amount = 1m;
                 o_BarcodeInfo.Unit = this.StockCard.Unit;                
                 this.SerialNumbers.Add(o_BarcodeInfo);
