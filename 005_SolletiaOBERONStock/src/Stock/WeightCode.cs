@@ -15,7 +15,7 @@ namespace Solletia.OBERON.Stock.StockCards
             try
             {
                 if (u_Weight == -1)
-                    amount = 1;
+                    return 1;
 
                 switch (u_Unit)
                 {
