@@ -58,7 +58,7 @@ namespace GARVETRA.Helpers.Language
             try
             {
                 ResourceManager resourceManager = new ResourceManager(ResourceId, typeof(TranslateExtension).GetTypeInfo().Assembly);
-                return resourceManager.GetString(text, CultureInfo.CurrentCulture);
+                return resourceManager.GetString(text, CurrentCulture);
             }
             catch (Exception e)
             {
