@@ -23,6 +23,7 @@ namespace GARVETRA.UI.WaiterPages.FoodMenu
     {
         public WaiterFoodMenuPage()
         {
+            InitializeComponent();
             Dispatcher.BeginInvokeOnMainThread(() =>
             {
                 foodListView = new FoodListView();
