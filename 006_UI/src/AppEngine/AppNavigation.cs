@@ -179,6 +179,8 @@ namespace GARVETRA.AppEngine
                 {
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
                     {
+                        try
+                        {
                         await Task.Delay(0);
 
                         // ak je btnBack v tom istom ,TabbedPage
@@ -200,6 +202,11 @@ namespace GARVETRA.AppEngine
                         else
                         {
                             this.TabbedPage.CurrentPage = TabbedPage.Children[(int)this.PreviousPage];
+                        }
+                        }
+                        catch (Exception exc)
+                        {
+                            this.AppEngine.Logger.TraceEvent(TraceEventType.Error, 3, String.Format("{0} - GoBackTabbedPage: {1}.", CONST_ClassName, exc.Message));
                         }
                     });
                 }
@@ -332,6 +339,8 @@ namespace GARVETRA.AppEngine
                 {
                     Xamarin.Forms.Device.BeginInvokeOnMainThread(async () =>
                     {
+                        try
+                        {
                         switch (u_GARVETRA_PageNumber)
                         {
                             case enm_GARVETRA_PageNumbers.WaiterTabbedPage:
@@ -722,6 +731,11 @@ namespace GARVETRA.AppEngine
 
                             default:
                                 break;
+                        }
+                        }
+                        catch (Exception exc)
+                        {
+                            this.AppEngine.Logger.TraceEvent(TraceEventType.Error, 3, String.Format("{0} - GoPage {1}.", CONST_ClassName, exc.Message));
                         }
                     });
                 }
