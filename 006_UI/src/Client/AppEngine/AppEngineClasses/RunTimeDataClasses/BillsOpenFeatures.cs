@@ -311,11 +311,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 {
                     if (e_item.IsUserCallService)
                     {
-                        if (lc_BillOpenIDNums_HasGeneratedNotification_IsUserCallService.Exists(delegate (long e) { return e == e_item.IDNum; }))
-                        {
-                            continue;
-                        }
-                        else
+                        if (!lc_BillOpenIDNums_HasGeneratedNotification_IsUserCallService.Exists(delegate (long e) { return e == e_item.IDNum; }))
                         {
                             lc_BillOpenIDNums_HasGeneratedNotification_IsUserCallService.Add(e_item.IDNum);
                         }
