@@ -216,11 +216,11 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                         if (myEx.Result == false)
                             Device.BeginInvokeOnMainThread(async () => await Xamarin.Forms.Application.Current.MainPage.DisplayAlert(AppResources.lbl_GARVETRA, myEx.Message, "OK"));
                         else
-                            Specifications.Remove(u_OrderText);
+                            await Device.InvokeOnMainThreadAsync(() => Specifications.Remove(u_OrderText));
                     }
                     else
                     {
-                        Specifications.Remove(u_OrderText);
+                        await Device.InvokeOnMainThreadAsync(() => Specifications.Remove(u_OrderText));
                         myEx = _AppEngine.RunTimeData.StockCardsFeatures.StockCards_Update_Specifications
                             (
                                 _AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum_Stock,
@@ -311,13 +311,13 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                             Device.BeginInvokeOnMainThread(async () => await Xamarin.Forms.Application.Current.MainPage.DisplayAlert(AppResources.lbl_GARVETRA, myEx.Message, "OK"));
                         else
                         {
-                            Specifications.Add(NewOrderText);
+                            await Device.InvokeOnMainThreadAsync(() => Specifications.Add(NewOrderText));
                             NewOrderText = string.Empty;
                         }
                     }
                     else
                     {
-                        Specifications.Add(NewOrderText);
+                        await Device.InvokeOnMainThreadAsync(() => Specifications.Add(NewOrderText));
                         myEx = _AppEngine.RunTimeData.StockCardsFeatures.StockCards_Update_Specifications
                             (
                                 _AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum_Stock,
