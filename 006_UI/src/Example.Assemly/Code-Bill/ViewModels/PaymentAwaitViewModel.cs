@@ -156,7 +156,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                     await Task.Delay(2500);
                 }
 
-                myEx.Result = true;
+                myEx.Result = IsCanceled == false;
             }
             catch (Exception myE)
             {
