@@ -71,7 +71,10 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 lock (prp_Items)
                 {
                     prp_Items.Clear();
-                    prp_Items = myItems;
+                    foreach (cls_DeliveryShippingRate objItem in myItems)
+                    {
+                        prp_Items.Add(objItem);
+                    }
                 }
                 this.AppEngine.Logger.TraceEvent(System.Diagnostics.TraceEventType.Information, 2, $"{CONST_ClassName} - Read GetDeliveryShippingRates - Records: {prp_Items.Count}");
                 myEx.Result = true;
