@@ -900,6 +900,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
             {
                 cls_BillOpen clone = new cls_BillOpen(AppEngine, false);
                 clone.IDNum = base.IDNum;
+                clone.BillOpenType = base.BillOpenType;
                 clone.IDNumBillOpenDefinition = base.IDNumBillOpenDefinition;
                 clone.ExternalGUID = base.ExternalGUID;
                 clone.Name = base.Name;
@@ -910,6 +911,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 clone.Number = base.Number;
                 clone.DateTime = base.DateTime;
                 clone.DateTime_LastUpdate = base.DateTime_LastUpdate;
+                clone.DateTime_Delivery = base.DateTime_Delivery;
                 clone.BusinessPartner_IDNum = base.BusinessPartner_IDNum;
                 clone.BusinessPartner_Branch = base.BusinessPartner_Branch;
                 clone.BusinessPartner_City = base.BusinessPartner_City;
@@ -920,6 +922,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 clone.BusinessPartner_Street = base.BusinessPartner_Street;
                 clone.BusinessPartner_TAX = base.BusinessPartner_TAX;
                 clone.BusinessPartner_VAT = base.BusinessPartner_VAT;
+                clone.BusinessPartner_Phone = base.BusinessPartner_Phone;
                 clone.IsNewBillOpen = base.IsNewBillOpen;
                 clone.IsUserCallService = base.IsUserCallService;
                 clone.IsUserRequiredPayment = base.IsUserRequiredPayment;
@@ -930,6 +933,11 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 clone.PriceMaking_PriceLevel = base.PriceMaking_PriceLevel;
                 clone.TotalPriceSplit = TotalPriceSplit;
                 clone.IsRegisteredResult = IsRegisteredResult;
+                clone.Delivery_IsPickUp = Delivery_IsPickUp;
+                clone.DeviceTrustFlag = base.DeviceTrustFlag;
+                clone.PaymentInfo_TransactionState = base.PaymentInfo_TransactionState;
+                clone.PaymentInfo_TransactionID = base.PaymentInfo_TransactionID;
+                clone.PaymentInfo_Text = base.PaymentInfo_Text;
                 try
                 {
                     if (Items != null)
