@@ -836,6 +836,10 @@ namespace GARVETRA.UI.WaiterViewModels.CategoryMenu
         }
         private System.Threading.Tasks.Task z_BillOpenSendOrder()
         {
+            #region ' Kontrola '
+            if (this.IsRunning) return System.Threading.Tasks.Task.CompletedTask;
+            #endregion
+            this.IsRunning = true;
             return System.Threading.Tasks.Task.Run(() =>
             {
                 try
@@ -882,14 +886,14 @@ namespace GARVETRA.UI.WaiterViewModels.CategoryMenu
                 ZalvonoException myEx = ZalvonoException.GetDefault();
                 try
                 {
+                    this.IsRunning = true;
                     Device.BeginInvokeOnMainThread(() =>
                     {
-                        this.IsRunning = true;
-
                         SfPopupLayout pop_PopupmenuItem; // Existuje všade.
                         pop_PopupmenuItem = (SfPopupLayout)this._Page.FindByName("fro_Popup_Bills");
                         if (pop_PopupmenuItem != null)
                             pop_PopupmenuItem.Dismiss();
+                    });
 
                         System.Threading.Tasks.Task<ZalvonoException> tmp_TaskResultLoad =
                             this._AppEngine.RunTimeData.BillFeatures.BillLoad(true, u_BillOpen.IDNum, false);
@@ -906,7 +910,6 @@ namespace GARVETRA.UI.WaiterViewModels.CategoryMenu
                         z_QuickSale_ItemAdd_BlinkColor(WaiterCategoryMenuCarouselViewModel.enm_QuickSale_Enter_Status.OK);
                         this.IsRunning = false;
                         return;
-                    });
                 }
                 catch (Exception ex)
                 {
@@ -933,6 +936,7 @@ namespace GARVETRA.UI.WaiterViewModels.CategoryMenu
                                 this.IsRunning = true;
 
                                 myEx = this._AppEngine.RunTimeData.BillFeatures.BillItemDelete(true, _AppEngine.RunTimeData.BillFeatures.BillOpenItemSelected);
+                                this.IsRunning = false;
                                 if (!myEx.Result)
                                     Device.BeginInvokeOnMainThread(async () => await this._Page.DisplayAlert("GARVETRA", myEx.Message, "OK"));
                                 else
