@@ -590,7 +590,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                     tmp_Err = this.AppEngine.WebServiceClient.SetBillOpenDoBankTerminal(tmp_BillOpenDoBankTerminal);
                     if (tmp_Err.Result == false)
                     {
-                        if (tmp_Err.ErrNumber == 2) { tmp_Err = await this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: true); }
+                        if (tmp_Err.ErrNumber == 2) { await this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: true); }
                         return tmp_Err;
                     }
                 }
@@ -892,7 +892,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 tmp_Err = this.AppEngine.WebServiceClient.GetBillOpen(BillOpen.IDNum, ref tmp_BillOpen);
                 if (tmp_Err.Result == false)
                 {
-                    if (tmp_Err.ErrNumber == 2) { tmp_Err = await this.AppEngine.CheckCommunication(u_CheckIsBusy, true); }
+                    if (tmp_Err.ErrNumber == 2) { await this.AppEngine.CheckCommunication(u_CheckIsBusy, true); }
                     if (tmp_Err.ErrNumber == 10)
                     {
                         if (this.AppEngine.AppConfigurationGARVETRA.CashRegisterWebServiceMode == AppConfiguration.AppConfigurationGARVETRA.enm_CashRegisterWebServiceMode.Menu_FoodDelivery)
@@ -1816,6 +1816,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
                             tmp_Err = this.BillItemAmountIncrease(this.BillOpen.Items[i], u_Amount);
                             if (tmp_Err.Result == false) { return tmp_Err; }
+                            break;
                         }
                     }
 
