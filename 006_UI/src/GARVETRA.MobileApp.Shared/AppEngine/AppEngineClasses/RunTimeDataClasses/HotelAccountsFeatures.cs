@@ -114,7 +114,10 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                     lock (prp_Items)
                     {
                         this.prp_Items.Clear();
-                        this.prp_Items = tmp_HotelAccounts;
+                        foreach (cls_HotelAccounts tmp_NewItem in tmp_HotelAccounts)
+                        {
+                            this.prp_Items.Add(tmp_NewItem);
+                        }
                     }
 
                     tmp_Res.Result = true;
@@ -155,12 +158,9 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                     return tmp_Res;
                 }
 
-                if (tmp_Ws_HotelAccounts?.data?.Length > 0)
-                {
-                    Items.Clear();
-                }
                 lock (Items)
                 {
+                    Items.Clear();
                     foreach (OBERONCashRegisterService.HotelAccount tmp_Item in tmp_Ws_HotelAccounts.data ?? Enumerable.Empty<OBERONCashRegisterService.HotelAccount>())
                     {
                         cls_HotelAccounts tmp_Item_HotelAccounts = new cls_HotelAccounts();
