@@ -112,7 +112,10 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 lock (prp_Items)
                 {
                     prp_Items.Clear();
-                    prp_Items = tmp_Result;
+                    foreach (cls_Language tmp_NewItem in tmp_Result)
+                    {
+                        prp_Items.Add(tmp_NewItem);
+                    }
                 }
 
                 tmp_Res.Result = true;
