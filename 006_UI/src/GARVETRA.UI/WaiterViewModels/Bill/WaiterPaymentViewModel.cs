@@ -538,6 +538,10 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
         private Task z_BillRegister()
         {
+            if (lc_BillRegisterInProgress == true)
+                return Task.CompletedTask;
+            lc_BillRegisterInProgress = true;
+
             return Task.Run(async () =>
             {
                 try
@@ -781,6 +785,8 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
                     Device.BeginInvokeOnMainThread(async () =>
                     {
+                        try
+                        {
                         if (await _Page.DisplayAlert("GARVETRA", string.Format(Resources.Language.AppResources.msg_BilRegister_NoFiscalBill_Question, u_PaymentType.Name), Resources.Language.AppResources.msgBox_Yes, Resources.Language.AppResources.msgBox_No) == false)
                             return;
 
@@ -820,6 +826,12 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                         IsRunning = false;
                         await _AppEngine.GARVETRANavigation.GoPage(AppNavigation.enm_GARVETRA_PageNumbers.Waiter_Tables, true);
                         return;
+                        }
+                        catch (Exception ex)
+                        {
+                            _AppEngine.TrackError(ex, TraceEventType.Error, 3, CONST_ClassName + " - z_BillRegister_InternelEvidence: " + ex.Message + ".");
+                            IsRunning = false;
+                        }
                     });
                 }
                 catch (Exception myEx)
@@ -871,6 +883,8 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
                     Device.BeginInvokeOnMainThread(async () =>
                     {
+                        try
+                        {
                         if (await _Page.DisplayAlert("GARVETRA", string.Format(Resources.Language.AppResources.msg_BilRegister_Hotel_Question, u_HotelAccount.Name), Resources.Language.AppResources.msgBox_Yes, Resources.Language.AppResources.msgBox_No) == false)
                             return;
 
@@ -911,6 +925,12 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                         IsRunning = false;
                         await _AppEngine.GARVETRANavigation.GoPage(AppNavigation.enm_GARVETRA_PageNumbers.Waiter_Tables, true);
                         return;
+                        }
+                        catch (Exception ex)
+                        {
+                            _AppEngine.TrackError(ex, TraceEventType.Error, 3, CONST_ClassName + " - z_BillRegister_HotelAccount: " + ex.Message + ".");
+                            IsRunning = false;
+                        }
                     });
                 }
                 catch (Exception myEx)
