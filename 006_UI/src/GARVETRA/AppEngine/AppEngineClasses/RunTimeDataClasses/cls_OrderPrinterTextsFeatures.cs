@@ -95,7 +95,8 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 lock (prp_Items)
                 {
                     prp_Items.Clear();
-                    prp_Items = l_Items;
+                    foreach (cls_OrderPrinterText l_Item in l_Items)
+                        prp_Items.Add(l_Item);
                 }
                 result.Result = true;
                 return result;
