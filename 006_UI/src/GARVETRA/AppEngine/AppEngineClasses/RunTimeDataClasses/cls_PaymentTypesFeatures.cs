@@ -134,7 +134,8 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 lock (prp_Items)
                 {
                     prp_Items.Clear();
-                    prp_Items = l_Items;
+                    foreach (cls_PaymentType l_NewItem in l_Items)
+                        prp_Items.Add(l_NewItem);
                 }
                 result.Result = true;
                 return result;
