@@ -180,6 +180,8 @@ namespace GARVETRA.UI.CustomerViewModels.CategoryMenu
                 {
                     return;
                 }
+                bool dialogQueued = false;
+                this.IsRunning = true;
                 try
                 {
                     
@@ -213,6 +215,7 @@ namespace GARVETRA.UI.CustomerViewModels.CategoryMenu
                     }
 
 
+                    dialogQueued = true;
                     Device.BeginInvokeOnMainThread(async () =>
                     {
                         //Ask question from user
@@ -221,6 +224,7 @@ namespace GARVETRA.UI.CustomerViewModels.CategoryMenu
                         {
                             if (await this._Page.DisplayAlert("GARVETRA", GARVETRA.Resources.Language.AppResources.msg_BillNew_CustomerQuestion, GARVETRA.Resources.Language.AppResources.msgBox_Yes, GARVETRA.Resources.Language.AppResources.msgBox_No) == false)
                             {
+                                this.IsRunning = false;
                                 return;
                             }
                             this.IsRunning = true;
@@ -258,6 +262,7 @@ namespace GARVETRA.UI.CustomerViewModels.CategoryMenu
                         }
                         catch (Exception myException)
                         {
+                            this.IsRunning = false;
                             _AppEngine.TrackError(myException, TraceEventType.Error, 3, string.Format("{0} - z_BillOpenCustomerNew Device.BeginInvokeOnMainThread: {1}", CONST_ClassName, myException.Message));
                         }
                     });
@@ -268,7 +273,10 @@ namespace GARVETRA.UI.CustomerViewModels.CategoryMenu
                 }
                 finally
                 {
-                    this.IsRunning = false;
+                    if (dialogQueued == false)
+                    {
+                        this.IsRunning = false;
+                    }
                 }
             });
         }
