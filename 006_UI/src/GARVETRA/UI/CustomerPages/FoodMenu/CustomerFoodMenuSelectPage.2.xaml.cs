@@ -62,9 +62,11 @@ namespace GARVETRA.UI.CustomerPages.FoodMenu
                 if ((this.table is not null || await OpenTableQuery.QueryAssignedTableForEmployeeAsync(employee) == Session.CurrentLoggedTable)
                 && employee is not null && this.viewModel.SelectedMenu is not null)
                 {
-                    await this.Navigation.PushModalAsync(new CustomerFoodSectionSelectPage(this.table, this.viewModel.SelectedMenu),true);
-                    Session.CurrentLoggedTable = this.viewModel.SelectedTable;
-                    Session.CurrentLoggedMenu = this.viewModel.SelectedMenu;
+                    var selectedTable = this.viewModel.SelectedTable;
+                    var selectedMenu = this.viewModel.SelectedMenu;
+                    await this.Navigation.PushModalAsync(new CustomerFoodSectionSelectPage(this.table, selectedMenu),true);
+                    Session.CurrentLoggedTable = selectedTable;
+                    Session.CurrentLoggedMenu = selectedMenu;
                     Session.CurrentLoggedUserName = null;
                     Session.CurrentLoggedTableAddress = null;
                 }
