@@ -506,6 +506,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
         {
             try
             {
+                base.OnPropertyChanged(name);
                 PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
             }
             catch (Exception ex)
