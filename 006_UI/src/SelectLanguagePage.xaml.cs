@@ -66,7 +66,7 @@ public partial class SelectLanguagePage : ContentPage
     {
         base.OnDisappearing();
         
-        Task_LanguageSelectEnded.SetResult(true);
+        Task_LanguageSelectEnded.TrySetResult(true);
     }
 
     protected override bool OnBackButtonPressed()
