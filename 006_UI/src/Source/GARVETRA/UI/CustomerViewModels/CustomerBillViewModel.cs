@@ -530,7 +530,7 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
                         this.IsRunning = true;
 
                         Task<ZalvonoException> tmp_TaskResultLoad = _AppEngine.RunTimeData.BillFeatures.BillLoad(true, _AppEngine.RunTimeData.BillFeatures.BillOpen.IDNum, true);
-                        tmp_TaskResultLoad.Wait();
+                        await tmp_TaskResultLoad;
                         if (!tmp_TaskResultLoad.Result.Result)
                         {   
                             if (tmp_TaskResultLoad.Result.ErrNumber == 10)  
@@ -564,9 +564,11 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
             {
                 return;
             }
+            IsRunning = true;
 
             await Task.Run(async () =>
             {
+                bool tmp_DialogShown = false;
                 try
                 {
                     IsRunning = true;
@@ -595,6 +597,7 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
                         return;
                     }
 
+                    tmp_DialogShown = true;
                     Device.BeginInvokeOnMainThread(async () =>
                     {
                         if (await _Page.DisplayAlert("GARVETRA", AppResources.msg_CustomerBillPage_AskBeforeOrder, AppResources.msgBox_Yes, AppResources.msgBox_No))
@@ -631,6 +634,7 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
                                 });
                             }
                         }
+                        IsRunning = false;
                     });
                     await Task.Delay(0);
                 }
@@ -640,7 +644,10 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
                 }
                 finally
                 {
-                    IsRunning = false;
+                    if (!tmp_DialogShown)
+                    {
+                        IsRunning = false;
+                    }
                 }
             });
         }
@@ -654,6 +661,7 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
                     return;
                 }
 
+                bool tmp_DialogShown = false;
                 try
                 {
                     ZalvonoException myEx = ZalvonoException.GetDefault();
@@ -677,6 +685,8 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
                         return;
                     }
 
+                    this.IsRunning = true;
+                    tmp_DialogShown = true;
                     Device.BeginInvokeOnMainThread(async () =>
                     {
                         if (await _Page.DisplayAlert("GARVETRA", AppResources.msg_BillNew_CustomerQuestion, AppResources.msgBox_Yes, AppResources.msgBox_No))
@@ -702,6 +712,7 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
 
                             this.IsRunning = false;
                         }
+                        this.IsRunning = false;
                     });
                 }
                 catch (Exception myException)
@@ -710,7 +721,10 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
                 }
                 finally
                 {
-                    IsRunning = false;
+                    if (!tmp_DialogShown)
+                    {
+                        IsRunning = false;
+                    }
                 }
             });
         }
