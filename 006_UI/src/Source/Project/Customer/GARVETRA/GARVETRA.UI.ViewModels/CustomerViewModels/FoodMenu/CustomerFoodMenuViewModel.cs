@@ -405,6 +405,8 @@ namespace GARVETRA.UI.CustomerViewModels.FoodMenu
 				{
 					return;
 				}
+				bool tmp_DialogQueued = false;
+				this.IsRunning = true;
 				try
 				{
 					ZalvonoException myEx = null;
@@ -427,12 +429,14 @@ namespace GARVETRA.UI.CustomerViewModels.FoodMenu
 						return;
 					}
 
+					tmp_DialogQueued = true;
 					Device.BeginInvokeOnMainThread(async () =>
 					{
 						bool tmp_Result = await this._Page.DisplayAlert("GARVETRA", GARVETRA.Resources.Language.AppResources.msg_BillNew_CustomerQuestion,
 							GARVETRA.Resources.Language.AppResources.msgBox_Yes, GARVETRA.Resources.Language.AppResources.msgBox_No);
 						if (!tmp_Result)
 						{
+							this.IsRunning = false;
 							return;
 						}
 
@@ -445,6 +449,7 @@ namespace GARVETRA.UI.CustomerViewModels.FoodMenu
 							myEx = this._AppEngine.RunTimeData.BillFeatures.BillNew(tmp_BillOpenDefinition.IDNum);
 							if (!myEx.Result)
 							{
+								this.IsRunning = false;
 								Device.BeginInvokeOnMainThread(async () => await this._Page.DisplayAlert("GARVETRA", myEx.Message, "OK"));
 								return;
 							}
@@ -459,7 +464,10 @@ namespace GARVETRA.UI.CustomerViewModels.FoodMenu
 				}
 				finally
 				{
-					this.IsRunning = false;
+					if (tmp_DialogQueued == false)
+					{
+						this.IsRunning = false;
+					}
 				}
 			});
 		}
