@@ -244,7 +244,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                     ZalvonoException myEx = ZalvonoException.GetDefault();
                     this.IsRunning = true;
 
-                    this.Specifications.Remove(u_OrderText);
+                    await Device.InvokeOnMainThreadAsync(() => this.Specifications.Remove(u_OrderText));
 
                     myEx = this._AppEngine.RunTimeData.StockCardsFeatures.StockCards_Update_Specifications(this._AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum_Stock, this._AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum, this.Specifications.ToArray());
                     if (!myEx.Result)
@@ -321,7 +321,7 @@ namespace GARVETRA.UI.WaiterViewModels.FoodMenu
                         }
                     }
 
-                    this.Specifications.Add(this.NewOrderText);
+                    await Device.InvokeOnMainThreadAsync(() => this.Specifications.Add(this.NewOrderText));
 
                     myEx = this._AppEngine.RunTimeData.StockCardsFeatures.StockCards_Update_Specifications(this._AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum_Stock, this._AppEngine.RunTimeData.StockCardsFeatures.StockCard_Selected.IDNum, this.Specifications.ToArray());
                     if (!myEx.Result)
