@@ -200,6 +200,7 @@ namespace GARVETRA.UI.NavigationViewModel
                     catch (Exception ex)
                     {
                         this._AppEngine.TrackError(ex, TraceEventType.Error, 3, $"{CONST_ClassName} - InitializeCommands - OpenSettingCommand: {ex.Message}.");
+                        this.IsRunning = false;
                     }
                 });
                 this.LoginCommand = new Command(async () =>
