@@ -175,11 +175,13 @@ namespace GARVETRA.UI.SettingViewModels
                             catch (System.Exception Ex)
                             {
                                 _AppEngine.TrackError(Ex, TraceEventType.Error, 3, String.Format("{0} - SendLog: {1}.", CONST_ClassName, Ex.Message));
+                                Device.BeginInvokeOnMainThread(async () => { await _Page.DisplayAlert(AppResources.msg_Title_UploadLogs, Ex.Message, "OK"); });
                                 return;
                             }
 
                             finally
                             {
+                                IsRunning = false;
                                 if (fileStream != null)
                                 {
                                     fileStream.Dispose();
