@@ -19,14 +19,8 @@ using GARVETRA.UI.WaiterViewModels.People;
 using GARVETRA.UI.WaiterViewModels.FoodMenu;
 using GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class WaiterFoodMenuPage : ContentPage, IDisposable
 {
-    public WaiterFoodMenuPage()
-    {
-        InitializeComponent();
-    }
-
     private DataTemplate CreateFoodMenuItemTemplate()
     {
         return new DataTemplate(() =>
