@@ -21,6 +21,9 @@ namespace GARVETRA.UI.WaiterPages.Tables
     {
         protected override void OnDisappearing()
         {
+            if (Navigation.NavigationStack.Contains(this) || Navigation.ModalStack.Contains(this))
+                return;
+
             popupLoading.Show();
 
             BindingContext = null;
