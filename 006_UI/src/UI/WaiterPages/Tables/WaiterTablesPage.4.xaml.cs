@@ -61,7 +61,9 @@ public partial class WaiterTablesPage : ContentPage, IDisposable
                             );
 
 
-        WaiterTablesPageVM viewModel = (WaiterTablesPageVM)this.BindingContext;
+        WaiterTablesPageVM viewModel = this.BindingContext as WaiterTablesPageVM;
+        if (viewModel == null)
+            return;
         viewModel.Basic_ToSales_BillPopup_Permission = Basic_ToSales_BillPopup_Permission.Result == PermissionStatus.Granted;
         viewModel.DigitalMenu_AllTables_btn_Permission = DigitalMenu_AllTables_btn_Permission.Result == PermissionStatus.Granted;
         viewModel.DigitalMenu_SearchTable_btn_Permission = DigitalMenu_SearchTable_btn_Permission.Result == PermissionStatus.Granted;
