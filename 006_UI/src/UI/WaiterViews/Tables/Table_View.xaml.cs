@@ -50,6 +50,8 @@ namespace GARVETRA.UI.WaiterViews.Tables
                 {
                     Device.BeginInvokeOnMainThread(async () =>
                     {
+                        if (disposedValue || fro_ListView_Tables == null)
+                            return;
                         fro_ListView_Tables.ItemsSource = _AppEngine.RunTimeData.WaiterTablesFeatures.GetTables(Zone);
                         await Task.Delay(0);
                     });
