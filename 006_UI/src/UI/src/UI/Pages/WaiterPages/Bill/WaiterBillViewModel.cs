@@ -887,7 +887,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                         IsRunning = true;
 
                         Task<ZalvonoException> tmp_TaskResultLoad = _AppEngine.RunTimeData.BillFeatures.BillLoad(true, _AppEngine.RunTimeData.BillFeatures.BillOpen.IDNum, true);
-                        tmp_TaskResultLoad.Wait();
+                        await tmp_TaskResultLoad;
                         if (tmp_TaskResultLoad.Result.Result == false)  // načítanie Billu
                         {
                             if (tmp_TaskResultLoad.Result.ErrNumber == 10)
@@ -991,6 +991,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
         private async Task z_BillOpenSendOrder()
         {
             if(IsRunning) return;
+            IsRunning = true;
 
             await Task.Run(async () =>
             {
