@@ -340,7 +340,7 @@ namespace GARVETRA.AppEngine.Communication
 
                 urf_CompanySettings.AccountingPeriod = new AccountingPeriod();
                 urf_CompanySettings.AccountingPeriod.DateBegin = string.Format("01.01.{0}", DateTime.Now.Year);
-                urf_CompanySettings.AccountingPeriod.DateBegin = string.Format("31.12.{0}", DateTime.Now.Year);
+                urf_CompanySettings.AccountingPeriod.DateEnd = string.Format("31.12.{0}", DateTime.Now.Year);
                 urf_CompanySettings.AccountingPeriod.Name = DateTime.Now.Year.ToString();
                 urf_CompanySettings.CashRegisterPriceLevel = 1;
                 urf_CompanySettings.VATRateLower = 10;
@@ -744,6 +744,7 @@ namespace GARVETRA.AppEngine.Communication
                 for (int i = 0; i < z_BillOpenItemList.Count; i++)
                 {
                     z_Total += z_BillOpenItemList[i].PriceWithVAT;
+                    if (i < z_BillOpen.Items.Length) { continue; }
                     z_BillOpenItemList[i].IDNum = lc_NewIDNumBillItem;
                     lc_NewIDNumBillItem++;
                     if (u_PrintOrder) { z_BillOpenItemList[i].PrinterOrderFlag = 1; }
@@ -801,6 +802,7 @@ namespace GARVETRA.AppEngine.Communication
                 z_BillOpenItemList.Add(u_BillOpenItem);
 
                 lc_BillOpenList[z_BillOpenIndex].Items = z_BillOpenItemList.ToArray();
+                z_CalculatePriceTotal(lc_BillOpenList[z_BillOpenIndex]);
 
 
                 z_Return.ExceptionData = u_BillOpenItem.IDNum.ToString();
