@@ -1,4 +1,4 @@
-// Stands in for Android.Content (Mono.Android): Context (activities, bound services, resources), Intent, ComponentName, IServiceConnection and their enums, PackageManager, Res.Configuration / Resources.
+// Stands in for Android.Content (Mono.Android): Context (activities, bound services, resources), Intent, ComponentName, IServiceConnection and their enums, PackageManager, Res.Configuration / Resources, Util.DisplayMetrics.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -184,6 +184,21 @@ namespace Android.Content.Res
             this.Configuration = u_Configuration;
         }
 
-        public Configuration Configuration { get; }
+        public Configuration Configuration { get; private set; }
+
+        public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
+
+        public void UpdateConfiguration(Configuration config, Android.Util.DisplayMetrics metrics)
+        {
+            this.Configuration = config;
+        }
+    }
+}
+
+namespace Android.Util
+{
+    /// <summary>The screen's metrics; the stand-in has no screen, so it holds none.</summary>
+    public sealed class DisplayMetrics : Java.Lang.Object
+    {
     }
 }

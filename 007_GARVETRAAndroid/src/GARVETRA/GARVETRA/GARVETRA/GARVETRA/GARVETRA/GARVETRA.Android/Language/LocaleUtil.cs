@@ -13,6 +13,7 @@ namespace GARVETRA.Droid.Language
             config.SetLocale(locale);
             config.SetLayoutDirection(locale);
             context.CreateConfigurationContext(config);
+            context.Resources.UpdateConfiguration(config, context.Resources.DisplayMetrics);
         }
     }
 }
