@@ -50,7 +50,6 @@ namespace GARVETRA.Droid
         async Task SimulateStartup()
         {
             await Task.Delay(0);
-            StartActivity(new Intent(Application.Context, typeof(MainActivity)));
         }
     }
 }
