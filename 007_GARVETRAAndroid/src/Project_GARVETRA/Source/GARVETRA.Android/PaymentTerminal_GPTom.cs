@@ -95,7 +95,7 @@ namespace GARVETRA.Droid.Extensions.PaymentTerminal
             }
             finally
             {
-                if (l_Resp.Exception != null)
+                if (l_Resp.Exception != null && !l_Resp.IsConnected)
                 {
                     z_Disconnect();
                 }
