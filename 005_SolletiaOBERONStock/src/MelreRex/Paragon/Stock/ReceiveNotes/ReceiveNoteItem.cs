@@ -169,6 +169,7 @@ namespace Solletia.OBERON.Stock.ReceiveNotes
                     return zalvonoException;
                 }
                 zalvonoException = serialNumberItem.FromDataBar(u_Barcode);
+                if (zalvonoException.Result != true) return zalvonoException;
                 serialNumberItem.Amount = Decimal.One;
                 serialNumberItem.Unit = this.StockCard.Unit;
                 this.SerialNumbers.Add(serialNumberItem);
