@@ -65,7 +65,7 @@ namespace Xamarin.Forms
 
         public static Task InvokeOnMainThreadAsync(Action action)
         {
-            return InvokeOnMainThreadAsync<object>(() => { action(); return null; });
+            return InvokeOnMainThreadAsync<object>(() => { action(); return (object)null; });
         }
 
         public static Task<T> InvokeOnMainThreadAsync<T>(Func<T> func)

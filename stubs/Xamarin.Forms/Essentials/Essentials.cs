@@ -25,7 +25,7 @@ namespace Xamarin.Essentials
 
         public static Task InvokeOnMainThreadAsync(Action action)
         {
-            return InvokeOnMainThreadAsync<object>(() => { action(); return null; });
+            return InvokeOnMainThreadAsync<object>(() => { action(); return (object)null; });
         }
 
         public static Task<T> InvokeOnMainThreadAsync<T>(Func<T> func)
