@@ -272,7 +272,7 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
 
                     // refresh bill
                     var tmp_TaskResultLoad = _AppEngine.RunTimeData.BillFeatures.BillLoad(true, _AppEngine.RunTimeData.BillFeatures.BillOpen.IDNum, u_IgnoreValidation: true);
-                    tmp_TaskResultLoad.Wait();
+                    await tmp_TaskResultLoad;
                     if (!tmp_TaskResultLoad.Result.Result)
                     {
                         if (tmp_TaskResultLoad.Result.ErrNumber == 10)
