@@ -58,6 +58,11 @@ namespace GARVETRA.Tests
             Assert.Equal(8.64m, lc_Item.Price_WithVAT);
             Assert.Equal(10m, lc_Item.Discount);
 
+            // a package of 3 whole pieces: 4 pieces become 6, 14.40 before discount
+            lc_Item.UnitOtherSET(new DocumentItemUnitInfo { Name = "bal", Coeficient = 3, OnlyIntegerAmount = true }, true);
+            Assert.Equal(6m, lc_Item.Amount_Unit);
+            Assert.Equal(14.40m, lc_Item.Price_WithVAT_WithoutDiscount);
+
             Assert.Throws<ZalvonoException>(() => lc_Item.PriceSET(1m, "kg", DocumentItem.enm_Price_UserInput_VATMode.set_price_WithVAT));
         }
 

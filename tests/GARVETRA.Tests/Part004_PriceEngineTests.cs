@@ -65,6 +65,11 @@ namespace GARVETRA.Tests
             Assert.Equal(new[] { 2.40m, 2.10m, 2.16m, 1.89m }, lc_PriceEngine.Prices.ConvertAll(u_Price => u_Price.Price));
             Assert.Equal(3, lc_PriceEngine.GetDefaultPriceIndex());
 
+            // a document at 10 % VAT: 2.00 without VAT is 2.20, less 10 % = 1.98
+            lc_PriceEngine = z_PriceEngine(10);
+            lc_PriceEngine.SetOutputMode(DocumentItem.enm_Price_UserInput_VATMode.set_price_WithVAT, 10, CONST_Piece);
+            Assert.Equal(1.98m, lc_PriceEngine.Prices[2].Price);
+
             // a package of 6 pieces
             lc_PriceEngine = z_PriceEngine(0);
             lc_PriceEngine.SetOutputMode(DocumentItem.enm_Price_UserInput_VATMode.set_price_WithVAT, 20, new DocumentItemUnitInfo { Name = "bal", Coeficient = 6 });

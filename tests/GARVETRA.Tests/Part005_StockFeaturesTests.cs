@@ -30,6 +30,8 @@ namespace GARVETRA.Tests
             WeightCode lc_WeightCode = new WeightCode();
             Assert.Equal(1.25m, lc_WeightCode.SetAmount_FromWeightCode(1250, "kg"));
             Assert.Equal(1250m, lc_WeightCode.SetAmount_FromWeightCode(1250, "g"));
+            // -1: no weight known, one piece
+            Assert.Equal(1m, lc_WeightCode.SetAmount_FromWeightCode(-1, "kg"));
         }
 
         [Fact]
@@ -71,6 +73,12 @@ namespace GARVETRA.Tests
             Barcode lc_BadDate = new Barcode("0109501101530003" + "11241315" + "21SN7");
             Assert.True(BarcodeDecode.DecodeMainType(lc_BadDate, false).Result);
             Assert.False(new SerialNumberItem().FromDataBar(lc_BadDate).Result);
+            // a card with serial numbers refuses the code and keeps no serial number
+            StockCard lc_SerialCard = Part005_Data.NewStockCard(lc_AppConfiguration);
+            lc_SerialCard.SerialNumbersMode = StockCard.enm_StockCard_SerialNumbers_Mode.SerialNumber;
+            ReleaseNoteItem lc_SerialItem = new ReleaseNoteItem(lc_AppConfiguration) { StockCard = lc_SerialCard };
+            Assert.False(lc_SerialItem.FromDataBar(lc_BadDate).Result);
+            Assert.Empty(lc_SerialItem.SerialNumbers);
         }
 
         [Fact]
