@@ -196,8 +196,14 @@ namespace GARVETRA.Tests.App
             using (TestPhone lc_Phone = Waiter())
             {
                 Order(lc_Phone, "5", "Soups", "Garlic soup");
-                SendOrder(lc_Phone);
+                // two quick taps on Send order send the order once
+                Element lc_Send = lc_Phone.Find("Send order");
+                Host.Tap(lc_Send);
+                Host.Tap(lc_Send);
+                lc_Phone.WaitFor(() => Tab(lc_Phone) is WaiterTablesPage && lc_Phone.Bill.Items.All(x => x.IDNum != 0), 60, "the order sent");
+                lc_Phone.Settle();
                 TapTable(lc_Phone, "5");
+                Assert.Equal("Garlic soup 1 3.20", Items(lc_Phone));
 
                 // Change table: the tables page asks for the table, the bill moves there with its items.
                 Menu(lc_Phone, "Change table");
