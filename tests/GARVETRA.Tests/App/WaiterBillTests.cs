@@ -228,6 +228,18 @@ namespace GARVETRA.Tests.App
                 // Merge items: the same meals at the same price become one item.
                 Menu(lc_Phone, "Merge items");
                 lc_Phone.WaitFor(() => Items(lc_Phone) == "Garlic soup 2 6.40", 30, "the items merged");
+
+                // Ordered with merging off, a meal stays two items; with merging on, one more meal adds to one of them.
+                lc_Phone.Engine.AppConfigurationGARVETRA.UserSettings.Waiter_MergeItems = false;
+                lc_Phone.TapTab("Tables");
+                Order(lc_Phone, "5", "Soups", "Garlic soup", "Garlic soup");
+                lc_Phone.Engine.AppConfigurationGARVETRA.UserSettings.Waiter_MergeItems = true;
+                lc_Phone.TapTab("Categories");
+                lc_Phone.Tap("Soups");
+                lc_Phone.WaitFor(() => Tab(lc_Phone) is WaiterFoodMenuPage && lc_Phone.Shows("Garlic soup"), 20, "the food menu");
+                lc_Phone.Tap("Garlic soup");
+                lc_Phone.WaitFor(() => lc_Phone.Bill.Items.Sum(x => x.ItemValues.Amount_Unit) == 3, 20, "the third soup");
+                Assert.Equal("Garlic soup 1 3.20; Garlic soup 2 6.40", Items(lc_Phone));
             }
         }
 
