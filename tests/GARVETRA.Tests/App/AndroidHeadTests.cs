@@ -12,7 +12,7 @@ using Xunit;
 namespace GARVETRA.Tests.App
 {
     /// <summary>
-    /// Issue 11: the Android head's platform services as MainActivity joins them (registered by their [assembly: Dependency]
+    /// The Android head's platform services as MainActivity joins them (registered by their [assembly: Dependency]
     /// attributes and resolved the way the app resolves them): the GP tom card terminal against the stand-in GP tom app, and
     /// the toast.
     /// </summary>

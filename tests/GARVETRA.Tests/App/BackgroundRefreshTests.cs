@@ -12,8 +12,8 @@ using Xunit;
 namespace GARVETRA.Tests.App
 {
     /// <summary>
-    /// Issue 13: the engine's background worker (one job a tick, each on its interval) and sleep / resume, against the
-    /// server stand-in where another waiter works too, and the offline / online notice while the server is away (issue 23).
+    /// The engine's background worker (one job a tick, each on its interval) and sleep / resume, against the
+    /// server stand-in where another waiter works too, and the offline / online notice while the server is away.
     /// A step is driven by letting the job's interval pass and the worker's own timer tick on the phone's UI queue.
     /// </summary>
     [Collection(TestPhone.Collection)]

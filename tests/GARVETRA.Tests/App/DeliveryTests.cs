@@ -20,7 +20,7 @@ using WsBillOpen = OBERONCashRegisterService.BillOpen;
 namespace GARVETRA.Tests.App
 {
     /// <summary>
-    /// Issue 17: the delivery jobs — company info and opening hours, order info, ordering and the checkout (delivery rate,
+    /// The delivery jobs — company info and opening hours, order info, ordering and the checkout (delivery rate,
     /// preview, person data, payment, sending the order) — in the demo mode Menu_FoodDelivery and against the server
     /// stand-in in that mode (hosted here on 127.0.0.1, a free port).
     /// </summary>

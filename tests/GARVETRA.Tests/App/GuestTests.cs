@@ -23,7 +23,7 @@ using WsBillOpen = OBERONCashRegisterService.BillOpen;
 namespace GARVETRA.Tests.App
 {
     /// <summary>
-    /// Issue 16: the guest's jobs — the start page and the table's QR code, company info and calling the waiter, the menu,
+    /// The guest's jobs — the start page and the table's QR code, company info and calling the waiter, the menu,
     /// the bill and the payment — on a fresh phone against the server stand-in (hosted here on 127.0.0.1, a free port) and
     /// in the demo mode Menu_ReadOnly.
     /// </summary>

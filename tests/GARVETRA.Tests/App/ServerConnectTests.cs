@@ -18,7 +18,7 @@ using Xunit;
 namespace GARVETRA.Tests.App
 {
     /// <summary>
-    /// Issue 12: the app's real client (WebServiceClientOBERON) against the OBERON server stand-in, hosted here on
+    /// The app's real client (WebServiceClientOBERON) against the OBERON server stand-in, hosted here on
     /// 127.0.0.1 at a free port, reached the way a user reaches it: the web-service settings page and its login QR code.
     /// </summary>
     [Collection(TestPhone.Collection)]

@@ -25,7 +25,7 @@ using Xunit;
 namespace GARVETRA.Tests.App
 {
     /// <summary>
-    /// Issue 18: the settings jobs, the way a user reaches them (start page → settings icon → main settings → a settings page).
+    /// The settings jobs, the way a user reaches them (start page → settings icon → main settings → a settings page).
     /// </summary>
     [Collection(TestPhone.Collection)]
     public class SettingsTests

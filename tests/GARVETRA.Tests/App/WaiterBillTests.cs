@@ -17,7 +17,7 @@ using Xunit;
 namespace GARVETRA.Tests.App
 {
     /// <summary>
-    /// Issue 15: the waiter's bill, its split and its payment, tried behind the licence check: log in, see the refusal,
+    /// The waiter's bill, its split and its payment, tried behind the licence check: log in, see the refusal,
     /// open the waiter's pages as the login does on success, order on a table from the food menu, then the bill tab.
     /// </summary>
     [Collection(TestPhone.Collection)]

@@ -15,7 +15,7 @@ using Xunit;
 namespace GARVETRA.Tests.App
 {
     /// <summary>
-    /// Issue 13: the waiter's PIN login — keypad, loading screen, data load, then the licence check, which refuses here.
+    /// The waiter's PIN login — keypad, loading screen, data load, then the licence check, which refuses here.
     /// </summary>
     [Collection(TestPhone.Collection)]
     public class WaiterLoginTests

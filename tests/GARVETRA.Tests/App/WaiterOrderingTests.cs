@@ -15,7 +15,7 @@ using Xunit;
 namespace GARVETRA.Tests.App
 {
     /// <summary>
-    /// Issue 14: the waiter's ordering — categories and quick sale, food menu, search, side dishes, item detail and
+    /// The waiter's ordering — categories and quick sale, food menu, search, side dishes, item detail and
     /// allergens, order texts, specifications — tried behind the licence check: log in, see the refusal, open the
     /// waiter's pages as the login does on success, tap a free table (a new bill, the categories tab).
     /// </summary>

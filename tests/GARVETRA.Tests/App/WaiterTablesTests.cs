@@ -15,7 +15,7 @@ using Xunit;
 namespace GARVETRA.Tests.App
 {
     /// <summary>
-    /// Issue 13: the waiter's tables (WaiterTabbedPage → WaiterTablesPage, Table_View), tried behind the licence check:
+    /// The waiter's tables (WaiterTabbedPage → WaiterTablesPage, Table_View), tried behind the licence check:
     /// the test logs in, sees the licence refusal, then opens the waiter's pages the way the login does on success.
     /// </summary>
     [Collection(TestPhone.Collection)]
