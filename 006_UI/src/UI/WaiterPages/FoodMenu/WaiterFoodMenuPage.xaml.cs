@@ -1,237 +1,168 @@
-using System;
-using System.Windows.Input;
-using GARVETRA.Helpers.DataTemplateSelectors;
-using GARVETRA.Helpers.Language;
-using GARVETRA.Helpers.UIShowToast;
-using GARVETRA.UI.WaiterViewModels.FoodMenu;
-using Syncfusion.SfListView.XForms;
-using Syncfusion.XForms.PopupLayout;
-using Xamarin.Forms;
-using Xamarin.Forms.Shapes;
-using Xamarin.Forms.Xaml;
-
 namespace GARVETRA.UI.WaiterPages.FoodMenu
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
+    using System;
+    using System.Collections.ObjectModel;
+    using System.Diagnostics;
+    using System.Threading.Tasks;
+    using Xamarin.Forms;
+    using AppEngine;
+    using AppEngine.AppEngineClasses.RunTimeDataClasses;
+    using static AppEngine.AppNavigation;
+    using Syncfusion.XForms.PopupLayout;
+    using UI.WaiterViewModels.FoodMenu;
+
+
+    [Xamarin.Forms.Xaml.XamlCompilation(Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class WaiterFoodMenuPage : ContentPage, IDisposable
     {
-        private WaiterFoodMenuPage WaiterFoodMenu;
-        private CollectionView fro_CollectionView_StockCards;
-        private SearchBar fro_SearchBar_StockCards;
-        private SfPopupLayout fro_Popup_Items_LongPress;
+        private const string CONST_ClassName = "WaiterFoodMenuPage";
+        private WaiterFoodMenuViewModel _WaiterFoodMenuViewModel;
+        private AppEngine _AppEngine;
+        private bool disposedValue = false;
 
-        public WaiterFoodMenuPage()
+        public WaiterFoodMenuPage(AppEngine u_AppEngine)
         {
-            InitializeComponent();
+            try
+            {
+                InitializeComponent();
+
+                _AppEngine = u_AppEngine;
+                _WaiterFoodMenuViewModel = new WaiterFoodMenuViewModel(this, _AppEngine);
+                BindingContext = _WaiterFoodMenuViewModel;
+
+                _AppEngine.GARVETRANavigation.UserAction += eh_UserActions;
+
+                fro_CollectionView_StockCards.ItemsSource = _AppEngine.RunTimeData.MenuCategoriesFeatures.Items[0].Items;
+
+            }
+            catch (Exception e)
+            {
+                _AppEngine.TrackError(e, TraceEventType.Error, 3, string.Format("{0} - Constructor: {1}.", CONST_ClassName, e.Message), true);
+            }
         }
 
-        private void InitializeComponent()
+        private void eh_UserActions(cls_UserActionEventArgs u_UserActionEventArgs)
         {
-            var defaultTemplate = new DataTemplate(LoadDefaultTemplate);
-            var noImagesTemplate = new DataTemplate(LoadNoImagesTemplate);
-            var itemsTemplateSelector = new WaiterFoodMenuSelector
+            try
             {
-                DefaultTemplate = defaultTemplate,
-                NoImagesTemplate = noImagesTemplate
-            };
-            Resources = new ResourceDictionary
-            {
-                { "DefaultTemplate", defaultTemplate },
-                { "NoImagesTemplate", noImagesTemplate },
-                { "WaiterFoodMenuItemsTemplateSelector", itemsTemplateSelector }
-            };
+                if (u_UserActionEventArgs.UserAction == cls_UserActionEventArgs.enm_UserAction.SelectMenuCategories)
+                {
+                    Device.BeginInvokeOnMainThread(async () =>
+                    {
+                        int t_SelectedCategorieIndex = _AppEngine.RunTimeData.MenuCategoriesFeatures.Items.IndexOf(_AppEngine.RunTimeData.MenuCategoriesFeatures.SelectedCategory);
+                        if (t_SelectedCategorieIndex >= 0)
+                        {
+                            fro_CollectionView_StockCards.ItemsSource = _AppEngine.RunTimeData.MenuCategoriesFeatures.Items[t_SelectedCategorieIndex].Items;
+                            _WaiterFoodMenuViewModel.OnPropertyChanged("ActiveCategoryName");
+                            _WaiterFoodMenuViewModel.OnPropertyChanged("ActiveCategoryColor");
+                            _WaiterFoodMenuViewModel.OnPropertyChanged("Enable_CategoryBrush");
+                        }
 
-            WaiterFoodMenu = this;
-            NavigationPage.SetHasNavigationBar(this, false);
-            Style = (Style)FindStaticResource("ContentPageTheme");
-
-            var mainGrid = new Grid
-            {
-                HorizontalOptions = LayoutOptions.FillAndExpand,
-                RowSpacing = 10
-            };
-            mainGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-            mainGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-            mainGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
-
-            // Toolbar
-            var toolbarGrid = new Grid
-            {
-                Style = (Style)FindStaticResource("GridPlatform")
-            };
-            Grid.SetRow(toolbarGrid, 0);
-            toolbarGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
-            toolbarGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
-            toolbarGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
-            toolbarGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
-
-            var backGrid = new Grid
-            {
-                VerticalOptions = LayoutOptions.Start
-            };
-            Grid.SetRow(backGrid, 0);
-            Grid.SetColumn(backGrid, 0);
-            backGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
-            backGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
-            backGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
-
-            var backTap = new TapGestureRecognizer();
-            backTap.SetBinding(TapGestureRecognizer.CommandProperty, nameof(WaiterFoodMenuViewModel.BackCommand));
-            backGrid.GestureRecognizers.Add(backTap);
-
-            var backArrowLabel = new Label
-            {
-                Text = "1",
-                FontFamily = "ZalvonoCommonFont",
-                Style = (Style)FindStaticResource("LabelArrowToolbarStyle")
-            };
-            backGrid.Children.Add(backArrowLabel);
-
-            var menuLabel = new Label
-            {
-                HorizontalOptions = LayoutOptions.Start,
-                VerticalOptions = LayoutOptions.Center,
-                Style = (Style)FindStaticResource("LabelToolbarStyle")
-            };
-            Grid.SetRow(menuLabel, 0);
-            Grid.SetColumn(menuLabel, 1);
-            menuLabel.SetBinding(Label.TextProperty, ((IMarkupExtension<BindingBase>)new TranslateExtension { Text = "lbl_Menu" }).ProvideValue(null));
-            backGrid.Children.Add(menuLabel);
-            toolbarGrid.Children.Add(backGrid);
-
-            var categoryGrid = new Grid
-            {
-                VerticalOptions = LayoutOptions.EndAndExpand,
-                Padding = new Thickness(0, 0, 5, 0)
-            };
-            Grid.SetRow(categoryGrid, 0);
-            Grid.SetColumn(categoryGrid, 1);
-            categoryGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
-            categoryGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
-
-            var categoryNameLabel = new Label
-            {
-                HorizontalOptions = LayoutOptions.EndAndExpand,
-                VerticalOptions = LayoutOptions.Center,
-                Style = (Style)FindStaticResource("LabelToolbarStyle")
-            };
-            Grid.SetRow(categoryNameLabel, 0);
-            Grid.SetColumn(categoryNameLabel, 0);
-            categoryNameLabel.SetBinding(Label.TextProperty, nameof(WaiterFoodMenuViewModel.ActiveCategoryName));
-            categoryGrid.Children.Add(categoryNameLabel);
-            toolbarGrid.Children.Add(categoryGrid);
-
-            var categoryEllipse = new Ellipse
-            {
-                HorizontalOptions = LayoutOptions.EndAndExpand,
-                VerticalOptions = LayoutOptions.Center,
-                Style = (Style)FindStaticResource("EllipseStyle"),
-                Margin = new Thickness(0, 0, 5, 0)
-            };
-            Grid.SetRow(categoryEllipse, 0);
-            Grid.SetColumn(categoryEllipse, 2);
-            categoryEllipse.SetBinding(Shape.FillProperty, nameof(WaiterFoodMenuViewModel.ActiveCategoryColor));
-            categoryEllipse.SetBinding(VisualElement.IsVisibleProperty, nameof(WaiterFoodMenuViewModel.Enable_CategoryBrush));
-            toolbarGrid.Children.Add(categoryEllipse);
-            mainGrid.Children.Add(toolbarGrid);
-
-            // Active bill
-            var billGrid = new Grid
-            {
-                Padding = new Thickness(0, 0, 10, 0)
-            };
-            Grid.SetRow(billGrid, 1);
-            billGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
-            billGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
-
-            var billNameLabel = new Label
-            {
-                HorizontalOptions = LayoutOptions.Start,
-                VerticalOptions = LayoutOptions.Center,
-                FontSize = 20,
-                Padding = new Thickness(10, 0, 0, 0)
-            };
-            Grid.SetColumn(billNameLabel, 0);
-            billNameLabel.SetBinding(Label.TextProperty, nameof(WaiterFoodMenuViewModel.ActiveBillName));
-            billNameLabel.SetAppThemeColor(Label.TextColorProperty, Color.Black, Color.White);
-            billGrid.Children.Add(billNameLabel);
-            mainGrid.Children.Add(billGrid);
-
-            // Items
-            fro_SearchBar_StockCards = new SearchBar
-            {
-                Placeholder = "Vyhľadávanie",
-                PlaceholderColor = Color.White,
-                TextColor = Color.Gray,
-                Keyboard = Keyboard.Text
-            };
-            fro_SearchBar_StockCards.TextChanged += fro_SearchBar_StockCards_TextChanged;
-
-            var headerGrid = new Grid
-            {
-                BackgroundColor = Color.FromHex("#404040")
-            };
-            headerGrid.Children.Add(fro_SearchBar_StockCards);
-
-            fro_CollectionView_StockCards = new CollectionView
-            {
-                VerticalOptions = LayoutOptions.FillAndExpand,
-                HorizontalOptions = LayoutOptions.FillAndExpand,
-                SelectionMode = SelectionMode.None,
-                ItemTemplate = itemsTemplateSelector,
-                ItemsLayout = new GridItemsLayout(ItemsLayoutOrientation.Vertical) { Span = 2 },
-                Header = headerGrid
-            };
-            Grid.SetRow(fro_CollectionView_StockCards, 2);
-            fro_CollectionView_StockCards.SetAppThemeColor(VisualElement.BackgroundColorProperty, Color.FromHex("#d9d9d9"), Color.Black);
-            mainGrid.Children.Add(fro_CollectionView_StockCards);
-
-            // Long press popup
-            var popupView = new PopupView
-            {
-                HeightRequest = 450,
-                ShowFooter = false,
-                ShowHeader = false,
-                ContentTemplate = new DataTemplate(LoadItemLongPressTemplate)
-            };
-            popupView.SetAppThemeColor(VisualElement.BackgroundColorProperty, Color.White, Color.Black);
-
-            fro_Popup_Items_LongPress = new SfPopupLayout
-            {
-                HorizontalOptions = LayoutOptions.Center,
-                VerticalOptions = LayoutOptions.Center,
-                PopupView = popupView
-            };
-            Grid.SetRow(fro_Popup_Items_LongPress, 2);
-            fro_Popup_Items_LongPress.SetAppThemeColor(VisualElement.BackgroundColorProperty, Color.White, Color.Black);
-            mainGrid.Children.Add(fro_Popup_Items_LongPress);
-
-            Content = mainGrid;
-        }
-
-        private object FindStaticResource(string key)
-        {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-            {
-                return value;
+                        await Task.Delay(0);
+                    });
+                }
             }
-            if (Application.Current != null && Application.Current.Resources.TryGetValue(key, out value))
+            catch (Exception e)
             {
-                return value;
+                _AppEngine.TrackError(e, TraceEventType.Error, 3, string.Format("{0} - eh_UserActions: {1}.", CONST_ClassName, e.Message), true);
             }
-            return null;
         }
 
         private void fro_SearchBar_StockCards_TextChanged(object sender, TextChangedEventArgs e)
         {
-            if (BindingContext is WaiterFoodMenuViewModel bindingContext)
+            try
             {
-                bindingContext.SearchCommand.Execute(e.NewTextValue);
+                if (e.NewTextValue.Length >= 3)
+                {
+                    ObservableCollection<cls_StockCard> t_StockCards = new ObservableCollection<cls_StockCard>();
+                    _AppEngine.RunTimeData.MenuCategoriesFeatures.GetStockCards_FullText(e.NewTextValue, ref t_StockCards);
+                    fro_CollectionView_StockCards.ItemsSource = t_StockCards;
+                }
+
+                if (e.NewTextValue.Length <= 2)
+                {
+                    int t_SelectedCategorieIndex = _AppEngine.RunTimeData.MenuCategoriesFeatures.Items.IndexOf(_AppEngine.RunTimeData.MenuCategoriesFeatures.SelectedCategory);
+                    if (t_SelectedCategorieIndex >= 0)
+                    {
+                        fro_CollectionView_StockCards.ItemsSource = _AppEngine.RunTimeData.MenuCategoriesFeatures.Items[t_SelectedCategorieIndex].Items;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - fro_SearchBar_StockCards_TextChanged: {1}.", CONST_ClassName, ex.Message), true);
             }
         }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+
+            try
+            {
+                _WaiterFoodMenuViewModel.RefreshUI();
+            }
+            catch (Exception e)
+            {
+                _AppEngine.TrackError(e, TraceEventType.Error, 3, string.Format("{0} - OnAppearing: {1}.", CONST_ClassName, e.Message), true);
+            }
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+
+            try
+            {
+                if (_AppEngine.GARVETRANavigation.PreviousPage != enm_GARVETRA_TabbedPageNumbers.Waiter_eMenu)
+                {
+                    _AppEngine.GARVETRANavigation.PreviousPage = enm_GARVETRA_TabbedPageNumbers.Waiter_eMenu;
+                }
+            }
+            catch (Exception)
+            { 
+                
+            }            
+        }
+
+        protected override bool OnBackButtonPressed()
+        {
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                await _WaiterFoodMenuViewModel.GoBack();
+            });
+
+            return true;
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (!disposedValue)
+            {
+                try
+                {
+                    if (disposing)
+                    {
+                        _WaiterFoodMenuViewModel.Dispose();
+                        fro_Popup_Items_LongPress = null;
+                    }
+
+                    _AppEngine.GARVETRANavigation.UserAction -= eh_UserActions;
+                    
+                }
+                catch (Exception e)
+                {
+                    _AppEngine.TrackError(e, TraceEventType.Error, 3, string.Format("{0} - Dispose: {1}.", CONST_ClassName, e.Message), true);
+                }
+
+                disposedValue = true;
+            }
+        }
+
         public void Dispose()
         {
-
+            Dispose(true);
+            GC.SuppressFinalize(this);
         }
     }
 }

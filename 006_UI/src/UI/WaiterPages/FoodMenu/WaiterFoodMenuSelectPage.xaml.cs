@@ -1,117 +1,74 @@
-using Syncfusion.XForms.BadgeView;
-using Syncfusion.XForms.EffectsView;
-using Xamarin.CommunityToolkit.Effects;
+using System.Threading.Tasks;
+using GARVETRA.AppEngine;
+using GARVETRA.UI.WaiterViewModels.FoodMenu;
+using Syncfusion.XForms.PopupLayout;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+
 namespace GARVETRA.UI.WaiterPages.FoodMenu
 {
-   public partial class WaiterFoodMenuSelectPage : ContentPage
-   {
-            object LoadDataTemplate()
-            {
-                var menuSelect = this.FindByName("WaiterFoodMenuSelect");
+  [XamlCompilation(XamlCompilationOptions.Compile)]
+  [XamlFilePath("UI\\WaiterPages\\FoodMenu\\WaiterFoodMenuSelectPage.xaml")]
+  public partial class WaiterFoodMenuSelectPage : ContentPage, System.IDisposable
+  {
+    private const string CONST_ClassName = "WaiterFoodMenuSelectPage";
+    private WaiterFoodMenuSelectViewModel _WaiterFoodMenuSelectViewModel;
+    private AppEngine.AppEngine _AppEngine;
+    private bool disposedValue;
 
-                object effectStyle;
-                if (!Resources.TryGetValue("KeyboardEffectColorTheme", out effectStyle))
-                    Application.Current.Resources.TryGetValue("KeyboardEffectColorTheme", out effectStyle);
+    public WaiterFoodMenuSelectPage(AppEngine.AppEngine u_AppEngine)
+    {
+      try
+      {
+        this.InitializeComponent();
+        this._AppEngine = u_AppEngine;
+        this._WaiterFoodMenuSelectViewModel = new WaiterFoodMenuSelectViewModel((ContentPage) this, this._AppEngine);
+        this.BindingContext = (object) this._WaiterFoodMenuSelectViewModel;
+        this.fro_SfListVieweMenuItems.ItemsSource = (object) this._AppEngine.RunTimeData.MenuCategoriesFeatures.StockCard_Selected_SideDishList;
+      }
+      catch (System.Exception ex)
+      {
+        this._AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, (short) 3, string.Format("{0} - Constructor: {1}.", (object) CONST_ClassName, (object) ex.Message), true, null);
+      }
+    }
 
-                var effectsView = new SfEffectsView
-                {
-                    Style = effectStyle as Style,
-                    CornerRadius = new Thickness(5),
-                    TouchDownEffects = SfEffects.Ripple,
-                    StyleId = "fro_SfEffectCategory",
-                    Margin = new Thickness(5, 5, 5, 5)
-                };
-                effectsView.SetBinding(VisualElement.BackgroundColorProperty, new Binding("ItemColor", BindingMode.Default));
-                effectsView.SetBinding(TouchEffect.CommandProperty, new Binding("BindingContext.MenuItemTouchUpCommand", BindingMode.Default, source: menuSelect));
-                effectsView.SetBinding(TouchEffect.CommandParameterProperty, new Binding("."));
-                effectsView.SetBinding(TouchEffect.LongPressCommandProperty, new Binding("BindingContext.MenuItemLongPressCommand", BindingMode.Default, source: menuSelect));
-                effectsView.SetBinding(TouchEffect.LongPressCommandParameterProperty, new Binding("."));
+    protected override void OnAppearing()
+    {
+      base.OnAppearing();
+      try
+      {
+        this._WaiterFoodMenuSelectViewModel.RefreshUI();
+      }
+      catch (System.Exception ex)
+      {
+        this._AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, (short) 3, string.Format("{0} - OnAppearing: {1}.", (object) CONST_ClassName, (object) ex.Message), true, null);
+      }
+    }
 
-                var grid = new Grid
-                {
-                    RowDefinitions = {new RowDefinition {Height=(GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("70*") },
-                                      new RowDefinition {Height=(GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("30*")} },
-                    ColumnDefinitions = {new ColumnDefinition {Width=(GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("Auto")},
-                                      new ColumnDefinition {Width=(GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("*")},
-                                      new ColumnDefinition {Width=(GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("*")} },
-                    Padding = new Thickness(6, 3, 5, 5),
-                    StyleId = "fro_Grid_FoodMenu"
-                };
+    protected override void OnDisappearing() => base.OnDisappearing();
 
-                var image = new Image { VerticalOptions = LayoutOptions.Center,
-                                        HorizontalOptions = LayoutOptions.Start,
-                                        HeightRequest=60,
-                                        WidthRequest=60
-                };
-                image.SetBinding(Image.SourceProperty, new Binding("Image", BindingMode.Default));
-                Grid.SetRow(image, 0);
-                Grid.SetColumn(image, 0);
-                Grid.SetRowSpan(image, 2);
-                grid.Children.Add(image);
+    protected override bool OnBackButtonPressed()
+    {
+      Device.BeginInvokeOnMainThread(new System.Action(async () =>
+      {
+        await Task.Delay(0);
+        this._WaiterFoodMenuSelectViewModel.BackCommand.Execute((object) null);
+      }));
+      return true;
+    }
 
-                var nameLabel = new Label { HorizontalTextAlignment = (TextAlignment)new TextAlignmentConverter().ConvertFromInvariantString("Start"),
-                                        VerticalOptions = LayoutOptions.Center,
-                                        HorizontalOptions = LayoutOptions.StartAndExpand,
-                                        FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("14"),
-                                        MaxLines=3
-                };
-                nameLabel.SetBinding(Label.TextProperty, new Binding("Name", BindingMode.Default));
-                nameLabel.SetBinding(Label.TextColorProperty, new Binding("ColorText", BindingMode.Default));
-                Grid.SetRow(nameLabel, 0);
-                nameLabel.SetBinding(Grid.ColumnProperty, new Binding("GridColumn_Placement", BindingMode.Default));
-                nameLabel.SetBinding(Grid.ColumnSpanProperty, new Binding("GridColumnSpan_Name", BindingMode.Default));
-                grid.Children.Add(nameLabel);
+    protected virtual void Dispose(bool disposing)
+    {
+      if (!this.disposedValue)
+      {
+        this.disposedValue = true;
+      }
+    }
 
-                var codeGrid = new Grid();
-                var codeLabel = new Label { HorizontalTextAlignment = (TextAlignment)new TextAlignmentConverter().ConvertFromInvariantString("Start"),
-                                            VerticalOptions = LayoutOptions.StartAndExpand,
-                                            FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("14"),
-                                            MaxLines=1
-                };
-                codeLabel.SetBinding(Label.TextProperty, new Binding("CashRegisterCode", BindingMode.Default));
-                codeLabel.SetBinding(Label.TextColorProperty, new Binding("ColorText", BindingMode.Default));
-                codeGrid.Children.Add(codeLabel);
-                Grid.SetRow(codeGrid, 1);
-                Grid.SetColumn(codeGrid, 1);
-                grid.Children.Add(codeGrid);
-
-                var priceGrid = new Grid();
-                var priceLabel = new Label { HorizontalTextAlignment = (TextAlignment)new TextAlignmentConverter().ConvertFromInvariantString("End"),
-                                             VerticalOptions = LayoutOptions.Start,
-                                             FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("16"),
-                                             FontAttributes= (FontAttributes)new FontAttributesConverter().ConvertFromInvariantString("Bold"),
-                                             MaxLines=1
-                };
-                priceLabel.SetBinding(Label.TextProperty, new Binding("Show_PriceWithVAT", BindingMode.Default));
-                priceLabel.SetBinding(Label.TextColorProperty, new Binding("ColorPrice", BindingMode.Default));
-                priceGrid.Children.Add(priceLabel);
-                Grid.SetRow(priceGrid, 1);
-                Grid.SetColumn(priceGrid, 2);
-                grid.Children.Add(priceGrid);
-
-                effectsView.Content = grid;
-
-                var badgeView = new SfBadgeView
-                {
-                    BadgeSettings = new BadgeSetting
-                    {
-                        BadgeType = BadgeType.Warning,
-                        BackgroundColor = Color.Green,
-                        TextColor = Color.White,
-                        FontSize = (double)new FontSizeConverter().ConvertFromInvariantString("20"),
-                        BadgePosition = BadgePosition.TopLeft,
-                        Offset = (Point)new PointTypeConverter().ConvertFromInvariantString("-2, 2"),
-                        BadgeAlignment = BadgeAlignment.Start
-                    },
-                    Content = effectsView
-                };
-                badgeView.SetBinding(SfBadgeView.BadgeTextProperty, new Binding("Show_ActiveBillAmountNotSend"));
-
-                return badgeView;
-            }
-
-
-        }
+    public void Dispose()
+    {
+      this.Dispose(true);
+      System.GC.SuppressFinalize((object) this);
+    }
+  }
 }
