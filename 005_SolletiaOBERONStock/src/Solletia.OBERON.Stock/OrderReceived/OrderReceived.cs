@@ -424,7 +424,7 @@ namespace Solletia.OBERON.Stock.OrderReceived
             return myEx;
         }
 
-        public ZalvonoException UpdateItemAmountVerify(string RecordGUID, decimal AmountVerified, string UnitName, bool u_Incerement = false)
+        public ZalvonoException UpdateItemAmountVerify(string RecordGUID, decimal AmountVerified, string UnitName, bool u_Increment = false)
         {
             ZalvonoException myEx = ZalvonoException.GetDefault();
             try
@@ -436,7 +436,7 @@ namespace Solletia.OBERON.Stock.OrderReceived
                     return myEx;
                 }
 
-                myEx = this.Items[myIndex].AmountVerifySet(AmountVerified, UnitName, u_Incerement);
+                myEx = this.Items[myIndex].AmountVerifySet(AmountVerified, UnitName, u_Increment);
                 if (!myEx.Result) return myEx;
 
 

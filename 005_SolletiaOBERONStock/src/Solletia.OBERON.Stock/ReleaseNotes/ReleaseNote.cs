@@ -452,7 +452,7 @@ namespace Solletia.OBERON.Stock.ReleaseNotes
         #endregion
 
         #region UpdateItemAmountStockOut
-        public ZalvonoException UpdateItemAmountStockOut(string RecordGUID, decimal AmountStockOut, string UnitName, bool u_Incerement = false)
+        public ZalvonoException UpdateItemAmountStockOut(string RecordGUID, decimal AmountStockOut, string UnitName, bool u_Increment = false)
         {
             ZalvonoException result = ZalvonoException.GetDefault();
             try
@@ -463,7 +463,7 @@ namespace Solletia.OBERON.Stock.ReleaseNotes
                     result = ZalvonoException.Get(message: $"Chyba pri nastavení množstva pre vyskladnenie na položke výdajky. Položka sa nenašla v zozname existujúcih záznamov.",iZalvonoExceptionTypeException: 1);
                     return result;
                 }
-                result = Items[nItemIndex].AmountStockOutSet(AmountStockOut, UnitName, u_Incerement);
+                result = Items[nItemIndex].AmountStockOutSet(AmountStockOut, UnitName, u_Increment);
                 if (result.Result == false)
                 {
                     return result;

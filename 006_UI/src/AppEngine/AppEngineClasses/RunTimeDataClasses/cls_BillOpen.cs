@@ -856,7 +856,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
             return result;
         }
 
-        public bool TestMoveItem(int u_OldIdex, int u_NewIndex)
+        public bool TestMoveItem(int u_OldIndex, int u_NewIndex)
         {
             try
             {
@@ -873,7 +873,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                         break;
                     }
                 }
-                if (u_OldIdex < firstNotSentIndex)
+                if (u_OldIndex < firstNotSentIndex)
                 {
                     return false;
                 }

@@ -269,11 +269,11 @@ namespace GARVETRA.UI.CustomerViewModels.Bill
         #region Functions and Procedures
 
 
-        public void SetTipSliderValue(Int32 u_NewSiderVaue)
+        public void SetTipSliderValue(Int32 u_NewSliderValue)
         {
             try
             {
-                prp_SliderValue = u_NewSiderVaue;
+                prp_SliderValue = u_NewSliderValue;
 
                 // Balance of value of slider with checkboxes
                 if (prp_SliderValue != 0 && !IsTipService && !IsTipPrepare)

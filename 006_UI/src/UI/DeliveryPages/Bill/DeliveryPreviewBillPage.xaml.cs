@@ -25,13 +25,13 @@ namespace GARVETRA.UI.DeliveryPages.Bill
 
         #region METHODS
 
-        public DeliveryPreviewBillPage(AppEngine.AppEngine u_AppEgine)
+        public DeliveryPreviewBillPage(AppEngine.AppEngine u_AppEngine)
         {
             try
             {
                 InitializeComponent();
 
-                _AppEngine = u_AppEgine;
+                _AppEngine = u_AppEngine;
                 _DeliveryPreviewBillViewModel = new DeliveryPreviewBillViewModel(this, _AppEngine);
 
                 BindingContext = _DeliveryPreviewBillViewModel;

@@ -25,12 +25,12 @@ namespace GARVETRA.UI.WaiterPages.Bill
         #endregion
 
         #region Constructor
-        public PaymentAwaitPage(GARVETRA.AppEngine.AppEngine u_AppEgine)
+        public PaymentAwaitPage(GARVETRA.AppEngine.AppEngine u_AppEngine)
         {
             try
             {
                 InitializeComponent();
-                _AppEngine = u_AppEgine;
+                _AppEngine = u_AppEngine;
                 _PaymentAwaitViewModel = new GARVETRA.UI.WaiterViewModels.Bill.PaymentAwaitViewModel(this, _AppEngine);
                 this.BindingContext = _PaymentAwaitViewModel;
             }

@@ -49,13 +49,13 @@ namespace GARVETRA.UI.WaiterPages.Bill
         /// <summary>
         /// Constructor.
         /// </summary>
-        /// <param name="u_AppEgine">Referenz auf die AppEngine.</param>
-        public WaiterBillPage(AppEngine.AppEngine u_AppEgine)
+        /// <param name="u_AppEngine">Referenz auf die AppEngine.</param>
+        public WaiterBillPage(AppEngine.AppEngine u_AppEngine)
         {
             try
             {
                 InitializeComponent();
-                _AppEngine = u_AppEgine;
+                _AppEngine = u_AppEngine;
                 _WaiterBillViewModel = new WaiterBillViewModel(this, _AppEngine);
 
                 _AppEngine.GARVETRANavigation.UserAction += eh_UserActions;

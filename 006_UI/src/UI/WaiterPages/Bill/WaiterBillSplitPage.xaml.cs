@@ -38,13 +38,13 @@ namespace GARVETRA.UI.WaiterPages.Bill
         /// <summary>
         /// Constructor de la clase
         /// </summary>
-        public WaiterBillSplitPage(AppEngine.AppEngine u_AppEgine)
+        public WaiterBillSplitPage(AppEngine.AppEngine u_AppEngine)
         {
             try
             {
                 InitializeComponent();
 
-                _AppEngine = u_AppEgine;
+                _AppEngine = u_AppEngine;
 
                 _WaiterBillItemsSplitViewModel = new WaiterBillSplitViewModel(this, _AppEngine);
 

@@ -18,12 +18,12 @@ namespace GARVETRA.UI.WaiterPages.Bill
 
         #endregion
 
-        public WaiterTipPage(AppEngine.AppEngine u_AppEgine)
+        public WaiterTipPage(AppEngine.AppEngine u_AppEngine)
         {
             try
             {
                 InitializeComponent();
-                _AppEngine = u_AppEgine;
+                _AppEngine = u_AppEngine;
 
                 _WaiterTipViewModel = new WaiterTipViewModel(this, _AppEngine);
                 BindingContext = _WaiterTipViewModel;
