@@ -64,7 +64,7 @@ namespace Solletia.OBERON.Stock.ReleaseNotes
 
         public ZalvonoException AmountStockOutSet(decimal AmountStockOut, string UnitName, bool u_Increment = false)
         {
-            ZalvonoException zalvono = ZalvonoException.GetDefault();
+            ZalvonoException zalvonoException = ZalvonoException.GetDefault();
             decimal d_AmountStockOut = AmountStockOut;
             try
             {
@@ -97,69 +97,69 @@ namespace Solletia.OBERON.Stock.ReleaseNotes
                     this.AmountStockOut = d_AmountStockOut;
                 }
 
-                zalvono.Result = true;
+                zalvonoException.Result = true;
             }
             catch(Exception ex)
             {
-                zalvono = ZalvonoException.Get(($"Chyba pri nastavení množsta pre vyskladnenie. {ex.Message}"));
-                return zalvono;
+                zalvonoException = ZalvonoException.Get(($"Chyba pri nastavení množsta pre vyskladnenie. {ex.Message}"));
+                return zalvonoException;
             }
 
-            return zalvono;
+            return zalvonoException;
         }
 
         internal ZalvonoException Validation_StockCardNegativeAmount()
         {
-            ZalvonoException zalvono = null;
-            zalvono = ZalvonoException.GetDefault();
+            ZalvonoException zalvonoException = null;
+            zalvonoException = ZalvonoException.GetDefault();
             try
             {
                 if(_AppConfiguration.UserInfo.Privileges.Stock.StockCard_Amount_Negative_Enabled == true)
                 {
-                    zalvono.Result = true;
-                    return zalvono;
+                    zalvonoException.Result = true;
+                    return zalvonoException;
                 }
 
                 if(ItemValues.Amount_Unit > this.StockCard.Amount)
                 {
                     decimal d_AmountDifferent = ItemValues.Amount_Unit - this.StockCard.Amount;
-                    zalvono = ZalvonoException.Get($"Po vydaní zadaného množstva sa upraví množstvo na skladovej karte " +
+                    zalvonoException = ZalvonoException.Get($"Po vydaní zadaného množstva sa upraví množstvo na skladovej karte " +
                         $"'{this.StockCard.Name}' na zápornú hodnotu '-{d_AmountDifferent} {this.StockCard.Unit}'. " +
                         $"Nie je možné pokračovať vo výdaji.");
-                    return zalvono;
+                    return zalvonoException;
                 }
 
-                zalvono.Result = true;
-                return zalvono;
+                zalvonoException.Result = true;
+                return zalvonoException;
 
             }
             catch(Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                zalvono = ZalvonoException.Get($"{ex.Message}");
-                return zalvono;
+                zalvonoException = ZalvonoException.Get($"{ex.Message}");
+                return zalvonoException;
             }
         }
 
         internal ZalvonoException Validation_NonZeroAmount()
         {
-            ZalvonoException zalvono = ZalvonoException.GetDefault();
+            ZalvonoException zalvonoException = ZalvonoException.GetDefault();
             try
             {
                 if(ItemValues.Amount_Unit == decimal.Zero)
                 {
-                    zalvono = ZalvonoException.Get($"Je potrebné zadať množstvo.");
-                    return zalvono;
+                    zalvonoException = ZalvonoException.Get($"Je potrebné zadať množstvo.");
+                    return zalvonoException;
                 }
 
-                zalvono.Result = true;
-                return zalvono;
+                zalvonoException.Result = true;
+                return zalvonoException;
             }
             catch(Exception ex)
             {
                 Console.WriteLine(ex.Message);
-                zalvono = ZalvonoException.Get($"{ex.Message}");
-                return zalvono;
+                zalvonoException = ZalvonoException.Get($"{ex.Message}");
+                return zalvonoException;
             }
         }
 
@@ -214,7 +214,7 @@ namespace Solletia.OBERON.Stock.ReleaseNotes
 
         public ZalvonoException FromDataBar(Barcode u_Barcode)
         {
-            var zalvono = ZalvonoException.GetDefault();
+            var zalvonoException = ZalvonoException.GetDefault();
             
             if(this.SerialNumbers == null)
             {
@@ -227,16 +227,16 @@ namespace Solletia.OBERON.Stock.ReleaseNotes
             {
                 if(this.StockCard.SerialNumbersMode == StockCard.enm_StockCard_SerialNumbers_Mode.None)
                 {
-                    zalvono.Result = true;
-                    return zalvono;
+                    zalvonoException.Result = true;
+                    return zalvonoException;
                 }
 
-                zalvono = o_BarcodeInfo.FromDataBar(u_Barcode);
-                if (zalvono.Result != true) return zalvono;
+                zalvonoException = o_BarcodeInfo.FromDataBar(u_Barcode);
+                if (zalvonoException.Result != true) return zalvonoException;
                 o_BarcodeInfo.Amount = 1m;
                 o_BarcodeInfo.Unit = this.StockCard.Unit;                
                 this.SerialNumbers.Add(o_BarcodeInfo);
-                zalvono.Result = true;
+                zalvonoException.Result = true;
 
 
             }
@@ -246,7 +246,7 @@ namespace Solletia.OBERON.Stock.ReleaseNotes
 
             }
 
-            return zalvono;
+            return zalvonoException;
         }
 
         #region IDisposable Support
