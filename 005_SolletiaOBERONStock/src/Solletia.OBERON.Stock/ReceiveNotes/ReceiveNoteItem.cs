@@ -192,7 +192,7 @@ namespace Solletia.OBERON.Stock.ReceiveNotes
         public void Dispose()
         {
             this.Dispose(true);
-            GC.SuppressFinalize((object)this);
+            GC.SuppressFinalize(this);
         }
 
         public enum enm_SynchroState : byte

@@ -88,7 +88,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
             get => prp_Images;
             set
             {
-                if (object.Equals((object)this.Images, (object)value))
+                if (object.Equals(this.Images, value))
                     return;
                 prp_Images = value;
                 OnPropertyChanged("Images");
@@ -120,8 +120,8 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                             }
                             else
                             {
-                                ImageSource imageSource = (ImageSource)null;
-                                imageSource = ImageSource.FromStream((Func<Stream>)(() => (Stream)new MemoryStream(image)));
+                                ImageSource imageSource = null;
+                                imageSource = ImageSource.FromStream(() => new MemoryStream(image));
                                 Images.Add(imageSource);
                             }
                         }
@@ -147,7 +147,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
                 if (propertyChanged == null)
                     return;
-                propertyChanged((object)this, new PropertyChangedEventArgs(name));
+                propertyChanged(this, new PropertyChangedEventArgs(name));
             }
             catch (Exception myEx)
             {

@@ -22,13 +22,13 @@ namespace GARVETRA.UI.WaiterPages.FoodMenu
       {
         this.InitializeComponent();
         this._AppEngine = u_AppEngine;
-        this._WaiterFoodMenuSelectViewModel = new WaiterFoodMenuSelectViewModel((ContentPage) this, this._AppEngine);
-        this.BindingContext = (object) this._WaiterFoodMenuSelectViewModel;
-        this.fro_SfListVieweMenuItems.ItemsSource = (object) this._AppEngine.RunTimeData.MenuCategoriesFeatures.StockCard_Selected_SideDishList;
+        this._WaiterFoodMenuSelectViewModel = new WaiterFoodMenuSelectViewModel(this, this._AppEngine);
+        this.BindingContext = this._WaiterFoodMenuSelectViewModel;
+        this.fro_SfListVieweMenuItems.ItemsSource = this._AppEngine.RunTimeData.MenuCategoriesFeatures.StockCard_Selected_SideDishList;
       }
       catch (System.Exception ex)
       {
-        this._AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, (short) 3, string.Format("{0} - Constructor: {1}.", (object) CONST_ClassName, (object) ex.Message), true, null);
+        this._AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, 3, string.Format("{0} - Constructor: {1}.", CONST_ClassName, ex.Message), true, null);
       }
     }
 
@@ -41,7 +41,7 @@ namespace GARVETRA.UI.WaiterPages.FoodMenu
       }
       catch (System.Exception ex)
       {
-        this._AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, (short) 3, string.Format("{0} - OnAppearing: {1}.", (object) CONST_ClassName, (object) ex.Message), true, null);
+        this._AppEngine.TrackError(ex, System.Diagnostics.TraceEventType.Error, 3, string.Format("{0} - OnAppearing: {1}.", CONST_ClassName, ex.Message), true, null);
       }
     }
 
@@ -52,7 +52,7 @@ namespace GARVETRA.UI.WaiterPages.FoodMenu
       Device.BeginInvokeOnMainThread(new System.Action(async () =>
       {
         await Task.Delay(0);
-        this._WaiterFoodMenuSelectViewModel.BackCommand.Execute((object) null);
+        this._WaiterFoodMenuSelectViewModel.BackCommand.Execute(null);
       }));
       return true;
     }
@@ -68,7 +68,7 @@ namespace GARVETRA.UI.WaiterPages.FoodMenu
     public void Dispose()
     {
       this.Dispose(true);
-      System.GC.SuppressFinalize((object) this);
+      System.GC.SuppressFinalize(this);
     }
   }
 }
