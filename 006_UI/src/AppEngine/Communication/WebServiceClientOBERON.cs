@@ -296,7 +296,7 @@ namespace GARVETRA.AppEngine.Communication
                 using (new OperationContextScope(prp_WebServiceClientBase.InnerChannel))
                 {
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.GetLoginSalt(u_UserName);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.GetLoginSalt(u_UserName);
 
                     if (act_ResultValueOfstring.result == false)
                     {
@@ -563,7 +563,7 @@ namespace GARVETRA.AppEngine.Communication
 
                 }
 
-                urf_CompanySettings = (OBERONCashRegisterService.CompanySettings)act_ResultValueOfCompanySettingsVItBpPfV.data;
+                urf_CompanySettings = act_ResultValueOfCompanySettingsVItBpPfV.data;
                 rlc_Exception.Result = true;
 
 
@@ -612,7 +612,7 @@ namespace GARVETRA.AppEngine.Communication
                     }
                 }
 
-                urf_CompanyInfo = (OBERONCashRegisterService.CompanyInfo)act_ResultValueOfCompanyInfoVItBpPfV.data;
+                urf_CompanyInfo = act_ResultValueOfCompanyInfoVItBpPfV.data;
                 rlc_Exception.Result = true;
 
 
@@ -668,7 +668,7 @@ namespace GARVETRA.AppEngine.Communication
 
                     }
 
-                    urf_Languages = (OBERONCashRegisterService.Language[])act_ResultValueOfArrayOfLanguageVItBpPfV.data;
+                    urf_Languages = act_ResultValueOfArrayOfLanguageVItBpPfV.data;
                     rlc_Exception.Result = true;
 
 
@@ -749,7 +749,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfBillOpenVItBpPfV = (OBERONCashRegisterService.ResultValueOfBillOpenVItBpPfV)prp_WebServiceClientBase.GetBillOpen(u_IDNum);
+                    act_ResultValueOfBillOpenVItBpPfV = prp_WebServiceClientBase.GetBillOpen(u_IDNum);
 
                     if ((act_ResultValueOfBillOpenVItBpPfV == null))
                     {
@@ -771,7 +771,7 @@ namespace GARVETRA.AppEngine.Communication
 
                     }
 
-                    urf_BillOpen = (OBERONCashRegisterService.BillOpen)act_ResultValueOfBillOpenVItBpPfV.data;
+                    urf_BillOpen = act_ResultValueOfBillOpenVItBpPfV.data;
                     rlc_Exception.Result = true;
                 }
             }
@@ -809,7 +809,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfArrayOfBillOpenVItBpPfV = (OBERONCashRegisterService.ResultValueOfArrayOfBillOpenVItBpPfV)prp_WebServiceClientBase.GetBillsOpen(false);
+                    act_ResultValueOfArrayOfBillOpenVItBpPfV = prp_WebServiceClientBase.GetBillsOpen(false);
 
                     if ((act_ResultValueOfArrayOfBillOpenVItBpPfV == null))
                     {
@@ -831,7 +831,7 @@ namespace GARVETRA.AppEngine.Communication
                         }
                     }
 
-                    urf_BillOpens = (OBERONCashRegisterService.BillOpen[])act_ResultValueOfArrayOfBillOpenVItBpPfV.data;
+                    urf_BillOpens = act_ResultValueOfArrayOfBillOpenVItBpPfV.data;
                     rlc_Exception.Result = true;
 
 
@@ -870,7 +870,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfArrayOfBillOpenDefinitionVItBpPfV = (OBERONCashRegisterService.ResultValueOfArrayOfBillOpenDefinitionVItBpPfV)prp_WebServiceClientBase.GetBillsOpenDefinition();
+                    act_ResultValueOfArrayOfBillOpenDefinitionVItBpPfV = prp_WebServiceClientBase.GetBillsOpenDefinition();
 
                     if ((act_ResultValueOfArrayOfBillOpenDefinitionVItBpPfV == null))
                     {
@@ -892,7 +892,7 @@ namespace GARVETRA.AppEngine.Communication
 
                     }
 
-                    urf_BillOpensDefinition = (OBERONCashRegisterService.BillOpenDefinition[])act_ResultValueOfArrayOfBillOpenDefinitionVItBpPfV.data;
+                    urf_BillOpensDefinition = act_ResultValueOfArrayOfBillOpenDefinitionVItBpPfV.data;
                     rlc_Exception.Result = true;
                 }
 
@@ -928,7 +928,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOflong = (OBERONCashRegisterService.ResultValueOflong)prp_WebServiceClientBase.SetNewBillOpen(u_BillOpen, u_PrintOrder);
+                    act_ResultValueOflong = prp_WebServiceClientBase.SetNewBillOpen(u_BillOpen, u_PrintOrder);
 
                     if ((act_ResultValueOflong == null))
                     {
@@ -950,7 +950,7 @@ namespace GARVETRA.AppEngine.Communication
 
                     }
 
-                    rlc_Exception.ExceptionData = ((long)act_ResultValueOflong.data).ToString();
+                    rlc_Exception.ExceptionData = act_ResultValueOflong.data.ToString();
 
 
                     rlc_Exception.Result = true;
@@ -993,7 +993,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOf_long = (OBERONCashRegisterService.ResultValueOfArrayOflonguHEDJ7Dj)prp_WebServiceClientBase.SetNewBillOpenItems(u_IDNumBillOpen, u_BillOpenItems, u_PrintOrder);
+                    act_ResultValueOf_long = prp_WebServiceClientBase.SetNewBillOpenItems(u_IDNumBillOpen, u_BillOpenItems, u_PrintOrder);
 
                     if ((act_ResultValueOf_long == null))
                     {
@@ -1051,7 +1051,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.SetBillOpenItem(u_IDNumBillOpen, u_IDNumBillOpenItem, u_BillOpenItem);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.SetBillOpenItem(u_IDNumBillOpen, u_IDNumBillOpenItem, u_BillOpenItem);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1107,7 +1107,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.DeleteBillOpen(u_IDNumBillOpen);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.DeleteBillOpen(u_IDNumBillOpen);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1154,7 +1154,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.DeleteBillOpenItem(u_IDNumBillOpen, u_IDNumBillOpenItem);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.DeleteBillOpenItem(u_IDNumBillOpen, u_IDNumBillOpenItem);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1211,7 +1211,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.PrintOrder(u_IDNumBillOpen);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.PrintOrder(u_IDNumBillOpen);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1259,7 +1259,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.SetBillOpenItemsMerge(u_IDNumBillOpen);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.SetBillOpenItemsMerge(u_IDNumBillOpen);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1322,7 +1322,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.SetBillOpenItemMove(IDNumBillOpenSource, IDNumBillOpenItemSource, IDNumBillOpenDestination, Amount);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.SetBillOpenItemMove(IDNumBillOpenSource, IDNumBillOpenItemSource, IDNumBillOpenDestination, Amount);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1376,7 +1376,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.SetBillOpenDoBankTerminal(u_BillOpenDoBankTerminal);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.SetBillOpenDoBankTerminal(u_BillOpenDoBankTerminal);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1431,7 +1431,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.SetBillOpenDiscount(IDNumBillOpen, DiscountPercento);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.SetBillOpenDiscount(IDNumBillOpen, DiscountPercento);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1493,7 +1493,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.SetBillOpenItemDiscount(IDNumBillOpen, IDNumBillOpenItem, DiscountPercento);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.SetBillOpenItemDiscount(IDNumBillOpen, IDNumBillOpenItem, DiscountPercento);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1555,7 +1555,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.SetBillOpenPayment(u_SetBillOpenPayment);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.SetBillOpenPayment(u_SetBillOpenPayment);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1617,7 +1617,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.SetBillOpenState(u_SetBillOpenState);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.SetBillOpenState(u_SetBillOpenState);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1687,7 +1687,7 @@ namespace GARVETRA.AppEngine.Communication
                         return rlc_Exception;
                     }
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.SetBillOpenCompute(act_Ws_BillComputeArg);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.SetBillOpenCompute(act_Ws_BillComputeArg);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1743,7 +1743,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfArrayOfMenuCategoryVItBpPfV = (OBERONCashRegisterService.ResultValueOfArrayOfMenuCategoryVItBpPfV)prp_WebServiceClientBase.GetMenuCategories(u_GetSmallImages);
+                    act_ResultValueOfArrayOfMenuCategoryVItBpPfV = prp_WebServiceClientBase.GetMenuCategories(u_GetSmallImages);
 
                     if ((act_ResultValueOfArrayOfMenuCategoryVItBpPfV == null))
                     {
@@ -1757,7 +1757,7 @@ namespace GARVETRA.AppEngine.Communication
                         return rlc_Exception;
                     }
 
-                    urf_MenuCategory = (OBERONCashRegisterService.MenuCategory[])act_ResultValueOfArrayOfMenuCategoryVItBpPfV.data;
+                    urf_MenuCategory = act_ResultValueOfArrayOfMenuCategoryVItBpPfV.data;
                     rlc_Exception.Result = true;
 
                 }
@@ -1793,7 +1793,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfArrayOfStockCardVItBpPfV = (OBERONCashRegisterService.ResultValueOfArrayOfStockCardVItBpPfV)prp_WebServiceClientBase.GetStockCards(u_GetSmallImages);
+                    act_ResultValueOfArrayOfStockCardVItBpPfV = prp_WebServiceClientBase.GetStockCards(u_GetSmallImages);
 
                     if ((act_ResultValueOfArrayOfStockCardVItBpPfV == null))
                     {
@@ -1815,7 +1815,7 @@ namespace GARVETRA.AppEngine.Communication
                     }
 
 
-                    urf_StockCard = (OBERONCashRegisterService.StockCard[])act_ResultValueOfArrayOfStockCardVItBpPfV.data;
+                    urf_StockCard = act_ResultValueOfArrayOfStockCardVItBpPfV.data;
                     rlc_Exception.Result = true;
 
                 }
@@ -1848,7 +1848,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.GetStockCardsLastUpdate(null);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.GetStockCardsLastUpdate(null);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -1909,7 +1909,7 @@ namespace GARVETRA.AppEngine.Communication
                     act_Ws_GetStockCardDetailArg.StockCardIDNum = u_StockCardIDNum;
 
 
-                    act_ResultValueOfStockCardDetailVItBpPfV = (OBERONCashRegisterService.ResultValueOfStockCardDetailVItBpPfV)prp_WebServiceClientBase.GetStockCardDetail(act_Ws_GetStockCardDetailArg);
+                    act_ResultValueOfStockCardDetailVItBpPfV = prp_WebServiceClientBase.GetStockCardDetail(act_Ws_GetStockCardDetailArg);
 
                     if ((act_ResultValueOfStockCardDetailVItBpPfV == null))
                     {
@@ -1923,7 +1923,7 @@ namespace GARVETRA.AppEngine.Communication
                         return rlc_Exception;
                     }
 
-                    urf_StockCardDetail = (OBERONCashRegisterService.StockCardDetail)act_ResultValueOfStockCardDetailVItBpPfV.data;
+                    urf_StockCardDetail = act_ResultValueOfStockCardDetailVItBpPfV.data;
                     rlc_Exception.Result = true;
 
                 }
@@ -1960,7 +1960,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfArrayOfOrderPrinterTextVItBpPfV = (OBERONCashRegisterService.ResultValueOfArrayOfOrderPrinterTextVItBpPfV)prp_WebServiceClientBase.GetOrderPrinterTexts();
+                    act_ResultValueOfArrayOfOrderPrinterTextVItBpPfV = prp_WebServiceClientBase.GetOrderPrinterTexts();
 
                     if ((act_ResultValueOfArrayOfOrderPrinterTextVItBpPfV == null))
                     {
@@ -1974,7 +1974,7 @@ namespace GARVETRA.AppEngine.Communication
                         return rlc_Exception;
                     }
 
-                    urf_OrderPrinterTexts = (OBERONCashRegisterService.OrderPrinterText[])act_ResultValueOfArrayOfOrderPrinterTextVItBpPfV.data;
+                    urf_OrderPrinterTexts = act_ResultValueOfArrayOfOrderPrinterTextVItBpPfV.data;
                     rlc_Exception.Result = true;
 
                 }
@@ -2009,7 +2009,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfArrayOfPaymentTypeVItBpPfV = (OBERONCashRegisterService.ResultValueOfArrayOfPaymentTypeVItBpPfV)prp_WebServiceClientBase.GetPaymentTypes();
+                    act_ResultValueOfArrayOfPaymentTypeVItBpPfV = prp_WebServiceClientBase.GetPaymentTypes();
 
                     if ((act_ResultValueOfArrayOfPaymentTypeVItBpPfV == null))
                     {
@@ -2023,7 +2023,7 @@ namespace GARVETRA.AppEngine.Communication
                         return rlc_Exception;
                     }
 
-                    urf_Ws_PaymentTypes = (OBERONCashRegisterService.PaymentType[])act_ResultValueOfArrayOfPaymentTypeVItBpPfV.data;
+                    urf_Ws_PaymentTypes = act_ResultValueOfArrayOfPaymentTypeVItBpPfV.data;
                     rlc_Exception.Result = true;
 
                 }
@@ -2058,7 +2058,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfArrayOfDeliveryShippingRateVItBpPfV = (OBERONCashRegisterService.ResultValueOfArrayOfDeliveryShippingRateVItBpPfV)prp_WebServiceClientBase.GetDeliveryShippingRates();
+                    act_ResultValueOfArrayOfDeliveryShippingRateVItBpPfV = prp_WebServiceClientBase.GetDeliveryShippingRates();
 
                     if ((act_ResultValueOfArrayOfDeliveryShippingRateVItBpPfV == null))
                     {
@@ -2072,7 +2072,7 @@ namespace GARVETRA.AppEngine.Communication
                         return rlc_Exception;
                     }
 
-                    urf_Ws_DeliveryRates = (OBERONCashRegisterService.DeliveryShippingRate[])act_ResultValueOfArrayOfDeliveryShippingRateVItBpPfV.data;
+                    urf_Ws_DeliveryRates = act_ResultValueOfArrayOfDeliveryShippingRateVItBpPfV.data;
                     rlc_Exception.Result = true;
 
                 }
@@ -2108,7 +2108,7 @@ namespace GARVETRA.AppEngine.Communication
                     var act_Ws_GetDeliveryTimeArg = new OBERONCashRegisterService.GetDeliveryTimeArg();
                     act_Ws_GetDeliveryTimeArg.BillOpenIDNum = 0;
 
-                    act_ResultValueOfint = (OBERONCashRegisterService.ResultValueOfint)prp_WebServiceClientBase.GetDeliveryTime(act_Ws_GetDeliveryTimeArg);
+                    act_ResultValueOfint = prp_WebServiceClientBase.GetDeliveryTime(act_Ws_GetDeliveryTimeArg);
 
                     if ((act_ResultValueOfint == null))
                     {
@@ -2122,7 +2122,7 @@ namespace GARVETRA.AppEngine.Communication
                         return rlc_Exception;
                     }
 
-                    urf_DeliveryTimeMinutes = (int)act_ResultValueOfint.data;
+                    urf_DeliveryTimeMinutes = act_ResultValueOfint.data;
                     rlc_Exception.Result = true;
 
                 }
@@ -2186,7 +2186,7 @@ namespace GARVETRA.AppEngine.Communication
                     }
 
 
-                    urf_Ws_ResultValueOfArrayOfHotelAccountVItBpPfV = (OBERONCashRegisterService.ResultValueOfArrayOfHotelAccountVItBpPfV)act_ResultValue.GetHotelAccountsResult;
+                    urf_Ws_ResultValueOfArrayOfHotelAccountVItBpPfV = act_ResultValue.GetHotelAccountsResult;
                     rlc_Exception.Result = true;
 
                 }
@@ -2218,7 +2218,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfFoodMenuInfoVItBpPfV = (OBERONCashRegisterService.ResultValueOfFoodMenuInfoVItBpPfV)prp_WebServiceClientBase.GetFoodMenuInfo(u_FoodMenuName);
+                    act_ResultValueOfFoodMenuInfoVItBpPfV = prp_WebServiceClientBase.GetFoodMenuInfo(u_FoodMenuName);
 
                     if ((act_ResultValueOfFoodMenuInfoVItBpPfV == null))
                     {
@@ -2232,7 +2232,7 @@ namespace GARVETRA.AppEngine.Communication
                         return rlc_Exception;
                     }
 
-                    urf_Ws_FoodMenuInfo = (OBERONCashRegisterService.FoodMenuInfo)act_ResultValueOfFoodMenuInfoVItBpPfV.data;
+                    urf_Ws_FoodMenuInfo = act_ResultValueOfFoodMenuInfoVItBpPfV.data;
                     rlc_Exception.Result = true;
 
                 }
@@ -2265,7 +2265,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.StockCards_Update_Specifications(u_StockCards_Update_SpecificationsArg);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.StockCards_Update_Specifications(u_StockCards_Update_SpecificationsArg);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -2315,7 +2315,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.CashRegister_Add_PrinterText(u_CashRegister_Add_PrinterTextArg);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.CashRegister_Add_PrinterText(u_CashRegister_Add_PrinterTextArg);
 
                     if ((act_ResultValueOfstring == null))
                     {
@@ -2365,7 +2365,7 @@ namespace GARVETRA.AppEngine.Communication
                 {
                     z_SetRequestMessageHeader();
 
-                    act_ResultValueOfstring = (OBERONCashRegisterService.ResultValueOfstring)prp_WebServiceClientBase.CashRegister_Delete_PrinterText(u_CashRegister_Delete_PrinterTextArg);
+                    act_ResultValueOfstring = prp_WebServiceClientBase.CashRegister_Delete_PrinterText(u_CashRegister_Delete_PrinterTextArg);
 
                     if ((act_ResultValueOfstring == null))
                     {

@@ -232,7 +232,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
             {
                 try
                 {
-                    this.IDNum = (long)u_Ws_HotelAccount.IDNum;
+                    this.IDNum = u_Ws_HotelAccount.IDNum;
                     this.AccountNumber = u_Ws_HotelAccount.AccountNumber;
                     this.Name = u_Ws_HotelAccount.Name;
                     this.Notice = u_Ws_HotelAccount.Notice;
