@@ -193,7 +193,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
         {
             get
             {   
-                if (this.ItemValues.Discount != (decimal)0)
+                if (this.ItemValues.Discount != 0)
                 {
                     return true;
                 }
@@ -220,7 +220,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
         {
             get
             {
-                if (this.ItemValues.Price_WithVAT_Unit >= (decimal)1000)
+                if (this.ItemValues.Price_WithVAT_Unit >= 1000)
                 {
                     return String.Format("{0}", this.ItemValues.Price_WithVAT_Unit.ToString("0 000"));
                 }
@@ -235,7 +235,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
         {
             get
             {
-                if (this.ItemValues.Price_WithVAT >= (decimal)1000)
+                if (this.ItemValues.Price_WithVAT >= 1000)
                 {
                     return String.Format("{0}", this.ItemValues.Price_WithVAT.ToString("0 000"));
                 }
@@ -267,7 +267,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
             {
                 try
                 {
-                    if (this.AmountSplit == (decimal)0)
+                    if (this.AmountSplit == 0)
                     {          
                         return string.Empty;
                     }
