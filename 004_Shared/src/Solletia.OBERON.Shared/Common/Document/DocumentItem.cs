@@ -475,8 +475,7 @@ namespace Solletia.OBERON.Shared.Common.Document
         {
             get
             {
-                decimal lc_Price_WithoutVAT_WithoutDiscount = VAT_Calculating.Get_PriceWithoutVAT(this.Price_WithVAT_WithoutDiscount, prp_VAT_Rate, Convert.ToByte(this._DecimalPlace_Price_WithoutVAT), Convert.ToByte(this._DecimalPlace_Price_VAT + 1));
-                return lc_Price_WithoutVAT_WithoutDiscount;
+                return VAT_Calculating.Get_PriceWithoutVAT(this.Price_WithVAT_WithoutDiscount, prp_VAT_Rate, Convert.ToByte(this._DecimalPlace_Price_WithoutVAT), Convert.ToByte(this._DecimalPlace_Price_VAT + 1));
             }
         }
         public decimal Discount

@@ -13,8 +13,7 @@ namespace GARVETRA.UI.WaiterPages.FoodMenu
 
         private static WaiterFoodMenuSearchViewModel SetupViewModel()
         {
-            WaiterFoodMenuSearchViewModel viewModel = new();
-            return viewModel;
+            return new WaiterFoodMenuSearchViewModel();
         }
 
     }
