@@ -186,15 +186,15 @@ namespace GARVETRA.AppEngine.Communication
                 using (new OperationContextScope(prp_WebServiceClientBase.InnerChannel))
                 {
 
-                    var act_WS_Pind = prp_WebServiceClientBase.Ping();
+                    var act_WS_Ping = prp_WebServiceClientBase.Ping();
 
-                    if (act_WS_Pind == null)
+                    if (act_WS_Ping == null)
                     {
                         rlc_Exception = Get(AppResources.msg_Connection_Timeout, (int)enm_ErrorCodes.Error_WebService_CommunicationException);
                         return rlc_Exception;
                     }
 
-                    urf_IPAdress = System.Text.Encoding.UTF8.GetString(act_WS_Pind, 0, act_WS_Pind.Length);
+                    urf_IPAdress = System.Text.Encoding.UTF8.GetString(act_WS_Ping, 0, act_WS_Ping.Length);
 
                     rlc_Exception.Result = true;
 

@@ -137,9 +137,9 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 foreach (cls_Language tmp_LanguageItem in this.Items)
                 {
                     tmp_AvailableLanguage = false;
-                    foreach (Helpers.Language.Language tmp_SuportLanguage in this.AppEngine.AppConfigurationGARVETRA.SupportLanguages)
+                    foreach (Helpers.Language.Language tmp_SupportLanguage in this.AppEngine.AppConfigurationGARVETRA.SupportLanguages)
                     {
-                        if (tmp_LanguageItem.LangCode == tmp_SuportLanguage.CI)
+                        if (tmp_LanguageItem.LangCode == tmp_SupportLanguage.CI)
                         {
                             tmp_AvailableLanguage = true;
                             break;

@@ -18,7 +18,7 @@ namespace GARVETRA.UI.DeliveryPages.Bill
         }
 
         private void InitializeParameters() {
-            IPersonDataInput persnDataInput = BindingContext as DeliveryPaymentViewModel;
+            IPersonDataInput personDataInput = BindingContext as DeliveryPaymentViewModel;
         }
     }
 }

@@ -75,8 +75,8 @@ namespace GARVETRA.UI.WaiterPages.Bill
             try
             {
                 var NativeObject = fro_Popup_OrderPage_NewText.GetType().GetRuntimeProperties().FirstOrDefault(x => x.Name.Equals("NativeObject")).GetValue(fro_Popup_OrderPage_NewText);
-                Grid NativeOjectView = NativeObject.GetType().GetRuntimeFields().FirstOrDefault(x => x.Name.Equals("formsPopupViewContentTemplate")).GetValue(NativeObject) as Grid;
-                NativeOjectView.FindByName<Entry>("fro_Entry_NewSpecification")?.Focus();
+                Grid NativeObjectView = NativeObject.GetType().GetRuntimeFields().FirstOrDefault(x => x.Name.Equals("formsPopupViewContentTemplate")).GetValue(NativeObject) as Grid;
+                NativeObjectView.FindByName<Entry>("fro_Entry_NewSpecification")?.Focus();
             }
             catch (Exception ex)
             {

@@ -72,7 +72,7 @@ namespace GARVETRA.UI.WaiterPages.Bill
                 _WaiterBillItemsSplitViewModel.BillOpen = _AppEngine.RunTimeData.BillFeatures.BillOpen;
 
                 //	Busca la cantidad de lineas en la cuenta.
-                int t_ValorTemp = _AppEngine.RunTimeData.BillFeatures.BillOpen.Items.Count;
+                int t_ItemCount = _AppEngine.RunTimeData.BillFeatures.BillOpen.Items.Count;
             }
             catch (Exception t_Exception)
             {

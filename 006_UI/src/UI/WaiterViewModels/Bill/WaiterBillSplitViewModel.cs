@@ -174,7 +174,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
             {
                 try
                 {
-                    await z_BillItemAmountSetAmoutForSplit(lc_PopupSelectedBillItem, 0, true);
+                    await z_BillItemAmountSetAmountForSplit(lc_PopupSelectedBillItem, 0, true);
                     z_PopupMenuClose();
                 }
                 catch (Exception ex)
@@ -187,7 +187,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
             {
                 try
                 {
-                    await z_BillItemAmountSetAmoutForSplit(lc_PopupSelectedBillItem, lc_PopupSelectedBillItem.ItemValues.Amount_Unit, true);
+                    await z_BillItemAmountSetAmountForSplit(lc_PopupSelectedBillItem, lc_PopupSelectedBillItem.ItemValues.Amount_Unit, true);
                     z_PopupMenuClose();
                 }
                 catch (Exception ex)
@@ -219,7 +219,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
 
                     decimal amount = Numerics.ValDec(result);
-                    await z_BillItemAmountSetAmoutForSplit(lc_PopupSelectedBillItem, amount, false);
+                    await z_BillItemAmountSetAmountForSplit(lc_PopupSelectedBillItem, amount, false);
                     z_PopupMenuClose();
                 }
 
@@ -378,7 +378,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
             });
         }
 
-        private Task z_BillItemAmountSetAmoutForSplit(cls_BillOpenItem u_BillOpenItem, decimal u_Amount, bool u_CorrectMinMaxValue)
+        private Task z_BillItemAmountSetAmountForSplit(cls_BillOpenItem u_BillOpenItem, decimal u_Amount, bool u_CorrectMinMaxValue)
         {
             return Task.Run(() =>
             {
@@ -401,7 +401,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                 catch (Exception ex)
                 {
                     //Track Error
-                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - z_BillItemAmountSetAmoutForSplit: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - z_BillItemAmountSetAmountForSplit: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
                 }
 
                 return;
