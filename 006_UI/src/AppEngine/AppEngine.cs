@@ -174,7 +174,7 @@ namespace GARVETRA.AppEngine
          try
          {
             // After a long sleep the active bill is refreshed at once, the rest keeps its intervals.
-            bool lc_ActiveBillRefresh = DateTime.Now.Subtract(this.lc_SleepDateTime).TotalSeconds > cls_BackgroundWorkerData.CONST_AciveBillRefreshAfterResume;
+            bool lc_ActiveBillRefresh = DateTime.Now.Subtract(this.lc_SleepDateTime).TotalSeconds > cls_BackgroundWorkerData.CONST_ActiveBillRefreshAfterResume;
             this.Logger.TraceEvent(TraceEventType.Information, 0, "{0} - AppResume (active bill refresh: {1}).", CONST_ClassName, lc_ActiveBillRefresh);
             this.prp_BackgroundWorkerData.DelayLastExecute(true, true, !lc_ActiveBillRefresh);
             this.z_BackgroundWorkerStart();

@@ -114,7 +114,7 @@ namespace GARVETRA.Tests.App
                     GPTomDevice.IsInstalled = true;
                     lc_Result = Wait(lc_Phone, lc_Phone.Engine.RunTimeData.PaymentTerminal.ConnectAsync());
                     Assert.True(lc_Result.Result, lc_Result.Message);
-                    lc_Phone.Engine.RunTimeData.PaymentTerminal.Disonnect();
+                    lc_Phone.Engine.RunTimeData.PaymentTerminal.Disconnect();
                 }
                 finally
                 {

@@ -21,7 +21,7 @@ namespace GARVETRA.AppEngine.BackgroundWorker
         public const int CONST_PingInterval = 30;
         public const int CONST_TablesInterval = 30;
         public const int CONST_StockCardsInterval = 60;
-        public const int CONST_AciveBillRefreshAfterResume = 15 * 60;
+        public const int CONST_ActiveBillRefreshAfterResume = 15 * 60;
         public const int CONST_ActiveBillOpenInterval = 40;
 
         public enm_DoWorkType DoWorkType { get; set; }

@@ -302,7 +302,7 @@ namespace GARVETRA.UI.SettingViewModels
 
                     if (value == false)
                     {
-                        _AppEngine.RunTimeData.PaymentTerminal.Disonnect();
+                        _AppEngine.RunTimeData.PaymentTerminal.Disconnect();
                     }
                     else
                     {
@@ -530,7 +530,7 @@ namespace GARVETRA.UI.SettingViewModels
             {
                 ZalvonoException m_MyEx = await _AppEngine.RunTimeData.PaymentTerminal.ConnectAsync();
 
-                _AppEngine.RunTimeData.PaymentTerminal.Disonnect();
+                _AppEngine.RunTimeData.PaymentTerminal.Disconnect();
                 Device.BeginInvokeOnMainThread(async () =>
                 {
                     try

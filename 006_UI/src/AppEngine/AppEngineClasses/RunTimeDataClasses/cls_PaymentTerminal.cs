@@ -86,7 +86,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
             return z_ConnectAsync();
         }
 
-        public ZalvonoException Disonnect()
+        public ZalvonoException Disconnect()
         {
             return z_Disconnect("Platobný terminál je deaktivovaný.");
         }
