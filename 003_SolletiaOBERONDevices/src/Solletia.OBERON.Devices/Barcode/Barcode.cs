@@ -151,14 +151,14 @@ namespace Solletia.OBERON.Devices.Barcode
             {
                 case "kg":
                 case "kilo":
-                    return Numerics.Round(System.Convert.ToDecimal(decWeight / 1000), 3, Numerics.enm_RoundType.Aritmetic);
+                    return Numerics.Round(decWeight / 1000, 3, Numerics.enm_RoundType.Aritmetic);
                 case "dg":
                 case "dkg":
-                    return Numerics.Round(System.Convert.ToDecimal(decWeight / 10), 4, Numerics.enm_RoundType.Aritmetic);
+                    return Numerics.Round(decWeight / 10, 4, Numerics.enm_RoundType.Aritmetic);
                 case "t":
                 case "tn":
                 case "tona":
-                    return Numerics.Round(System.Convert.ToDecimal(decWeight / 1000000), 4, Numerics.enm_RoundType.Aritmetic);
+                    return Numerics.Round(decWeight / 1000000, 4, Numerics.enm_RoundType.Aritmetic);
             }
 
             return Math.Round(decWeight, u_PrecisionOffset);

@@ -302,7 +302,7 @@ namespace Solletia.OBERON.Stock.StockCards
 
                 if (u_FlagPriceWithVAT) ReturnValue = ReturnValue_WithVAT; else ReturnValue = ReturnValue_WithoutVAT;
                 // Special check, for "Zero" UnitCalculationCoefficient, but we want to DONT apply coefficient
-                if (u_UnitCalculationCoefficient != decimal.Zero & u_UnitCalculationCoefficient != decimal.One) ReturnValue = Convert.ToDecimal(Solletia.Basic.Numerics.Round(ReturnValue * u_UnitCalculationCoefficient, 3, Solletia.Basic.Numerics.enm_RoundType.Normal));
+                if (u_UnitCalculationCoefficient != decimal.Zero & u_UnitCalculationCoefficient != decimal.One) ReturnValue = Solletia.Basic.Numerics.Round(ReturnValue * u_UnitCalculationCoefficient, 3, Solletia.Basic.Numerics.enm_RoundType.Normal);
                 u_ReturnValue = ReturnValue;
 
                 return u_ReturnValue;

@@ -36,7 +36,7 @@ namespace Solletia.OBERON.Shared.Common.Currency
                 if (u_Amount == 0) return 0m;
 
                 dec_vypocet = (u_Value * u_ExchangeRate) / (decimal)u_Amount;
-                return System.Convert.ToDecimal(Numerics.Round(dec_vypocet, System.Convert.ToByte(u_Round_Places), Numerics.enm_RoundType.Mathematical));
+                return Numerics.Round(dec_vypocet, System.Convert.ToByte(u_Round_Places), Numerics.enm_RoundType.Mathematical);
             }
             catch (Exception ex)
             {

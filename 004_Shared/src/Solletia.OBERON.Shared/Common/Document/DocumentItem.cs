@@ -790,12 +790,12 @@ namespace Solletia.OBERON.Shared.Common.Document
                                 prp_Price_WithVAT_Unit = decimal.Zero;
                             else
                                 if ((prp_Discount == decimal.Zero) & (prp_Price_WithVAT_WithoutDiscount != decimal.Zero))
-                                prp_Price_WithVAT_Unit = Numerics.Round(Convert.ToDecimal(prp_Price_WithVAT_WithoutDiscount / prp_Amount_Unit), Convert.ToByte(_DecimalPlace_Price_WithVAT_Unit), Numerics.enm_RoundType.Match);
+                                prp_Price_WithVAT_Unit = Numerics.Round(prp_Price_WithVAT_WithoutDiscount / prp_Amount_Unit, Convert.ToByte(_DecimalPlace_Price_WithVAT_Unit), Numerics.enm_RoundType.Match);
                             else
-                                prp_Price_WithVAT_Unit = Numerics.Round(Convert.ToDecimal(prp_Price_WithVAT / prp_Amount_Unit), Convert.ToByte(_DecimalPlace_Price_WithVAT_Unit), Numerics.enm_RoundType.Match);
+                                prp_Price_WithVAT_Unit = Numerics.Round(prp_Price_WithVAT / prp_Amount_Unit, Convert.ToByte(_DecimalPlace_Price_WithVAT_Unit), Numerics.enm_RoundType.Match);
                         }
                         if ((UnitOther.Coeficient == 0 | UnitOther.Coeficient == 1) & prp_Amount_UnitOther != 0)
-                            UnitOther.Coeficient = Convert.ToDecimal(Numerics.Round(prp_Amount_Unit / prp_Amount_UnitOther, 3, Numerics.enm_RoundType.Match));
+                            UnitOther.Coeficient = Numerics.Round(prp_Amount_Unit / prp_Amount_UnitOther, 3, Numerics.enm_RoundType.Match);
                         if (IsUnitOther == false)
                         {
                             prp_Price_WithVAT_Unit_Other = decimal.Zero;
@@ -1279,7 +1279,7 @@ namespace Solletia.OBERON.Shared.Common.Document
                             ZalvonoException.Throw("Nie je zadané množstvo.");
                         }
                         else
-                            prp_Price_WithoutVAT_Unit = Numerics.Round(Convert.ToDecimal(prp_Price_WithoutVAT / prp_Amount_Unit), Convert.ToByte(_DecimalPlace_Price_WithoutVAT_Unit), Numerics.enm_RoundType.Match);
+                            prp_Price_WithoutVAT_Unit = Numerics.Round(prp_Price_WithoutVAT / prp_Amount_Unit, Convert.ToByte(_DecimalPlace_Price_WithoutVAT_Unit), Numerics.enm_RoundType.Match);
                         prp_Discount = decimal.Zero;
                         prp_Price_WithVAT_WithoutDiscount = prp_Price_WithVAT;
                         //Druhá merná jednotka
@@ -1289,7 +1289,7 @@ namespace Solletia.OBERON.Shared.Common.Document
                         else
                         {
                             prp_Price_WithoutVAT_Unit_Other = prp_Price_WithoutVAT_Unit * UnitOther.Coeficient;
-                            prp_Price_WithoutVAT_Unit_Other = Numerics.Round(Convert.ToDecimal(prp_Price_WithoutVAT_Unit_Other), Convert.ToByte(_DecimalPlace_Price_WithoutVAT_Unit), Numerics.enm_RoundType.Match);
+                            prp_Price_WithoutVAT_Unit_Other = Numerics.Round(prp_Price_WithoutVAT_Unit_Other, Convert.ToByte(_DecimalPlace_Price_WithoutVAT_Unit), Numerics.enm_RoundType.Match);
                         }
                         //Zahranièné hodnoty
                         z_Calculating_Prices_To_ForeignCurrency();
@@ -1378,8 +1378,8 @@ namespace Solletia.OBERON.Shared.Common.Document
                         }
                         else
                         {
-                            prp_Price_WithVAT_Unit = Numerics.Round(Convert.ToDecimal(prp_Price_WithVAT / prp_Amount_Unit), Convert.ToByte(_DecimalPlace_Price_WithVAT_Unit), Numerics.enm_RoundType.Match);
-                            prp_Price_WithoutVAT_Unit = Numerics.Round(Convert.ToDecimal(prp_Price_WithoutVAT / prp_Amount_Unit), Convert.ToByte(_DecimalPlace_Price_WithoutVAT_Unit), Numerics.enm_RoundType.Match);
+                            prp_Price_WithVAT_Unit = Numerics.Round(prp_Price_WithVAT / prp_Amount_Unit, Convert.ToByte(_DecimalPlace_Price_WithVAT_Unit), Numerics.enm_RoundType.Match);
+                            prp_Price_WithoutVAT_Unit = Numerics.Round(prp_Price_WithoutVAT / prp_Amount_Unit, Convert.ToByte(_DecimalPlace_Price_WithoutVAT_Unit), Numerics.enm_RoundType.Match);
                         }
                         //Druhá merná jednotka
                         if (IsUnitOther == false)
@@ -1705,7 +1705,7 @@ namespace Solletia.OBERON.Shared.Common.Document
             if (prp_Amount_UnitOther == decimal.Zero)
                 ZalvonoException.Throw("Varovanie: pri nastavení alternatívnej MJ už musí byť množstvo nastavené.");
             else
-                UnitOther.Coeficient = Convert.ToDecimal(Numerics.Round(prp_Amount_Unit / prp_Amount_UnitOther, 3, Numerics.enm_RoundType.Match));
+                UnitOther.Coeficient = Numerics.Round(prp_Amount_Unit / prp_Amount_UnitOther, 3, Numerics.enm_RoundType.Match);
             if (u_PricesCalculate) PricesCalculating(enm_PriceCalculation.set_UnitOther_Coefficient);
         }
         public void PriceSET(decimal u_Price_Unit, string u_Unit, enm_Price_UserInput_VATMode u_Price_User_Input_VAT_Mode, bool u_PricesCalculate = true)

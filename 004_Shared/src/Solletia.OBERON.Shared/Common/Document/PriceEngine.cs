@@ -586,7 +586,7 @@ namespace Solletia.OBERON.Shared.Common.Document
                     // Sadzba DPH doklady a cenovej hladiny je rovnaká 
                     if (VatRate == u_BasePrice.VatRate)
                     {
-                        item.Price_WithVAT_WithoutDiscount = Numerics.Round(Convert.ToDecimal(priceWithVATUnit * Amount), Convert.ToByte(3));
+                        item.Price_WithVAT_WithoutDiscount = Numerics.Round(priceWithVATUnit * Amount, Convert.ToByte(3));
                         item.Discount = u_Discount;
                     }
                     // Sadzba DPH dokladu je iná ako sadzba v cenníku
