@@ -225,7 +225,7 @@ namespace GARVETRA.AppEngine
          });
       } // public Task<ZalvonoException> Connect()
 
-      public Task<ZalvonoException> CheckCommunication(bool u_CheckIsBusy = true, bool prp_ShowAnyMassage = false)
+      public Task<ZalvonoException> CheckCommunication(bool u_CheckIsBusy = true, bool u_ShowAnyMessage = false)
       {
          return Task.Run(() =>
          {
@@ -256,7 +256,7 @@ namespace GARVETRA.AppEngine
                   } // if (ls_ZalvonoException.Result)
                } // if
 
-               this.z_SetOnline(ls_ZalvonoException.Result, prp_ShowAnyMassage);
+               this.z_SetOnline(ls_ZalvonoException.Result, u_ShowAnyMessage);
             }
             catch (Exception ex)
             {
@@ -272,7 +272,7 @@ namespace GARVETRA.AppEngine
             } // try
             return ls_ZalvonoException;
          });
-      } // public Task<ZalvonoException> CheckCommunication(bool u_CheckIsBusy, bool prp_ShowAnyMassage)
+      } // public Task<ZalvonoException> CheckCommunication(bool u_CheckIsBusy, bool u_ShowAnyMessage)
 
       public ZalvonoException Login(string u_PIN)
       {

@@ -284,7 +284,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                     // ... reset own driver
-                    Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: false);
+                    Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, u_ShowAnyMessage: false);
                     tmp_CheckComm.Wait();
                     if (tmp_CheckComm.Result.Result == false) { return tmp_CheckComm.Result; }
 
@@ -378,7 +378,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // Check WS communicatuon ...
-                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: false);
+                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, u_ShowAnyMessage: false);
                 tmp_CheckComm.Wait();
                 if (tmp_CheckComm.Result.Result == false) { return tmp_CheckComm.Result; }
 
@@ -533,7 +533,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // Check communication
-                tmp_Err = await this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: false);
+                tmp_Err = await this.AppEngine.CheckCommunication(u_CheckIsBusy, u_ShowAnyMessage: false);
                 if (tmp_Err.Result == false) { return tmp_Err; }
 
 
@@ -590,7 +590,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                     tmp_Err = this.AppEngine.WebServiceClient.SetBillOpenDoBankTerminal(tmp_BillOpenDoBankTerminal);
                     if (tmp_Err.Result == false)
                     {
-                        if (tmp_Err.ErrNumber == 2) { await this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: true); }
+                        if (tmp_Err.ErrNumber == 2) { await this.AppEngine.CheckCommunication(u_CheckIsBusy, u_ShowAnyMessage: true); }
                         return tmp_Err;
                     }
                 }
@@ -648,7 +648,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // Check WS communicatuon ...
-                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: false);
+                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, u_ShowAnyMessage: false);
                 tmp_CheckComm.Wait();
                 if (tmp_CheckComm.Result.Result == false) { return tmp_CheckComm.Result; }
 
@@ -721,7 +721,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // Check WS communicatuon ...
-                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: false);
+                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, u_ShowAnyMessage: false);
                 tmp_CheckComm.Wait();
                 if (tmp_CheckComm.Result.Result == false) { return tmp_CheckComm.Result; }
 
@@ -874,7 +874,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                 // Refresh data ......
 
                 // ... reset own driver
-                tmp_Err = await this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: false);
+                tmp_Err = await this.AppEngine.CheckCommunication(u_CheckIsBusy, u_ShowAnyMessage: false);
                 if (tmp_Err.Result == false) { return tmp_Err; }
 
 
@@ -985,7 +985,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // Check WS communicatuon ...
-                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: false);
+                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, u_ShowAnyMessage: false);
                 tmp_CheckComm.Wait();
                 if (tmp_CheckComm.Result.Result == false) { return tmp_CheckComm.Result; }
 
@@ -1072,7 +1072,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // Check WS communicatuon ...
-                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: false);
+                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, u_ShowAnyMessage: false);
                 tmp_CheckComm.Wait();
                 if (tmp_CheckComm.Result.Result == false) { return tmp_CheckComm.Result; }
 
@@ -1215,7 +1215,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // Check WS communicatuon ...
-                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: true);
+                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, u_ShowAnyMessage: true);
                 tmp_CheckComm.Wait();
                 if (tmp_CheckComm.Result.Result == false) { return tmp_CheckComm.Result; }
 
@@ -1318,7 +1318,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                 // Check WS communicatuon ...
-                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: false);
+                Task<ZalvonoException> tmp_CheckComm = this.AppEngine.CheckCommunication(u_CheckIsBusy, u_ShowAnyMessage: false);
                 tmp_CheckComm.Wait();
                 if (tmp_CheckComm.Result.Result == false) { return tmp_CheckComm.Result; }
 
@@ -2031,7 +2031,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
 
                     // Check WS communicatuon ...
-                    Task<ZalvonoException> tmp_CheckComm = AppEngine.CheckCommunication(u_CheckIsBusy, prp_ShowAnyMassage: false);
+                    Task<ZalvonoException> tmp_CheckComm = AppEngine.CheckCommunication(u_CheckIsBusy, u_ShowAnyMessage: false);
                     tmp_CheckComm.Wait();
                     if (tmp_CheckComm.Result.Result == false) { return tmp_CheckComm.Result; }
 
