@@ -49,7 +49,7 @@ namespace GARVETRA.Tests.App
 
             return Wait(u_Phone, u_Terminal.RequestTransactionAsync(new IPaymentTerminal.RequestTransactionReq()
             {
-                TransanctionID = r_Register.TransactionId,
+                TransactionID = r_Register.TransactionId,
                 Amount = u_Amount,
                 AmountTip = u_Tip,
                 Currency = "EUR",

@@ -91,7 +91,7 @@ namespace GARVETRA.AppEngine.Communication
 
       public abstract ZalvonoException Initialize(string u_OBERONCenter_IPAddress, bool u_IsSSL);
 
-      public abstract ZalvonoException Ping(ref string urf_IPAdress);
+      public abstract ZalvonoException Ping(ref string urf_IPAddress);
       public abstract ZalvonoException GetVersion(ref VersionInfo urf_VersionInfo);
       public abstract ZalvonoException GetLoginSalt(string u_UserName, ref string urf_SALT_Value);
       public abstract ZalvonoException LoginToWebservice(string u_DeviceIdentifier, string u_UserName, string u_PasswordHash);

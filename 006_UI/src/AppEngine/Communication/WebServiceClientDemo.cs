@@ -118,7 +118,7 @@ namespace GARVETRA.AppEngine.Communication
         /// Ping Webservice
         /// </summary>
         /// <returns></returns>
-        public override ZalvonoException Ping(ref string urf_IPAdress)
+        public override ZalvonoException Ping(ref string urf_IPAddress)
         {
             //INITIALIZE OF RETURN VALUE
             var z_Return = ZalvonoException.GetDefault();
@@ -126,7 +126,7 @@ namespace GARVETRA.AppEngine.Communication
             try
             {
                 //INITIALIZE
-                urf_IPAdress = null;
+                urf_IPAddress = null;
 
                 //VALUE CHECKING
                 if (!IsInitialize)
@@ -138,7 +138,7 @@ namespace GARVETRA.AppEngine.Communication
                 //
 
                 //PROCESSING
-                urf_IPAdress = "Locahost";
+                urf_IPAddress = "Locahost";
                 Solletia.Basic.Timers.Time.Pause(30);
                 //
 

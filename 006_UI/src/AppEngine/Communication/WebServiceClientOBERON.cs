@@ -164,7 +164,7 @@ namespace GARVETRA.AppEngine.Communication
         }
 
 
-        public override ZalvonoException Ping(ref string urf_IPAdress)
+        public override ZalvonoException Ping(ref string urf_IPAddress)
         {
 
             ZalvonoException rlc_Exception = null;
@@ -173,7 +173,7 @@ namespace GARVETRA.AppEngine.Communication
             try
             {
 
-                urf_IPAdress = null;
+                urf_IPAddress = null;
 
                 if (!IsInitialize)
                 {
@@ -194,7 +194,7 @@ namespace GARVETRA.AppEngine.Communication
                         return rlc_Exception;
                     }
 
-                    urf_IPAdress = System.Text.Encoding.UTF8.GetString(act_WS_Ping, 0, act_WS_Ping.Length);
+                    urf_IPAddress = System.Text.Encoding.UTF8.GetString(act_WS_Ping, 0, act_WS_Ping.Length);
 
                     rlc_Exception.Result = true;
 

@@ -37,7 +37,7 @@ namespace GARVETRA.Interfaces.PaymentTerminal
 
         public class RequestTransactionReq
         {
-            public string TransanctionID { get; set; }
+            public string TransactionID { get; set; }
             public decimal Amount { get; set; }
             public decimal AmountTip { get; set; }
             public string Currency { get; set; }
@@ -79,7 +79,7 @@ namespace GARVETRA.Interfaces.PaymentTerminal
 
         public class VerifyTransaction : ServiceRspBase
         {
-            public string TransanctionID { get; set; }
+            public string TransactionID { get; set; }
         }
 
         public enum enm_TransactionStatus { InProgress = 0, Success, Canceled, Rejected, Failed }

@@ -172,7 +172,7 @@ namespace GARVETRA.Interfaces.PaymentTerminal
 
             RequestTransactionResp m_VerifyTransactionResp = new RequestTransactionResp()
             {
-                TransactionId = u_VerifyTransaction.TransanctionID
+                TransactionId = u_VerifyTransaction.TransactionID
             };
 
             await Task.Delay(TimeSpan.FromSeconds(new Random().Next(1, 5)));

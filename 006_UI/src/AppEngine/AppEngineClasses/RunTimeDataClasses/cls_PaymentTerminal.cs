@@ -231,7 +231,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
                 var m_RequestTransactionReq = new IPaymentTerminal.RequestTransactionReq
                 {
-                    TransanctionID = m_RegisterTransactionResult.TransactionId,
+                    TransactionID = m_RegisterTransactionResult.TransactionId,
                     Amount = u_BillOpenDoBankTerminal.TransactionPrice,
                     AmountTip = u_BillOpenDoBankTerminal.TransactionPriceTips,
                     Currency = AppEngine.AppConfigurationGARVETRA.AppConfigurationBase.Common.CurrencyCode
@@ -280,7 +280,7 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
                 var m_VerifyTransaction = new IPaymentTerminal.VerifyTransaction
                 {
-                    TransanctionID = u_TransactionID
+                    TransactionID = u_TransactionID
                 };
 
                 var m_RequestTransactionResult = await lc_PaymentTerminal.VerifyTransactionAsync(m_VerifyTransaction);

@@ -58,7 +58,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
         /// </summary>
         public Task<IPaymentTerminal.RequestTransactionResp> GetRequestTransactionRespAsync(IPaymentTerminal.RequestTransactionReq u_TransactionRequest)
         {
-            TransactionId = u_TransactionRequest.TransanctionID;
+            TransactionId = u_TransactionRequest.TransactionID;
             Amount = u_TransactionRequest.Amount;
             AmountTip = u_TransactionRequest.AmountTip;
             Currency = u_TransactionRequest.Currency;
@@ -68,7 +68,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
             TransactionRequest = u_TransactionRequest;
 
             TransactionResponse.TerminalId = "<Terminal DEMO>";
-            TransactionResponse.TransactionId = u_TransactionRequest.TransanctionID;
+            TransactionResponse.TransactionId = u_TransactionRequest.TransactionID;
             TransactionResponse.Amount = u_TransactionRequest.Amount;
             TransactionResponse.AmountTip = u_TransactionRequest.AmountTip;
             TransactionResponse.Currency = u_TransactionRequest.Currency;

@@ -200,7 +200,7 @@ namespace GARVETRA.Droid.Extensions.PaymentTerminal
 
                 var l_TransactionReq = new SmartServiceConnection.TransactionReq()
                 {
-                    TransactionID = u_TransactionRequest.TransanctionID,
+                    TransactionID = u_TransactionRequest.TransactionID,
                     TransactionType = enm_TransactionType.Sale,
                     Amount = (long)Math.Round(u_TransactionRequest.Amount * 100, MidpointRounding.AwayFromZero),
                     TipAmount = (long)Math.Round(u_TransactionRequest.AmountTip * 100, MidpointRounding.AwayFromZero),
@@ -221,7 +221,7 @@ namespace GARVETRA.Droid.Extensions.PaymentTerminal
                 do
                 {
                     await Task.Delay(500);
-                    var l_StateResult = await lc_ServiceConnection.TransactionStateAsync(u_TransactionRequest.TransanctionID);
+                    var l_StateResult = await lc_ServiceConnection.TransactionStateAsync(u_TransactionRequest.TransactionID);
                     l_Result1 = l_StateResult.Item1;
                     ex = l_StateResult.Item2;
                     if (ex != null)
@@ -250,7 +250,7 @@ namespace GARVETRA.Droid.Extensions.PaymentTerminal
                     }
                 } while (l_Result1.Repeatable || l_Result1.State == enm_TransactionState.IN_PROGRESS);
 
-                l_Resp = await this.VerifyTransactionAsync(new VerifyTransaction() { TransanctionID = u_TransactionRequest.TransanctionID });
+                l_Resp = await this.VerifyTransactionAsync(new VerifyTransaction() { TransactionID = u_TransactionRequest.TransactionID });
                 if (l_Resp.Exception != null)
                 {
                     return l_Resp;
@@ -277,7 +277,7 @@ namespace GARVETRA.Droid.Extensions.PaymentTerminal
                     return l_Resp;
                 }
 
-                var l_Inq = await lc_ServiceConnection.TransactionInquireAsync(u_VerifyTransaction.TransanctionID);
+                var l_Inq = await lc_ServiceConnection.TransactionInquireAsync(u_VerifyTransaction.TransactionID);
                 var l_InqResp = l_Inq.Item1;
 
                 var ex = l_Inq.Item2;

@@ -600,7 +600,7 @@ namespace GARVETRA.Droid.Extensions.PaymentTerminal
             return (null, myEx);
         }
 
-        public async Task<(TransactionResult TransactionRsult, System.Exception Ex)> TransactionInquireAsync(string transactionId)
+        public async Task<(TransactionResult TransactionResult, System.Exception Ex)> TransactionInquireAsync(string transactionId)
         {
             System.Exception myEx = null;
 
@@ -623,40 +623,40 @@ namespace GARVETRA.Droid.Extensions.PaymentTerminal
                 var listener = new InquireResultListener();
 
                 this.ServiceBinder.Service.TransactionInquire(transactionId, listener);
-                Model.InquireResultEntity myInquireRsult = await listener.ResultTcs.Task;
+                Model.InquireResultEntity myInquireResult = await listener.ResultTcs.Task;
 
-                if (myInquireRsult == null)
+                if (myInquireResult == null)
                 {
                     return (null, new System.Exception("Údaje o platobnej transakcii neboli načítané."));
                 }
 
                 TransactionResult myResult = new TransactionResult()
                 {
-                    Amount = Extension.ToLongOrDefault(myInquireRsult.Amount, 0),
-                    ApprovedCode = myInquireRsult.ApprovedCode,
-                    BatchNumber = myInquireRsult.BatchNumber,
-                    CardDataEntry = myInquireRsult.CardDataEntry,
-                    CardIssuer = myInquireRsult.CardIssuer,
-                    CardNumber = myInquireRsult.CardNumber,
-                    CashbackAmount = Extension.ToLongOrDefault(myInquireRsult.CashbackAmount, 0),
-                    CurrencyCode = (int)Extension.ToLongOrDefault(myInquireRsult.CurrencyCode, 0),
-                    Date = myInquireRsult.Date,
-                    EmvAid = myInquireRsult.EmvAid,
-                    EmvAppLabel = myInquireRsult.EmvAppLable,
-                    InvoiceNumber = myInquireRsult.InvoiceNumber,
-                    MerchantID = myInquireRsult.MerchantID,
-                    ReceiptNumber = myInquireRsult.ReceiptNumber,
-                    ReferenceNumber = myInquireRsult.ReferenceNumber,
-                    ResponseMessage = myInquireRsult.ResponseMessage,
-                    SequenceNumber = myInquireRsult.SequenceNumber,
-                    TerminalID = myInquireRsult.TerminalID,
-                    Time = myInquireRsult.Time,
-                    TipAmount = Extension.ToLongOrDefault(myInquireRsult.TipAmount, 0),
-                    TraceNumber = myInquireRsult.TraceNumber,
-                    TransactionID = myInquireRsult.TrasanctionID,
-                    ExternalTransactionID = myInquireRsult.ExternalTransactionID,
-                    TransactionType = (enm_TransactionType)myInquireRsult.TransacitonType,
-                    Result = (enm_ResultCode)myInquireRsult.Result,
+                    Amount = Extension.ToLongOrDefault(myInquireResult.Amount, 0),
+                    ApprovedCode = myInquireResult.ApprovedCode,
+                    BatchNumber = myInquireResult.BatchNumber,
+                    CardDataEntry = myInquireResult.CardDataEntry,
+                    CardIssuer = myInquireResult.CardIssuer,
+                    CardNumber = myInquireResult.CardNumber,
+                    CashbackAmount = Extension.ToLongOrDefault(myInquireResult.CashbackAmount, 0),
+                    CurrencyCode = (int)Extension.ToLongOrDefault(myInquireResult.CurrencyCode, 0),
+                    Date = myInquireResult.Date,
+                    EmvAid = myInquireResult.EmvAid,
+                    EmvAppLabel = myInquireResult.EmvAppLable,
+                    InvoiceNumber = myInquireResult.InvoiceNumber,
+                    MerchantID = myInquireResult.MerchantID,
+                    ReceiptNumber = myInquireResult.ReceiptNumber,
+                    ReferenceNumber = myInquireResult.ReferenceNumber,
+                    ResponseMessage = myInquireResult.ResponseMessage,
+                    SequenceNumber = myInquireResult.SequenceNumber,
+                    TerminalID = myInquireResult.TerminalID,
+                    Time = myInquireResult.Time,
+                    TipAmount = Extension.ToLongOrDefault(myInquireResult.TipAmount, 0),
+                    TraceNumber = myInquireResult.TraceNumber,
+                    TransactionID = myInquireResult.TrasanctionID,
+                    ExternalTransactionID = myInquireResult.ExternalTransactionID,
+                    TransactionType = (enm_TransactionType)myInquireResult.TransacitonType,
+                    Result = (enm_ResultCode)myInquireResult.Result,
                 };
 
                 jsonResponse = JsonConvert.SerializeObject(myResult, lc_JsonSerializerSettings);
