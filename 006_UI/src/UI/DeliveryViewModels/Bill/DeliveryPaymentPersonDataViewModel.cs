@@ -218,7 +218,7 @@ namespace GARVETRA.UI.DeliveryViewModels.Bill
             ZalvonoException myEx;
             try
             {
-                myEx = z_PersonaData_Validation();
+                myEx = z_PersonData_Validation();
                 if (!myEx.Result)
                 {
                     Device.BeginInvokeOnMainThread(async () =>
@@ -255,7 +255,7 @@ namespace GARVETRA.UI.DeliveryViewModels.Bill
         }
 
         // Validations
-        private ZalvonoException z_PersonaData_Validation()
+        private ZalvonoException z_PersonData_Validation()
         {
             ZalvonoException myEx = null;
             myEx = ZalvonoException.GetDefault();

@@ -401,7 +401,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
                 catch (Exception ex)
                 {
                     //Track Error
-                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - z_BillItemAmountSetAmountForSplit: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
+                    _AppEngine.TrackError(ex, TraceEventType.Error, 3, string.Format("{0} - z_BillItemAmountSetAmoutForSplit: {1}.", CONST_ClassName, ex.Message), showCrashAlert: true);
                 }
 
                 return;

@@ -475,7 +475,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
 
             this.BillRegisterCommand = new Command(async () => await z_BillRegister());
 
-            this.PaymentTypeItemTouchUpCommand = new Command<AppEngine.AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType>(async (u_PaymentType) => await z_BillRegister_InternelEvidence(u_PaymentType));
+            this.PaymentTypeItemTouchUpCommand = new Command<AppEngine.AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType>(async (u_PaymentType) => await z_BillRegister_InternalEvidence(u_PaymentType));
             this.HotelAccountTouchUpCommand = new Command<AppEngine.AppEngineClasses.RunTimeDataClasses.HotelAccountsFeatures.cls_HotelAccounts>(async (u_HotelAccount) => await z_BillRegister_HotelAccount(u_HotelAccount));
 
             this.PaymentTypeCashCommand = new Command(async () => await z_PaymentType_TouchCash());
@@ -746,7 +746,7 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
             });
         }
 
-        private Task z_BillRegister_InternelEvidence(AppEngine.AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType u_PaymentType)
+        private Task z_BillRegister_InternalEvidence(AppEngine.AppEngineClasses.RunTimeDataClasses.PaymentTypesFeatures.cls_PaymentType u_PaymentType)
         {
             return Task.Run(() =>
             {
