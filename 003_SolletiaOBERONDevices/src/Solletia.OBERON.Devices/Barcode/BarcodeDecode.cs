@@ -263,20 +263,20 @@ namespace Solletia.OBERON.Devices.Barcode
             {
                 int intPowD2 = int.Parse(u_ValueItem.Key.Substring(3, 1));
                 long longValueOriginal = long.Parse(u_ValueItem.ValueOriginal);
-                decimal dblValue = ((decimal)longValueOriginal / (decimal)Math.Pow(10, intPowD2));
+                decimal decValue = ((decimal)longValueOriginal / (decimal)Math.Pow(10, intPowD2));
 
-                u_ValueItem.ValueObj = dblValue;
-                u_ValueItem.ValueText = Numerics.Convert_Number_To_String(Convert.ToDouble(dblValue), -1, "");
+                u_ValueItem.ValueObj = decValue;
+                u_ValueItem.ValueText = Numerics.Convert_Number_To_String(Convert.ToDouble(decValue), -1, "");
             }
             else
             if (u_ValueItem.ItemType == BarcodeCommon.enm_BarCodeScanner_ValueItemType.PriceToPay)
             {
                 int intPowD2 = int.Parse(u_ValueItem.Key.Substring(3, 1));
                 long longValueOriginal = long.Parse(u_ValueItem.ValueOriginal);
-                decimal dblValue = ((decimal)longValueOriginal / (decimal)Math.Pow(10, intPowD2));
+                decimal decValue = ((decimal)longValueOriginal / (decimal)Math.Pow(10, intPowD2));
 
-                u_ValueItem.ValueObj = dblValue;
-                u_ValueItem.ValueText = Numerics.Convert_Number_To_String(Convert.ToDouble(dblValue), -1, "");
+                u_ValueItem.ValueObj = decValue;
+                u_ValueItem.ValueText = Numerics.Convert_Number_To_String(Convert.ToDouble(decValue), -1, "");
             }
             else
             if (u_ValueItem.ItemType == BarcodeCommon.enm_BarCodeScanner_ValueItemType.BatchCount)
