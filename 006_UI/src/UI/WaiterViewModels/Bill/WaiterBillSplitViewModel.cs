@@ -18,92 +18,92 @@ namespace GARVETRA.UI.WaiterViewModels.Bill
     public class WaiterBillSplitViewModel : BaseViewModel, IDisposable
     {
         private const string CONST_ClassName = "WaiterBillViewModel";
-        private Command cdr;
-        private Command cds;
-        private Command cdt;
-        private Command cdu;
-        private Command cdv;
-        private Command cdw;
-        private Command cdx;
+        private Command _BackCommand;
+        private Command _BillItemTouchUpCommand;
+        private Command _BillItemLongPressedCommand;
+        private Command _PopupAmountSplitClearCommand;
+        private Command _PopupAmountSplitSetAllCommand;
+        private Command _PopupEditSplitAmountCommand;
+        private Command _BillSpitCommand;
         private ContentPage _Page = null;
         private cls_BillOpenItem lc_PopupSelectedBillItem = null;
 
         private cls_BillOpen prp_BillOpen = null;
         public ICommand BackCommand
         {
-            get => cdr;
+            get => _BackCommand;
             private set
             {
-                if (Equals(cdr, value))
+                if (Equals(_BackCommand, value))
                     return;
-                cdr = (Command)value;
+                _BackCommand = (Command)value;
                 OnPropertyChanged(nameof(BackCommand));
             }
         }
         public ICommand BillItemTouchUpCommand
         {
-            get => cds;
+            get => _BillItemTouchUpCommand;
             private set
             {
-                if (Equals(cds, value))
+                if (Equals(_BillItemTouchUpCommand, value))
                     return;
-                cds = (Command)value;
+                _BillItemTouchUpCommand = (Command)value;
                 OnPropertyChanged(nameof(BillItemTouchUpCommand));
             }
         }
         public ICommand BillItemLongPressedCommand
         {
-            get => cdt;
+            get => _BillItemLongPressedCommand;
             private set
             {
-                if (Equals(cdt, value))
+                if (Equals(_BillItemLongPressedCommand, value))
                     return;
-                cdt = (Command)value;
+                _BillItemLongPressedCommand = (Command)value;
                 OnPropertyChanged(nameof(BillItemLongPressedCommand));
             }
         }
         public ICommand PopupAmountSplitClearCommand
         {
-            get => cdu;
+            get => _PopupAmountSplitClearCommand;
             private set
             {
-                if (Equals(cdu, value))
+                if (Equals(_PopupAmountSplitClearCommand, value))
                     return;
-                cdu = (Command)value;
+                _PopupAmountSplitClearCommand = (Command)value;
                 OnPropertyChanged(nameof(PopupAmountSplitClearCommand));
             }
         }
         public ICommand PopupAmountSplitSetAllCommand
         {
-            get => cdv;
+            get => _PopupAmountSplitSetAllCommand;
             private set
             {
-                if (Equals(cdv, value))
+                if (Equals(_PopupAmountSplitSetAllCommand, value))
                     return;
-                cdv = (Command)value;
+                _PopupAmountSplitSetAllCommand = (Command)value;
                 OnPropertyChanged(nameof(PopupAmountSplitSetAllCommand));
             }
         }
         public ICommand PopupEditSplitAmountCommand
         {
-            get => cdw;
+            get => _PopupEditSplitAmountCommand;
             private set
             {
-                if (Equals(cdw, value))
+                if (Equals(_PopupEditSplitAmountCommand, value))
                     return;
-                cdw = (Command)value;
+                _PopupEditSplitAmountCommand = (Command)value;
                 OnPropertyChanged(nameof(PopupEditSplitAmountCommand));
             }
         }
 
         public ICommand BillSpitCommand
         {
-            get => cdx;
+            get => _BillSpitCommand;
             private set
             {
-                if (Equals(cdx, value))
+                if (Equals(_BillSpitCommand, value))
                     return;
-                cdx = (Command)value;
+                _BillSpitCommand = (Command)value;
                 OnPropertyChanged(nameof(BillSpitCommand));
             }
         }
