@@ -113,10 +113,10 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
 
         async private Task<ZalvonoException> z_ConnectAsync()
         {
-            var zalvono = ZalvonoException.GetDefault();
+            var result = ZalvonoException.GetDefault();
             try
             {
-                var l_MockMode = (int)AppEngine.AppConfigurationGARVETRA.UserSettings.DemoMode != 0;
+                var l_MockMode = AppEngine.AppConfigurationGARVETRA.UserSettings.DemoMode != AppConfiguration.UserSettings.enm_DemoMode.DemoDisabled;
                 if (lc_PaymentTerminal == null
                     || l_MockMode != lc_PaymentTerminal.IsMOCK)
                 {
@@ -154,40 +154,40 @@ namespace GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses
                     z_SetState(enm_ServiceStates.Connected, $"Platobný terminál je pripravený.");
                 }
 
-                zalvono.Result = true;
-                return zalvono;
+                result.Result = true;
+                return result;
             }
             catch (Exception ex)
             {
-                zalvono = ZalvonoException.Get($"Dostupnosť platobného terminálu sa nepodarilo overiť.", ex);
+                result = ZalvonoException.Get($"Dostupnosť platobného terminálu sa nepodarilo overiť.", ex);
             }
             finally
             {
                 AppEngine.Logger.TraceEvent(TraceEventType.Information, 0, $"{CONST_ClassName} - Connecting payment terminal: {lc_State}, {lc_StateDesc}.");
             }
-            return zalvono;
+            return result;
         }
 
         private ZalvonoException z_Disconnect(string u_Message)
         {
-            var zalvono = ZalvonoException.GetDefault();
+            var result = ZalvonoException.GetDefault();
             try
             {
                 z_SetState(enm_ServiceStates.Disconnected, u_Message);
                 lc_PaymentTerminal?.Disconnect();
-                zalvono.Result = true;
-                return zalvono;
+                result.Result = true;
+                return result;
             }
             catch (Exception ex)
             {
-                zalvono = ZalvonoException.Get($"Platobný terminál je zakázaný.", ex);
+                result = ZalvonoException.Get($"Platobný terminál je zakázaný.", ex);
             }
             finally
             {
                 lc_PaymentTerminal = null;
             }
 
-            return zalvono;
+            return result;
         }
 
 
