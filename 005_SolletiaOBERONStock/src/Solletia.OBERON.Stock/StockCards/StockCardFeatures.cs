@@ -7,7 +7,7 @@ namespace Solletia.OBERON.Stock.StockCards
     public static class StockCardFeatures
     {
 
-        public static StockCard.enm_FindMethod StockCard_AutomaticSearchDetection(string[] u_SearchValue, bool u_WeighCode = false)
+        public static StockCard.enm_FindMethod StockCard_AutomaticSearchDetection(string[] u_SearchValue, bool u_WeightCode = false)
         {
             try
             {
@@ -20,7 +20,7 @@ namespace Solletia.OBERON.Stock.StockCards
                     }
                     else
                     {
-                        if (u_WeighCode)
+                        if (u_WeightCode)
                         {
                             if (WeightCode_Detection(u_SearchValue.First()))
                             {
@@ -38,7 +38,7 @@ namespace Solletia.OBERON.Stock.StockCards
             }
         }
 
-        public static StockCard.enm_FindMethod StockCard_AutomaticSearchDetection(string u_SearchValue, bool u_WeighCode = false)
+        public static StockCard.enm_FindMethod StockCard_AutomaticSearchDetection(string u_SearchValue, bool u_WeightCode = false)
         {
             bool IsNumeric = Numerics.IsNumeric(u_SearchValue);
             if (IsNumeric)
@@ -49,7 +49,7 @@ namespace Solletia.OBERON.Stock.StockCards
                 }
                 else
                 {
-                    if (u_WeighCode)
+                    if (u_WeightCode)
                     {
                         if (WeightCode_Detection(u_SearchValue))
                         {
@@ -62,7 +62,7 @@ namespace Solletia.OBERON.Stock.StockCards
             return StockCard.enm_FindMethod.Automatic;
         }
 
-        public static StockCard.enm_FindMethod ConvertAutomatic(string u_SearchValue, bool u_WeighCode = false)
+        public static StockCard.enm_FindMethod ConvertAutomatic(string u_SearchValue, bool u_WeightCode = false)
         {
             try
             {
@@ -75,7 +75,7 @@ namespace Solletia.OBERON.Stock.StockCards
                     }
                     else
                     {
-                        if (u_WeighCode)
+                        if (u_WeightCode)
                         {
                             if (WeightCode_Detection(u_SearchValue))
                             {
