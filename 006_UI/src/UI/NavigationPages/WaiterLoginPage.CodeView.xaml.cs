@@ -91,7 +91,7 @@ namespace GARVETRA.UI.NavigationPages
                 VerticalOptions = LayoutOptions.Start
             };
             welcomeLabel.SetBinding(Label.TextProperty,
-                ((IMarkupExtension<BindingBase>)new TranslateExtension { Text = "lbl_WelcomeMessage" }).ProvideValue(null));
+                new TranslateExtension { Text = "lbl_WelcomeMessage" }.ProvideValue(null));
             Grid.SetRow(welcomeLabel, 0);
             logoGrid.Children.Add(welcomeLabel);
 

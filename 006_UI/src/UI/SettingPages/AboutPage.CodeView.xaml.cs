@@ -183,7 +183,7 @@ namespace GARVETRA.UI.SettingPages
 
         private static BindingBase Translate(string key)
         {
-            return ((IMarkupExtension<BindingBase>)new TranslateExtension { Text = key }).ProvideValue(null);
+            return new TranslateExtension { Text = key }.ProvideValue(null);
         }
 
         private static Grid CreateSection(int row, Grid valueGrid)

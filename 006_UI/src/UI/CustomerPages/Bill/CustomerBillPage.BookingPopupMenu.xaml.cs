@@ -64,7 +64,7 @@ namespace GARVETRA.UI.CustomerPages.Bill
                 HorizontalOptions = LayoutOptions.FillAndExpand
             };
             Grid.SetColumn(caption, 1);
-            caption.SetBinding(Label.TextProperty, ((IMarkupExtension<BindingBase>)new TranslateExtension { Text = textKey }).ProvideValue(null));
+            caption.SetBinding(Label.TextProperty, new TranslateExtension { Text = textKey }.ProvideValue(null));
             content.Children.Add(caption);
 
             var item = new SfEffectsView

@@ -13,7 +13,7 @@ namespace GARVETRA.UI.WaiterPages.CategoryMenu
         {
             return new DataTemplate(() =>
             {
-                BindingBase Translate(string key) => ((IMarkupExtension<BindingBase>)new TranslateExtension { Text = key }).ProvideValue(null);
+                BindingBase Translate(string key) => new TranslateExtension { Text = key }.ProvideValue(null);
 
                 var OuterGrid = new Grid()
                 {

@@ -269,7 +269,7 @@ public partial class WaiterFoodMenuSearchPage : ContentPage, IDisposable
 
     private static BindingBase Translate(string key)
     {
-        return ((IMarkupExtension<BindingBase>) new TranslateExtension {Text = key}).ProvideValue(null);
+        return new TranslateExtension {Text = key}.ProvideValue(null);
     }
 
     private Style GetStyle(string key)
