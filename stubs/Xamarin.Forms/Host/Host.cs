@@ -280,6 +280,10 @@ namespace Xamarin.Forms
 
         internal static Task<string> ShowAlert(HostAlert u_Alert)
         {
+            // As on Android, a page of an app that no longer runs (an earlier start in this process) shows no alert.
+            Element lc_Root = u_Alert.Page;
+            while (lc_Root?.Parent != null) lc_Root = lc_Root.Parent;
+            if (lc_Root is Application && lc_Root != Application.Current) return u_Alert.Task;
             lock (s_Alerts) s_Alerts.Add(u_Alert);
             WriteTrace(u_Alert.ToString());
             AlertShown?.Invoke(null, u_Alert);

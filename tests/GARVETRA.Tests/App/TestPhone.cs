@@ -119,10 +119,10 @@ namespace GARVETRA.Tests.App
         /// <summary>The bill open on the phone.</summary>
         public GARVETRA.AppEngine.AppEngineClasses.RunTimeDataClasses.cls_BillOpen Bill => Engine.RunTimeData.BillFeatures.BillOpen;
 
-        /// <summary>Answers the alert that is waiting and returns its message.</summary>
+        /// <summary>Answers the alert (waiting for it a while if it is still on its way) and returns its message.</summary>
         public string Answer(string u_Button)
         {
-            string lc_Message = Host.PendingAlert?.Message;
+            string lc_Message = WaitForAlert(30).Message;
             Host.Answer(u_Button);
             Settle();
             return lc_Message;
