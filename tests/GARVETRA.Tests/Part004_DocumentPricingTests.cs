@@ -37,6 +37,10 @@ namespace GARVETRA.Tests
             Assert.Equal(6.00m, lc_Item.Price_WithoutVAT);
             Assert.Equal(2.00m, lc_Item.PriceGET("ks", null, DocumentItem.enm_Price_UserInput_VATMode.set_price_WithoutVAT));
             Assert.Equal(7.20m, lc_Item.Price_WithVAT_WithoutDiscount);
+
+            // a total with no amount has no unit price: the item says so instead of keeping the old prices without VAT
+            DocumentItem lc_NoAmount = z_Item(z_AppConfiguration(), 20, 0);
+            Assert.Equal("DocumentItem - PricesCalculating: Nie je zadané množstvo.", Assert.Throws<ZalvonoException>(() => lc_NoAmount.Price_WithVAT = 7.20m).Message);
         }
 
         [Fact]

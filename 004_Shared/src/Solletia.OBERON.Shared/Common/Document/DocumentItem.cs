@@ -1653,6 +1653,7 @@ namespace Solletia.OBERON.Shared.Common.Document
             catch (Exception e)
             {
                 Console.WriteLine("Chyba pri DocumentItem - PriceCalculating " + e.Message);
+                ZalvonoException.Throw("DocumentItem - PricesCalculating: " + e.Message);
             }
         }
         //Zaokrúhenie ceny pod¾¶ prenastaveného typu ceny
