@@ -452,6 +452,10 @@ namespace GARVETRA.Droid.Extensions.PaymentTerminal
                 this.ServiceBinder.Service.Setup(setupMode, setupParamsEntity, listener);
 
                 var result = await listener.ResultTcs.Task;
+                if (result != (int)enm_ResultCode.ECR_SUCCESS)
+                {
+                    myEx = new System.Exception(string.Format("Platobný terminál GP tom vrátil pri nastavení chybu {0}.", result));
+                }
             }
             catch (System.Exception ex)
             {
